@@ -1,6 +1,5 @@
 using BelsaRio;
 using BelsaRio.Models;
-using BelsaRio.Extensions;
 using BelsaRio.Core;
 
 using dotnetCHARTING.WinForms;

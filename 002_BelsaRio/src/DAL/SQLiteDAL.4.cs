@@ -1,5 +1,3 @@
-using BelsaRio.Core.Common;
-using detailModels;
 using BelsaRio.Models;
 using System;
 using System.Collections.Generic;
@@ -7,10 +5,8 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Windows.Forms;
-using BelsaRio.Core.HRLog;
+using static BelsaRio.Core.HRLog;
 using BelsaRio.StatsAnalyzer;
-using BelsaRio.StatsAnalyzer.HelperClasses;
-using BelsaRio.StatsAnalyzer.ReportRenderer;
 using TracerX;
 using BelsaRio.Core;
 using BelsaRio.StatsAnalyzer.Internationalization;

@@ -7,14 +7,8 @@ using System.Windows.Forms;
 
 using BelsaRio.Models;
 using BelsaRio.Models.Configuration;
-using BelsaRio.Models.Signage;
-using BelsaRio.Models.Spotwork;
-using BelsaRio.Models.Intersection;
-using BelsaRio.Models.SpeedZones;
 using BelsaRio.Core;
 using BelsaRio.StatsAnalyzer;
-using BelsaRio.PlanMaker.StatsProject;
-using PlanLib = BelsaRio.PlanMaker.Library;
 
 using StatsLib = BelsaRio.StatsAnalyzer.Internationalization;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 //extensions written for System
-using BelsaRio.Extensions;
 
 using BelsaRio.Core;
 

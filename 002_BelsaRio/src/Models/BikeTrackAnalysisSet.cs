@@ -5,7 +5,6 @@ using System.Collections.Specialized;
 using System.Data;
 
 using BelsaRio.Core;
-using BelsaRio.Locat;
 
 using dotnetCHARTING.WinForms;
 
@@ -70,6 +69,7 @@ namespace BelsaRio.Models
             {
                 return -1;
             }
+            set { throw new NotImplementedException(); }
         }
 
         public override string DataLocation
@@ -509,6 +509,18 @@ namespace BelsaRio.Models
         public override void clearFreeFloatingVehiclesMark()
         {
         }
+
+        public override DateTime FirstFullDate => throw new NotImplementedException();
+        public override bool isBinnedData => throw new NotImplementedException();
+        public override int[] ViewsAvailable => throw new NotImplementedException();
+        public override int NumVehicles => throw new NotImplementedException();
+        public override void clearFreeFloatingAndReinitAllViews() => throw new NotImplementedException();
+        public override void markFreeFloatingAndReinitAllViews(int secs) => throw new NotImplementedException();
+        public override int markFloatingVehicles(int secs, DateTime startdt, DateTime enddt) => throw new NotImplementedException();
+        public override void rebin(int seconds) => throw new NotImplementedException();
+        public override SeriesCollection dataAsCountScatterSeries(DateTime startd, DateTime endd) => throw new NotImplementedException();
+        public override double getPercentileSpeed(int pctle, int starthr, int wkday, DateTime startdate, DateTime enddate) => throw new NotImplementedException();
+        public override statusdata[] getStatusData() => throw new NotImplementedException();
 
         #endregion
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using BelsaRio.Locat;
 using dotnetCHARTING.WinForms;
 
 namespace BelsaRio.Models

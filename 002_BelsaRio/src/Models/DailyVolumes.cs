@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TracerX;
-using dotnetCharting.WinForms;
+using dotnetCHARTING.WinForms;
 using BelsaRio.StatsAnalyzer.Internationalization;
 
 namespace BelsaRio.Models {

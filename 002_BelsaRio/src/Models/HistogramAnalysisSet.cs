@@ -6,6 +6,7 @@ using System.Text;
 using Utility = BelsaRio.Core.Utility;
 using BelsaRio.Models.Reports;
 using BelsaRio.StatsAnalyzer;
+using Internationalization = BelsaRio.StatsAnalyzer.Internationalization;
 using System.Collections;
 using System.Collections.Specialized;
 using Log = BelsaRio.Core.HRLog.Log;
@@ -2845,7 +2846,7 @@ namespace BelsaRio.Models
                 }
 
                 page.ProjectName = ProjectName;
-                page.ProjectNotes = DataSet.Project.ProjectNotes;
+                page.ProjectNotes = Request.Project.ProjectNotes;
                 page.DatasetName = DataSetName;
                 page.ReportGenerated = DateTime.Now;
 
@@ -3508,6 +3509,16 @@ namespace BelsaRio.Models
                 _rawtgtdata[i].IsFiltered = false;
             }
         }
+
+        public override statusdata[] getStatusData()
+        {
+            return _statusdatalist.ToArray();
+        }
+
+        // Histogram data has no lanes, and its interval comes from the records' timestamps.
+        public override void SetLaneFilter(List<int> lanes) => throw new NotSupportedException();
+        public override void setTimeIntervalMinutes(long value) => throw new NotSupportedException();
+        public override int[] CountsByTime(int timePeriodMinutes, DateTime startDate, DateTime stopDate) => throw new NotSupportedException();
 
         public bool ApplyFilterRaw()
         {

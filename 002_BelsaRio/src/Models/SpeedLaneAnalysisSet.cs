@@ -6,15 +6,10 @@ using System.Linq;
 using ChartRecorder;
 using dotnetCHARTING.WinForms;
 using BelsaRio.Core;
-using BelsaRio.Loggers;
-using BelsaRio.Models.Logging;
 using BelsaRio.Models.Reports;
-using BelsaRio.NetObjects;
 using BelsaRio.StatsAnalyzer;
 using BelsaRio.StatsAnalyzer.Internationalization;
-using PetaPoco;
-using speedLanePreformedQueries;
-using eSASTransportProtocol;
+using static BelsaRio.speedLanePreformedQueries;
 using System.Data;
 
 #endregion

@@ -5,8 +5,7 @@ using System.IO;
 using System.IO.Ports;
 using System.Net;
 using System.Xml;
-using BelsaRio.Core.CSV;
-using BelsaRio.Core.HRLog;
+using static BelsaRio.Core.HRLog;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using Microsoft.Win32;
 
@@ -738,6 +737,22 @@ namespace BelsaRio.Models
         {
             get { return GetIntValue(CodeStrings.HARD_CustomExportMacro, 0); }
             set { SetIntValue(CodeStrings.HARD_CustomExportMacro, value); }
+        }
+
+        /// <summary>
+        /// Where the radar discovery request goes: a multicast group, asked on every network
+        /// interface, or one host (such as 127.0.0.1), asked once.
+        /// </summary>
+        public static string DiscoveryAddress
+        {
+            get { return GetStringValue("DiscoveryAddress", BelsaRio.StatsAnalyzer.HRDiscover.HRDISC_MCADDR); }
+            set { SetStringValue("DiscoveryAddress", value); }
+        }
+
+        public static int DiscoveryPort
+        {
+            get { return GetIntValue("DiscoveryPort", BelsaRio.StatsAnalyzer.HRDiscover.HRDISC_PORT); }
+            set { SetIntValue("DiscoveryPort", value); }
         }
     }
 }

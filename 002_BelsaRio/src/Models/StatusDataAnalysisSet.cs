@@ -94,5 +94,37 @@ namespace BelsaRio.Models {
       }
       return dt;
     }
+
+    public override DateTime GetTrueDataStartDate() => GetDataStartDate();
+    public override DateTime GetTrueDataEndDate() => GetDataEndDate();
+    public override int GetNumRecordsBetweenDates(DateTime startd, DateTime endd) => _statusdatalist.FindAll(s => s.dt > startd && s.dt < endd).Count;
+    public override string DataLocation => string.Empty;
+    public override string ParsedFilename => string.Empty;
+    public override void ClearRawFilter() { }
+    public override void clearFreeFloatingVehiclesMark() { }
+
+    // Status readings hold no vehicles, lanes or speeds.
+    public override int ActiveView { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+    public override DateTime FirstFullDate => throw new NotSupportedException();
+    public override bool isBinnedData => throw new NotSupportedException();
+    public override int[] ViewsAvailable => throw new NotSupportedException();
+    public override int NumVehicles => throw new NotSupportedException();
+    public override bool SwitchDataView(int seconds) => throw new NotSupportedException();
+    public override DateTime GetClosestRecordDateByDate(DateTime dt, int proxmitySec) => throw new NotSupportedException();
+    public override float getPercentileCnt(int pctle) => throw new NotSupportedException();
+    public override float getPercentileCnt(int pctle, DateTime startdate, DateTime enddate) => throw new NotSupportedException();
+    public override double getPercentileSpeed(int pctle, DateTime startdate, DateTime enddate) => throw new NotSupportedException();
+    public override double getPercentileSpeed(int pctle, int starthr, int wkday, DateTime startdate, DateTime enddate) => throw new NotSupportedException();
+    public override long getTimeIntervalMinutes() => throw new NotSupportedException();
+    public override void setTimeIntervalMinutes(long value) => throw new NotSupportedException();
+    public override void clearFreeFloatingAndReinitAllViews() => throw new NotSupportedException();
+    public override void markFreeFloatingAndReinitAllViews(int secs) => throw new NotSupportedException();
+    public override int markFloatingVehicles(int secs, DateTime startdt, DateTime enddt) => throw new NotSupportedException();
+    public override void rebin(int seconds) => throw new NotSupportedException();
+    public override SeriesCollection dataAsScatterSeries(bool doGenMinMaxMarkers, DateTime startd, DateTime endd) => throw new NotSupportedException();
+    public override SeriesCollection dataAsHistogramSeries(DateTime startd, DateTime endd) => throw new NotSupportedException();
+    public override SeriesCollection dataAsCountScatterSeries(DateTime startd, DateTime endd) => throw new NotSupportedException();
+    public override void SetLaneFilter(List<int> lanes) => throw new NotSupportedException();
+    public override int[] CountsByTime(int timePeriodMinutes, DateTime startDate, DateTime stopDate) => throw new NotSupportedException();
   }
 }

@@ -6,6 +6,7 @@ using DevExpress.Data.ChartDataSources;
 using DevExpress.XtraBars;
 using DevExpress.XtraTab;
 using dotnetCHARTING.WinForms;
+using Label = System.Windows.Forms.Label;
 using BelsaRio.Models;
 using BelsaRio.Models.Reports;
 using TracerX;

@@ -6,6 +6,7 @@ using Bonjour;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using System.Collections.Generic;
+using BelsaRio.Models;
 
 namespace BelsaRio.StatsAnalyzer
 {
@@ -276,8 +277,8 @@ namespace BelsaRio.StatsAnalyzer
     {
       UdpClient client;
       IPEndPoint end_point, end_pointrcv;
-      int localport = HRDISC_PORT;
-      end_point = new IPEndPoint(IPAddress.Parse(HRDISC_MCADDR), localport);
+      int localport = StatsAnalyzerConfig.DiscoveryPort;
+      end_point = new IPEndPoint(IPAddress.Parse(StatsAnalyzerConfig.DiscoveryAddress), localport);
       end_pointrcv = new IPEndPoint(IPAddress.Any, localport);
       client = new UdpClient();
       client.Client.SetSocketOption(
@@ -366,7 +367,14 @@ namespace BelsaRio.StatsAnalyzer
     /// </summary>  
     public void FindRadarsHRDiscover()
     {
-      foreach (NetworkInterface ni in NetworkInterface.GetAllNetworkInterfaces())
+      // A multicast group (224.0.0.0/4) is asked on every interface; any other address (a setting
+      // such as 127.0.0.1) names one host, which is asked once.
+      bool multicast = (IPAddress.Parse(StatsAnalyzerConfig.DiscoveryAddress).GetAddressBytes()[0] & 0xF0) == 0xE0;
+      if (!multicast)
+      {
+        findRadarsIf(0);
+      }
+      foreach (NetworkInterface ni in (multicast ? NetworkInterface.GetAllNetworkInterfaces() : new NetworkInterface[0]))
       {
         IPInterfaceProperties ipProperties = ni.GetIPProperties(); // Work with ips
         // Adapters that are down or cannot multicast are skipped, because the discovery request

@@ -246,6 +246,10 @@ namespace BelsaRio.StatsAnalyzer
         {
         }
 
+        public void DeactivateOverlay()
+        {
+        }
+
         /// <summary>
         /// Only the tree view's handler is detached here. The date view's handler stays attached.
         /// </summary>

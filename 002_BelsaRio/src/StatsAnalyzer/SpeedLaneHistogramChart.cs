@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using dotnetCHARTING.WinForms;
+using Label = System.Windows.Forms.Label;
 using BelsaRio.Models;
 using BelsaRio.API.Response;
 using BelsaRio.StatsAnalyzer.Internationalization;

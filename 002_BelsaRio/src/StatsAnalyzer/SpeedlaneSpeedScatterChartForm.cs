@@ -398,11 +398,11 @@ namespace BelsaRio.StatsAnalyzer
             chart1.DefaultSeries.LegendEntry.Visible = true;
 
             chart1.DefaultSeries.XAxis = new Axis();
-            chart1.DefaultSeries.XAxis.Scale = Scale.Normal;
-            chart1.DefaultSeries.XAxis.Scale = Scale.Time;
+            chart1.DefaultSeries.XAxis.Scale = dotnetCHARTING.WinForms.Scale.Normal;
+            chart1.DefaultSeries.XAxis.Scale = dotnetCHARTING.WinForms.Scale.Time;
             chart1.Use3D = plotIn3D;
 
-            chart1.XAxis.Scale = Scale.Time;
+            chart1.XAxis.Scale = dotnetCHARTING.WinForms.Scale.Time;
             chart1.XAxis.SmartMinorTicks = true;
             chart1.XAxis.TimeInterval = TimeInterval.Month;
             chart1.DefaultAxis.TimeInterval = TimeInterval.Month;

@@ -5,7 +5,7 @@ using System.Drawing;
 using TracerX;
 using ChartRecorder;
 using BelsaRio.Models.Comm;
-using BelsaRio.StatsAnalyzer.Models.LaneRadarVariables;
+using static BelsaRio.StatsAnalyzer.Models.LaneRadarVariables;
 
 namespace BelsaRio.StatsAnalyzer
 {

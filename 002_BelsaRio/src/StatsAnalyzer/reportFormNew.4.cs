@@ -10,7 +10,7 @@ using BelsaRio.Models;
 using BelsaRio.StatsAnalyzer.Components.ChartControls;
 using BelsaRio.StatsAnalyzer.Components.RawData;
 using BelsaRio.StatsAnalyzer.Components.GPSLocationMap;
-using dotnetCHARTINGWinForms;
+using dotnetCHARTING.WinForms;
 
 namespace BelsaRio.StatsAnalyzer
 {

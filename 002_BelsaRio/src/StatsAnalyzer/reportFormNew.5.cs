@@ -13,7 +13,7 @@ using System.Text;
 
 namespace BelsaRio.StatsAnalyzer
 {
-    public class reportFormNew : Form
+    public partial class reportFormNew : Form
     {
         private enum CustomExportOption : int
         {

@@ -202,6 +202,12 @@ namespace BelsaRio.Controllers.Configuration
             Reload();
         }
 
+        public void ChangeProjectName(string name, int projId)
+        {
+            SQLiteDAL.Instance.UpdateProjectName(projId, name);
+            Reload();
+        }
+
         public void AddProject(string projectName, string projectNotes)
         {
             var id = SQLiteDAL.Instance.CreateProject(projectName, projectNotes);

@@ -10,14 +10,12 @@ using System.IO;
 using System.Collections.Generic;
 using System.Timers;
 
-using DevExpress.XtraEditors;
 
 using BelsaRio.Core;
 using BelsaRio.Models;
 using BelsaRio.Models.Comm;
 using BelsaRio.StatsAnalyzer.Internationalization;
 
-using BelsaRio.GUICore;
 
 using zlib;
 

@@ -335,6 +335,33 @@ namespace BelsaRio.Models.Comm
         public const int DEBUG_FILE_NEXT = 3;
         public const byte MSG_LOGIN = (byte)95;
         public const byte MSG_MESSAGED_ID = (byte)(255);
+        /* requests named by the higher layers, on the ids above */
+        public const byte MSG_INFO = 14;                    /* reply: MSG_INFO, "KEY=VALUE\n..." and a NUL */
+        public const byte MSG_BLUETOOTH_PROGRAM = MSG_BT_CFG;
+        public const byte MSG_BLUETOOTH_RESPONSE = MSG_BT;
+        public const byte MSG_SQL_CMD = MSG_QUERY;
+        public const byte MSG_LOGIN_CMD = MSG_LOGIN;
+        public const byte MSG_SYSTEMCTL = MSG_CAMERA_CTL;
+        public const byte MSG_SYSTEMCTL6 = MSG_MESSAGED_ID;   /* then a 4-byte app id, the message id and its subcode */
+        public const int CAMERACTL_ON = CAMERA_CTL_START;
+        public const int CAMERACTL_SNAP = CAMERA_CTL_SNAPSHOT;
+        public const int CAMERACTL_OFF = CAMERA_CTL_STOP;
+        public const int CAMERACTL_VIDEO_RECORD_ON = CAMERA_CTL_RECORD;
+        public const int CAMERACTL_REC_START = CAMERA_CTL_RECORD;
+        public const int CAMERACTL_REC_STOP = CAMERA_CTL_STOP_RECORD;
+        public const int CAMERACTL_REC_STATUS = CAMERA_CTL_GET_RECORD_STATUS;
+        public const int SYSTEMCTL_PREPARE_DOWNLOADS = DEBUG_FILE_START;
+        public const int SYSTEMCTL_GET_FILE_NAME = DEBUG_FILE_NAME;
+        public const int SYSTEMCTL_NEXT_FILE = DEBUG_FILE_NEXT;
+        public const int CAMERA_SNAP_OP_TIME_MS = 3000;
+        public const int CAMERA_VIDEO_OPEN_OP_TIME_MS = 5000;
+        public const int CAMERA_RECORD_FILENAME_MAX_LEN = 80;
+        public const int CAMERA_RECORD_RESOLUTION_MAX_LEN = 10;
+        public const int CAMERA_RECORD_FRAMERATE_MAX_LEN = 4;
+        public const int CAMERA_RECORD_MOUNT_PATH_MAX_LEN = 64;
+        public const int SPI_AND_VIDEO_RECORD_MSG_SIZE = 181 + CAMERA_RECORD_MOUNT_PATH_MAX_LEN;
+        public const int MSG_SIZE_LIMIT = 4096;
+        public const RadarCommReqResult STATUS_OK = RadarCommReqResult.OK;
         public const int MSGID_APP = (0x00030000);
         public const int APP_HVISOR = (MSGID_APP + 1);
         public const int APP_VRADAR0 = (MSGID_APP + 2);

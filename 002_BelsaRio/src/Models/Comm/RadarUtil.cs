@@ -3,9 +3,7 @@ namespace BelsaRio.Models.Comm {
     using System.Runtime.InteropServices;
     using BelsaRio;
     using BelsaRio.StatsAnalyzer;
-    using BelsaRio.ChartRecorder.Model.Comm;
     using BelsaRio.Core;
-    using BelsaRio.StatsAnalyzer.Verifier;
     using BelsaRio.StatsAnalyzer.Internationalization;
 
     public class RadarUtil {
@@ -101,7 +99,7 @@ namespace BelsaRio.Models.Comm {
 
     }
 
-    public class radar_bike_track : radar_pd400, BelsaRio.StatsAnalyzer.IstatsBox, BelsaRio.ChartRecorder.Model.Comm.IModemCtrl {
+    public class radar_bike_track : radar_pd400, IstatsBox, IModemCtrl {
         protected new const uint op_RTC_FLAG = 1;
         protected new const uint op_GG_FLAG = 2;
         protected new const uint op_COMPASS_FLAG = 4;
@@ -318,7 +316,7 @@ namespace BelsaRio.Models.Comm {
                 if (radarConfig.isExist("MD") == false)
                     return false;
 
-                if ((radarConfig["MD"].Data & radar_pd_base.CAPS_FGAUGE) == radar_pd_base.CAPS_FGAUGE)
+                if ((radarConfig["MD"].Data & radar_pd300.CAPS_FGAUGE) == radar_pd300.CAPS_FGAUGE)
                     return true;
 
                 return false;

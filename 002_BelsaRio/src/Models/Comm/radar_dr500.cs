@@ -1,7 +1,5 @@
 using System;
-using BelsaRio.Controls;
 using BelsaRio.StatsAnalyzer.Internationalization;
-using BelsaRio.StatsAnalyzer.Classes;
 
 //Base Radar class for the DR-500
 namespace BelsaRio.Models.Comm
@@ -23,7 +21,7 @@ namespace BelsaRio.Models.Comm
 		protected int MO_RAINFLT_FLAG = 0x8000;
 		private bool _hasAuxRS232;
 
-		public radar_dr500(BelsaRio.Models.IRadarCommClassThd radarobjthd)
+		public radar_dr500(IRadarCommClassThd radarobjthd)
 			: base(radarobjthd)
 		{
 			// Firmware versions are compared on their last four digits. For example, 20426 % 10000

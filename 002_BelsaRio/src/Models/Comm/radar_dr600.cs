@@ -128,13 +128,13 @@ namespace BelsaRio.Models.Comm
             {
                 if (radarType == radarTypeEnum.DR600)
                 {
-                    if (BelsaRio.StatsAnalyzer.radarunits.UN_MPH == units)
+                    if (radarunits.UN_MPH == units)
                         return 206;
-                    else if (units == BelsaRio.StatsAnalyzer.radarunits.UN_KPH)
+                    else if (units == radarunits.UN_KPH)
                         return 331;
-                    else if (units == BelsaRio.StatsAnalyzer.radarunits.UN_MPS)
+                    else if (units == radarunits.UN_MPS)
                         return 93;
-                    else if (units == BelsaRio.StatsAnalyzer.radarunits.UN_FPS)
+                    else if (units == radarunits.UN_FPS)
                         return 303;
                 }
                 else

@@ -86,6 +86,15 @@ namespace BelsaRio.Models.Comm
             }
 
             /// <summary>
+            /// isEEPROM: kept in the radar's EEPROM, so written back (iswritable); isReq: a change
+            /// requires a restart.
+            /// </summary>
+            public void Add(string name, int val, bool isEEPROM, bool isReq)
+            {
+                Add(name, (short)val, isEEPROM, isReq, 0);
+            }
+
+            /// <summary>
             /// True when any changed variable is flagged as needing a restart, or when a
             /// reset-sensitive bit has flipped. Reading this property clears the bit-change flag of
             /// the first variable that reports one, so a second read can return false.

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BelsaRio.Comm;
-using BelsaRio.Base.Utils;
-using BelsaRio.Sphinx.Generators;
-using BelsaRio.Sphinx;
 using System.IO.Ports;
-using BelsaRio.Utilities;
+using BelsaRio.StatsAnalyzer.Internationalization;
 
 namespace BelsaRio.Models.Comm
 {
@@ -221,6 +217,7 @@ namespace BelsaRio.Models.Comm
             }
         }
         private int _maxLanes;
+        protected string[] unitslist = { CodeStrings.HARD_Feet, CodeStrings.HARD_Meter, CodeStrings.HARD_Feet, CodeStrings.HARD_Meter, CodeStrings.HARD_Meter };
         /// <summary>
         /// The low nibble of UN selects an entry in unitslist, and any value of 4 or more is
         /// clamped to 4, so unitslist needs at least five entries.
@@ -674,7 +671,7 @@ namespace BelsaRio.Models.Comm
             {
                 if (value == true)
                 {
-                    radarConfig["MO"].Data |= MO_SLAVE;
+                    radarConfig["MO"].Data |= (short)MO_SLAVE;
                 }
                 else
                 {

@@ -4,8 +4,6 @@ namespace BelsaRio.Models.Comm {
     using System.Linq;
     using System.Threading;
     using System.Runtime.InteropServices;
-    using BelsaRio.Models.Packet;
-    using BelsaRio.Models.DataElement;
     using BelsaRio.StatsAnalyzer.Internationalization;
 
     public class radar_speedlane : radar_pd300 {
@@ -13,6 +11,10 @@ namespace BelsaRio.Models.Comm {
         /// include raw debug data only
         /// </summary>
         protected const uint sr_DEBUGDAT = 0x4000;  /*!< \hideinitializer */
+        /* SM stream bits: all targets, valid targets, target summary */
+        protected const short sr_ALLDAT = (short)STREAM_TG;
+        protected const short sr_VALIDDAT = (short)STREAM_VTG;
+        protected const short sr_SUMMARYDAT = (short)STREAM_TG_SUMM;
 
         /// <summary>
         /// Maximum number of traffic data packets per second

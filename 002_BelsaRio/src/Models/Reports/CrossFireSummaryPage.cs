@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BelsaRio.Services.ExcelExport;
 using DevExpress.DataAccess.ObjectBinding;
 using DevExpress.DataAccess.Native;
 using BelsaRio.StatsAnalyzer.Internationalization;

@@ -8,9 +8,7 @@ using System.Windows.Forms;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using BelsaRio.GUICore;
-using BelsaRio.ItemLists;
 using BelsaRio.Models.Reports;
-using BelsaRio.Reporting;
 using BelsaRio.StatsAnalyzer.Internationalization;
 
 namespace BelsaRio.StatsAnalyzer.Controllers

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using BelsaRio.Models;
 using BelsaRio.Models.Configuration;
-using BelsaRio.StatsAnalyzer.Forms;
 using BelsaRio.Models.Reports;
 using System.Data;
 using System.Data.SQLite;

@@ -2,14 +2,12 @@ using System.Windows.Forms;
 using BelsaRio.Core;
 using BelsaRio.DAL;
 using TracerX;
-using BelsaRio.StatsAnalyzer.Reports;
 using BelsaRio.Models.Reports;
 using BelsaRio.Models.Configuration;
 using DevExpress.XtraReports;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraEditors;
 using BelsaRio.StatsAnalyzer.Internationalization;
-using BelsaRio.StatsAnalyzer.Utility;
 using BelsaRio.GUICore;
 
 namespace BelsaRio.StatsAnalyzer.Controllers

@@ -7,19 +7,11 @@ using System.IO;
 using System.Drawing.Drawing2D;
 
 using BelsaRio.Models;
-using BelsaRio.StatsAnalyzer.Reports.ReportData;
-using FenbedexRadarLIB.Reporting.Charting.PerfMon;
-using FenbedexRadarLIB.Reporting.Charting.PerfMon.Series;
-using FenbedexRadarLIB.Reporting.Charting.PerfMon.Serialization;
-using FenbedexRadarLIB.Reporting.Charting;
-using Charting = dotnetCharting.WinForms.Chart;
+using Charting = dotnetCHARTING.WinForms.Chart;
 
 using BelsaRio.StatsAnalyzer.Models.Reports;
-using BelsaRio.StatsAnalyzer.Gui;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using BelsaRio.Models.Configuration;
-using BelsaRio.StatsAnalyzer.Controls;
-using BelsaRio.StatsAnalyzer.Reports.Model;
 
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrintingLinks;

@@ -1,10 +1,7 @@
 using DevExpress.XtraReports.UI;
-using BelsaRio.Core.HRException;
-using BelsaRio.Core.HRLog;
-using BelsaRio.Data;
+using static BelsaRio.Core.HRLog;
 using BelsaRio.Models;
 using BelsaRio.Models.Reports;
-using BelsaRio.Reports.Excel;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using BelsaRio.StatsAnalyzer.Models.Reports;
 using BelsaRio.StatsAnalyzer.Properties;

@@ -7,7 +7,6 @@ using System.Diagnostics;
 using System.Data;
 using System.Runtime.InteropServices;
 using BelsaRio.StatsAnalyzer.Internationalization;
-using BelsaRio.StatsAnalyzer.Logic;
 using BelsaRio.Core;
 using BelsaRio.DAL;
 using BelsaRio.Models;

@@ -851,9 +851,9 @@ namespace BelsaRio.StatsAnalyzer.Internationalization {
             }
         }
         
-        internal static string HARD_JalreRoSpeedlane {
+        internal static string HARD_FenbedexRadarSpeedlane {
             get {
-                return ResourceManager.GetString("HARD_JalreRoSpeedlane", resourceCulture);
+                return ResourceManager.GetString("HARD_FenbedexRadarSpeedlane", resourceCulture);
             }
         }
         

@@ -519,9 +519,9 @@ namespace BelsaRio.StatsAnalyzer.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        public static System.Drawing.Bitmap JalreRoEmblem_1012 {
+        public static System.Drawing.Bitmap FenbedexRadarEmblem_1012 {
             get {
-                object obj = ResourceManager.GetObject("JalreRoEmblem_1012", resourceCulture);
+                object obj = ResourceManager.GetObject("FenbedexRadarEmblem_1012", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }

@@ -5,7 +5,7 @@ using BelsaRio.Controllers.Configuration;
 using DevExpress.XtraBars;
 using BelsaRio.StatsAnalyzer.Properties;
 using System.Drawing;
-using BelsaRio.StatsAnalyzer.Dashboard;
+using static BelsaRio.StatsAnalyzer.Dashboard;
 using System.Linq.Expressions;
 using BelsaRio.GUICore;
 using System.Windows.Forms;

@@ -1,0 +1,9 @@
+namespace BelsaRio.StatsAnalyzer
+{
+    /// <summary>
+    /// Marks a customer's CSV report.
+    /// </summary>
+    public interface ICSVCustomReport
+    {
+    }
+}

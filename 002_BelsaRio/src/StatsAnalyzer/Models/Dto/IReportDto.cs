@@ -1,0 +1,9 @@
+namespace BelsaRio.StatsAnalyzer.Models.Dto
+{
+    /// <summary>
+    /// Marks a report data transfer object.
+    /// </summary>
+    public interface IReportDto
+    {
+    }
+}
