@@ -1444,7 +1444,7 @@ namespace ChartRecorder {
             plt.showPlot = show;
         }
 
-        public bool AddDataToTarget(object id, int xVal, float yVal, int maxmag, int rss, bool plotrss) {
+        public bool AddDataToTarget(object id, int xVal, float yVal, int maxmag, int rss, bool plotrss = false) {
             return AddDataToTarget(id, xVal, yVal, 0, maxmag, rss, plotrss);
         }
         

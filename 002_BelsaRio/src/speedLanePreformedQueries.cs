@@ -8,7 +8,6 @@ using BelsaRio.StatsAnalyzer.Internationalization;
 using BelsaRio;
 using BelsaRio.Core;
 using BelsaRio.Models.Comm;
-using BelsaRio.Models.Menus;
 
 namespace BelsaRio
 {

@@ -41,9 +41,7 @@ namespace DevExpress.XtraBars.Docking2010
             this.caption = caption;
             ImageOptions = imageOptions;
             Style = style;
-            ToolTip = toolTip;
             Enabled = enabled;
-            Tag = tag;
             this.isChecked = isChecked;
             Visible = visible;
         }
@@ -51,10 +49,8 @@ namespace DevExpress.XtraBars.Docking2010
         public string Caption { get => caption; set { caption = value; if (View != null) View.Text = value; } }
         public WindowsUIButtonImageOptions ImageOptions { get; set; } = new WindowsUIButtonImageOptions();
         public ButtonStyle Style { get; set; }
-        public string ToolTip { get; set; }
         public bool Enabled { get; set; } = true;
         public bool Visible { get; set; } = true;
-        public object Tag { get; set; }
         public bool Checked { get => isChecked; set { isChecked = value; if (View is CheckBox box) box.Checked = value; } }
     }
 
@@ -104,7 +100,8 @@ namespace DevExpress.XtraBars.Docking2010
                 ButtonClick?.Invoke(this, new ButtonEventArgs(button));
             };
             button.View = view;
-            views.Add(view);
+            if (button.Visible)
+                views.Add(view);
             Controls.Add(view);
             PerformLayout();
         }

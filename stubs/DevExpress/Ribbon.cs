@@ -94,7 +94,6 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonControlStyle RibbonStyle { get; set; }
         public ShowPageHeadersMode ShowPageHeadersMode { get; set; }
         public bool ShowToolbarCustomizeItem { get; set; }
-        public RibbonPage SelectedPage { get; set; }
 
         public void BeginInit() { }
 
@@ -107,7 +106,7 @@ namespace DevExpress.XtraBars.Ribbon
                 strip.Items.Add(new ToolStripDropDownButton("", ApplicationButtonImageOptions.Image) { DropDown = ApplicationButtonDropDownControl.Menu, ShowDropDownArrow = false });
                 strip.Items.Add(new ToolStripSeparator());
             }
-            var page = SelectedPage ?? Pages.FirstOrDefault();
+            var page = Pages.FirstOrDefault();
             if (page == null)
                 return;
             foreach (var group in page.Groups.Where(g => g.Visible))
@@ -142,7 +141,8 @@ namespace DevExpress.XtraBars.Ribbon
 
         protected override void Dispose(bool disposing)
         {
-            View.Dispose();
+            if (disposing)
+                View.Dispose();
             base.Dispose(disposing);
         }
     }

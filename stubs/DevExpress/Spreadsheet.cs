@@ -80,8 +80,6 @@ namespace DevExpress.Spreadsheet
         public Worksheet this[int index] => new Worksheet(owner.Book.GetSheetAt(index));
         public Worksheet this[string name] => new Worksheet(owner.Book.GetSheet(name));
 
-        public Worksheet Add(string name) => Insert(Count, name);
-
         public Worksheet Insert(int index, string name)
         {
             var sheet = owner.Book.CreateSheet(name);

@@ -14,7 +14,9 @@ namespace DevExpress.XtraEditors
     public enum TileItemImageScaleMode { Default, NoScale, Squeeze, Stretch, ZoomInside, ZoomOutside, StretchHorizontal, StretchVertical }
     public enum TileControlScrollMode { Default, None, ScrollBar, ScrollButtons }
 
-    public interface ITileItem { }
+    /// <summary>Base of tile items. A class, not an interface: the program returns its own tile type through a
+    /// user-defined conversion to TileItem, which C# applies on the way to a base class only.</summary>
+    public abstract class ITileItem { }
 
     public class TileItemEventArgs : EventArgs
     {
@@ -44,7 +46,6 @@ namespace DevExpress.XtraEditors
         public TileItemSize ItemSize { get; set; } = TileItemSize.Medium;
         public List<TileItemElement> Elements { get; } = new List<TileItemElement>();
         public StateAppearances AppearanceItem { get; } = new StateAppearances();
-        public string Text { get => Elements.Count > 0 ? Elements[0].Text : ""; set { if (Elements.Count == 0) Elements.Add(new TileItemElement()); Elements[0].Text = value; } }
         public event TileItemClickEventHandler ItemClick;
         internal void OnItemClick() => ItemClick?.Invoke(this, new TileItemEventArgs(this));
 
@@ -70,7 +71,6 @@ namespace DevExpress.XtraEditors
 
     public class TileGroup
     {
-        public string Text { get; set; }
         public TileItemCollection Items { get; } = new TileItemCollection();
     }
 
@@ -201,7 +201,7 @@ namespace DevExpress.XtraEditors
                     if (el.TextAlignment == TileItemContentAlignment.BottomLeft)
                         ty = r.Bottom - size.Height - el.TextLocation.Y;
                     var box = new Rectangle(tx, ty, Math.Min(width, r.Right - tx), Math.Min(size.Height, r.Bottom - ty));
-                    TextRenderer.DrawText(e.Graphics, el.Text, font, box, app.ForeColor.IsEmpty ? Color.White : app.ForeColor, flags);
+                    TextRenderer.DrawText(e.Graphics, el.Text, font, box, Color.White, flags);
                 }
             }
         }

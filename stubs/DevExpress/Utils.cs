@@ -25,8 +25,6 @@ namespace DevExpress.Utils
         public bool UseFont { get; set; }
         public bool UseTextOptions { get; set; }
         public bool UseImage { get; set; }
-        public bool UseBackColor { get; set; }
-        public bool UseForeColor { get; set; }
     }
 
     public class TextOptions
@@ -39,7 +37,6 @@ namespace DevExpress.Utils
     public class AppearanceObject
     {
         public Color BackColor { get; set; } = Color.Empty;
-        public Color ForeColor { get; set; } = Color.Empty;
         public Font Font { get; set; }
         public Image Image { get; set; }
         public AppearanceOptions Options { get; } = new AppearanceOptions();
@@ -52,7 +49,6 @@ namespace DevExpress.Utils
         public AppearanceObject Normal { get; } = new AppearanceObject();
         public AppearanceObject Hovered { get; } = new AppearanceObject();
         public AppearanceObject Selected { get; } = new AppearanceObject();
-        public AppearanceObject Pressed { get; } = new AppearanceObject();
     }
 
     /// <summary>Holds the streamed images of a designer's image collection.</summary>
@@ -92,9 +88,6 @@ namespace DevExpress.Utils
         internal readonly List<Image> List = new List<Image>();
         readonly Dictionary<int, string> keys = new Dictionary<int, string>();
 
-        public int Count => List.Count;
-        public Image this[int index] => index >= 0 && index < List.Count ? List[index] : null;
-        public Image this[string key] { get { foreach (var k in keys) if (k.Value == key) return this[k.Key]; return null; } }
         public void SetKeyName(int index, string name) { keys[index] = name; }
         public IEnumerator GetEnumerator() => List.GetEnumerator();
     }

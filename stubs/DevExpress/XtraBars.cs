@@ -55,7 +55,6 @@ namespace DevExpress.XtraBars
         public Image Glyph { get => ImageOptions.Image; set => ImageOptions.Image = value; }
         public BarShortcut ItemShortcut { get; set; }
         public RibbonItemStyles RibbonStyle { get; set; }
-        public object Tag { get; set; }
         public event ItemClickEventHandler ItemClick;
 
         /// <summary>Raises ItemClick as a user's click does, when the item is enabled.</summary>
@@ -98,8 +97,9 @@ namespace DevExpress.XtraBars
 
         protected override void Dispose(bool disposing)
         {
-            foreach (var v in views)
-                v.Dispose();
+            if (disposing)
+                foreach (var v in views)
+                    v.Dispose();
             views.Clear();
             base.Dispose(disposing);
         }
@@ -189,8 +189,6 @@ namespace DevExpress.XtraBars
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
         internal ContextMenuStrip Menu { get; } = new ContextMenuStrip();
 
-        public BarItemLink AddItem(BarItem item) => ItemLinks.Add(item);
-
         public void AddItems(BarItem[] items)
         {
             foreach (var item in items)
@@ -198,8 +196,6 @@ namespace DevExpress.XtraBars
         }
 
         public void RemoveLink(BarItemLink link) => ItemLinks.Remove(link);
-
-        public void ShowPopup(Point screenPoint) => Menu.Show(screenPoint);
 
         void Rebuild()
         {

@@ -24,17 +24,14 @@ namespace DevExpress.XtraReports.UI
     public class XRBinding
     {
         public XRBinding(string propertyName, object dataSource, string dataMember) { PropertyName = propertyName; DataSource = dataSource; DataMember = dataMember; }
-        public XRBinding(string propertyName, object dataSource, string dataMember, string formatString) : this(propertyName, dataSource, dataMember) { FormatString = formatString; }
         public string PropertyName { get; }
         public object DataSource { get; }
         public string DataMember { get; }
-        public string FormatString { get; set; }
     }
 
     public class XRBindingCollection : List<XRBinding>
     {
         public void Add(string propertyName, object dataSource, string dataMember) => Add(new XRBinding(propertyName, dataSource, dataMember));
-        public void Add(string propertyName, object dataSource, string dataMember, string formatString) => Add(new XRBinding(propertyName, dataSource, dataMember, formatString));
     }
 
     /// <summary>A list whose items learn their parent control when added.</summary>
@@ -60,9 +57,8 @@ namespace DevExpress.XtraReports.UI
     public class XRControl : Component
     {
         Font font;
-        Color? foreColor, backColor, borderColor;
+        Color? foreColor, backColor;
         BorderSide? borders;
-        float? borderWidth;
         TextAlignment? textAlignment;
         PaddingInfo? padding;
         internal float? widthF, heightF;
@@ -71,13 +67,9 @@ namespace DevExpress.XtraReports.UI
 
         public string Name { get; set; }
         public virtual string Text { get; set; } = "";
-        public object Tag { get; set; }
         public bool Visible { get; set; } = true;
-        public bool CanGrow { get; set; } = true;
         public bool CanShrink { get; set; }
-        public bool WordWrap { get; set; } = true;
         public float Dpi { get; set; } = 100F;
-        public string StyleName { get; set; }
         public XRControl Parent { get; internal set; }
         public XRCollection<XRControl> Controls { get; }
         public XRBindingCollection DataBindings { get; } = new XRBindingCollection();
@@ -86,17 +78,13 @@ namespace DevExpress.XtraReports.UI
         public Font Font { get => font ?? Parent?.Font ?? DefaultFont; set => font = value; }
         public Color ForeColor { get => foreColor ?? Parent?.ForeColor ?? Color.Black; set => foreColor = value; }
         public Color BackColor { get => backColor ?? Parent?.BackColor ?? Color.Transparent; set => backColor = value; }
-        public Color BorderColor { get => borderColor ?? Parent?.BorderColor ?? Color.Black; set => borderColor = value; }
         public BorderSide Borders { get => borders ?? Parent?.Borders ?? BorderSide.None; set => borders = value; }
-        public float BorderWidth { get => borderWidth ?? Parent?.BorderWidth ?? 1F; set => borderWidth = value; }
         public TextAlignment TextAlignment { get => textAlignment ?? Parent?.TextAlignment ?? TextAlignment.TopLeft; set => textAlignment = value; }
         public PaddingInfo Padding { get => padding ?? Parent?.Padding ?? new PaddingInfo(2, 2, 0, 0, 100F); set => padding = value; }
 
         internal static readonly Font DefaultFont = new Font("Arial", 9.75F);
 
         public PointFloat LocationFloat { get; set; }
-        public float LeftF { get => LocationFloat.X; set => LocationFloat = new PointFloat(value, LocationFloat.Y); }
-        public float TopF { get => LocationFloat.Y; set => LocationFloat = new PointFloat(LocationFloat.X, value); }
         public virtual float WidthF { get => widthF ?? 100F; set => widthF = value; }
         public virtual float HeightF { get => heightF ?? 25F; set => heightF = value; }
         public int Width { get => (int)WidthF; set => WidthF = value; }
@@ -106,8 +94,6 @@ namespace DevExpress.XtraReports.UI
         /// <summary>The band this control lies in; a band is its own.</summary>
         public Band Band => this as Band ?? Parent?.Band;
 
-        public XtraReport Report => this as XtraReport ?? Parent?.Report;
-
         /// <summary>Sets bound properties from the current data row, then raises BeforePrint; false when cancelled.</summary>
         internal bool Prepare(DataRow row)
         {
@@ -116,15 +102,13 @@ namespace DevExpress.XtraReports.UI
                     if (b.DataMember != null && row.Table.Columns.Contains(b.DataMember) && b.PropertyName == "Text")
                     {
                         object value = row[b.DataMember];
-                        Text = value == DBNull.Value ? "" : string.IsNullOrEmpty(b.FormatString) ? Convert.ToString(value) : string.Format(b.FormatString, value);
+                        Text = value == DBNull.Value ? "" : Convert.ToString(value);
                     }
             var e = new PrintEventArgs();
             BeforePrint?.Invoke(this, e);
             return !e.Cancel && Visible;
         }
     }
-
-    public class XRLabel : XRControl { }
 
     public class XRPictureBox : XRControl
     {
@@ -137,7 +121,7 @@ namespace DevExpress.XtraReports.UI
         public XtraReport ReportSource { get; set; }
     }
 
-    public class XRTableCell : XRLabel
+    public class XRTableCell : XRControl
     {
         public XRTableRow Row => Parent as XRTableRow;
         public int Index => Row == null ? -1 : Row.Cells.IndexOf(this);
@@ -194,13 +178,10 @@ namespace DevExpress.XtraReports.UI
 
     public class DetailBand : Band { public override BandKind BandKind => BandKind.Detail; }
     public class PageHeaderBand : Band { public override BandKind BandKind => BandKind.PageHeader; }
-    public class PageFooterBand : Band { public override BandKind BandKind => BandKind.PageFooter; }
-    public class ReportHeaderBand : Band { public override BandKind BandKind => BandKind.ReportHeader; }
     public class ReportFooterBand : Band { public override BandKind BandKind => BandKind.ReportFooter; }
+    public class ReportHeaderBand : Band { public override BandKind BandKind => BandKind.ReportHeader; }
     public class TopMarginBand : Band { public override BandKind BandKind => BandKind.TopMargin; }
     public class BottomMarginBand : Band { public override BandKind BandKind => BandKind.BottomMargin; }
-    public class GroupHeaderBand : Band { public override BandKind BandKind => BandKind.GroupHeader; }
-    public class GroupFooterBand : Band { public override BandKind BandKind => BandKind.GroupFooter; }
 
     public class BandCollection : IEnumerable<Band>
     {
@@ -245,27 +226,25 @@ namespace DevExpress.XtraReports.UI
         public string DataMember { get; set; }
         public Margins Margins { get; set; } = new Margins(100, 100, 100, 100);
         public ReportUnit ReportUnit { get; set; }
-        public bool Landscape { get; set; }
         public string Version { get; set; }
         public PageList Pages { get; }
         public PrintingSystem PrintingSystem { get; }
-        public string DisplayName { get; set; }
 
         public PaperKind PaperKind { get => paperKind; set => paperKind = value; }
 
         public int PageWidth
         {
-            get => pageWidth ?? (Landscape ? PaperHeight : PaperWidth);
+            get => pageWidth ?? PaperWidth;
             set => pageWidth = value;
         }
 
         public int PageHeight
         {
-            get => pageHeight ?? (Landscape ? PaperWidth : PaperHeight);
+            get => pageHeight ?? PaperHeight;
             set => pageHeight = value;
         }
 
-        int PaperWidth => paperKind == PaperKind.A4 ? 827 : paperKind == PaperKind.Legal ? 850 : 850;
+        int PaperWidth => paperKind == PaperKind.A4 ? 827 : 850;
         int PaperHeight => paperKind == PaperKind.A4 ? 1169 : paperKind == PaperKind.Legal ? 1400 : 1100;
 
         public void BeginInit() { }
@@ -416,8 +395,8 @@ namespace DevExpress.XtraReports.UI
                     continue;
                 var source = sub.ReportSource;
                 float saveX = x0;
-                x0 += sub.LeftF;
-                y = bandTop + sub.TopF;
+                x0 += sub.LocationFloat.X;
+                y = bandTop + sub.LocationFloat.Y;
                 if (source.Bands[BandKind.PageHeader] is Band header && header.Prepare(null))
                     RenderBand(header, null, true);
                 RenderBody(source, source.Bands, Rows(source.DataSource, source.DataMember));
@@ -430,8 +409,8 @@ namespace DevExpress.XtraReports.UI
         {
             if (!c.Prepare(row))
                 return 0;
-            x += c.LeftF;
-            y += c.TopF;
+            x += c.LocationFloat.X;
+            y += c.LocationFloat.Y;
             if (c is XRTable table)
             {
                 foreach (var r in table.Rows)

@@ -31,14 +31,12 @@ namespace DevExpress.XtraTab
         internal XtraTabControl Owner;
 
         public XtraTabPage() { }
-        public XtraTabPage(string text) : base(text) { }
 
         public bool PageVisible
         {
             get => pageVisible;
             set { pageVisible = value; Owner?.SyncPages(); }
         }
-        public bool PageEnabled { get => Enabled; set => Enabled = value; }
         public DefaultBoolean ShowCloseButton { get; set; }
         public XtraTabPageImageOptions ImageOptions { get; } = new XtraTabPageImageOptions();
     }
@@ -55,13 +53,6 @@ namespace DevExpress.XtraTab
         public XtraTabPage this[int index] => pages[index];
         public bool Contains(XtraTabPage page) => pages.Contains(page);
         public int IndexOf(XtraTabPage page) => pages.IndexOf(page);
-
-        public XtraTabPage Add(string text)
-        {
-            var page = new XtraTabPage(text);
-            Add(page);
-            return page;
-        }
 
         public void Add(XtraTabPage page) => Insert(pages.Count, page);
 
@@ -87,14 +78,6 @@ namespace DevExpress.XtraTab
             page.Owner = null;
             owner.SyncPages();
             CollectionChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Remove, page));
-        }
-
-        public void RemoveAt(int index) => Remove(pages[index]);
-
-        public void Clear()
-        {
-            foreach (var page in pages.ToList())
-                Remove(page);
         }
 
         public IEnumerator<XtraTabPage> GetEnumerator() => pages.ToList().GetEnumerator();

@@ -46,7 +46,9 @@ namespace BelsaRio.Models
     }
 
     /// <summary>Direction of a data set (StatsInfo.Dir) or target. Raw bike-track rows store 0 for
-    /// incoming and 1 for outgoing and are cast to this enum, so those two values are fixed.</summary>
+    /// incoming and 1 for outgoing and are cast to this enum, so those two values are fixed. Lane
+    /// imports store CROSSFIRE and SpeedLane imports SPEEDLANE, while the database layer finds those
+    /// sets by DIR_LANE and DIR_LANE_SPEED: each pair is one value.</summary>
     public enum TARGET_DIRECTION
     {
         DIR_INCOMING = 0,
@@ -56,11 +58,11 @@ namespace BelsaRio.Models
         DIR_NONE = 4,
         DIR_UNKNOWN = 5,
         ALL = 6,
-        CROSSFIRE = 7,
-        DIR_LANE = 8,
-        DIR_LANE_SPEED = 9,
-        DIR_BIKETRACK = 10,
-        SPEEDLANE = 11,
+        DIR_LANE = 7,
+        CROSSFIRE = DIR_LANE,
+        DIR_LANE_SPEED = 8,
+        SPEEDLANE = DIR_LANE_SPEED,
+        DIR_BIKETRACK = 9,
     }
 
     /// <summary>Vehicle class; classes are 1-based (the code indexes by class - 1 and counts four slots).</summary>

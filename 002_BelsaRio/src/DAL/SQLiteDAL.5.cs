@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using BelsaRio.Models;
 using BelsaRio.Models.Configuration;
 using BelsaRio.Core;
+using static BelsaRio.Core.HRLog;
 using BelsaRio.StatsAnalyzer;
 
 using StatsLib = BelsaRio.StatsAnalyzer.Internationalization;

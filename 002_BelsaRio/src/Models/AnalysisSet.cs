@@ -529,6 +529,11 @@ namespace BelsaRio.Models
             _rowarraylist[_activeview].RemoveAt(indx);
         }
 
+        public IEnumerator GetEnumerator()
+        {
+            return _rowarraylist[_activeview].GetEnumerator();
+        }
+
         public void RemoveRange(int indx, int cnt)
         {
             _rowarraylist[_activeview].RemoveRange(indx, cnt);

@@ -247,7 +247,7 @@ namespace BelsaRio.Models
             {
                 foreach (BikeTrackRawData bikeRaw in _rawRecords)
                 {
-                    if (lanesToInclude.Contains(bikeRaw.laneNo))
+                    if (lanesToInclude.Contains((int)bikeRaw.laneNo))
                     {
                         bikeRaw.IsFiltered = false;
                     }

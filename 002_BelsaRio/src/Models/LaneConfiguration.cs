@@ -16,5 +16,6 @@ namespace BelsaRio.Models
         public string NoStr => LaneNo.ToString();
         public string LaneName => string.IsNullOrEmpty(NameStr) ? NoStr : NameStr;
         public string NoNameKey => NoStr + ":" + NameStr;
+        public int Key => LaneNo;
     }
 }

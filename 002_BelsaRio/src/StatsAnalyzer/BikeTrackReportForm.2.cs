@@ -646,13 +646,26 @@ namespace BelsaRio.StatsAnalyzer
 
         private void genChartDailyVols(DateTime week, bool isIncoming)
         {
+            genChartDailyVols(week, isIncoming ? dataGridWeeklyViewInc : dataGridWeeklyViewOut,
+                dgv => genWeeklyData(dgv, week, ValueType.LaneCount, isIncoming),
+                isIncoming ? chartDailyVolsInc : chartDailyVolsOut,
+                isIncoming ? labelDailyChartTotalVolInc : labelDailyChartTotalVolOut,
+                isIncoming ? _response.Request.InboundAnalysisSet.DataSetName : _response.Request.OutboundAnalysisSet.DataSetName,
+                _response.Request.Project);
+        }
+
+        /// <summary>
+        /// Draws the daily volumes of one week on the chart; fillWeek fills a weekly grid for the
+        /// week. Shared with SpeedLaneReportForm.
+        /// </summary>
+        internal static void genChartDailyVols(DateTime week, DataGridView dgvModel, Action<DataGridView> fillWeek, Chart chart, Label labelChartTotalVol, string dataSource, BelsaRio.Models.Configuration.ProjectModel project)
+        {
             using (HRLog.Log.InfoCall())
             {
                 // A hidden grid with the same columns as the weekly grid is filled for the chosen
                 // week. The visible weekly grid and its selection stay as they are.
                 DataGridView dgv = new DataGridView();
                 dgv.Visible = false;
-                DataGridView dgvModel = isIncoming ? dataGridWeeklyViewInc : dataGridWeeklyViewOut;
 
                 for (int x = 0; x < dgvModel.ColumnCount; x++)
                 {
@@ -660,38 +673,13 @@ namespace BelsaRio.StatsAnalyzer
                     dgv.Columns.Add((DataGridViewColumn) dgvModel.Columns[x].Clone());
                 }
 
-                if (isIncoming)
-                {
-                    genWeeklyData(dgv, week, ValueType.LaneCount, true);
-                }
-                else
-                {
-                    genWeeklyData(dgv, week, ValueType.LaneCount, false);
-                }
-
-                Chart chart = null;
-
-                Label labelChartTotalVol = null;
-
-                if (isIncoming)
-                {
-                    chart = chartDailyVolsInc;
-                    labelChartTotalVol = labelDailyChartTotalVolInc;
-                }
-                else
-                {
-                    chart = chartDailyVolsOut;
-                    labelChartTotalVol = labelDailyChartTotalVolOut;
-                }
+                fillWeek(dgv);
 
                 chart.SeriesCollection.Clear();
 
                 chart.Application = "YOUR_DOTNETCHARTING_LICENSE_KEY";
 
                 SeriesCollection sc = new SeriesCollection();
-                string dataSource = isIncoming
-                    ? _response.Request.InboundAnalysisSet.DataSetName
-                    : _response.Request.OutboundAnalysisSet.DataSetName;
                 chart.Title = dataSource + ":Daily Volume for Week of " + week.ToShortDateString();
                 chart.TitleBox.Position = TitleBoxPosition.Inside;
                 chart.TitleBox.Label.Alignment = StringAlignment.Center;
@@ -700,8 +688,8 @@ namespace BelsaRio.StatsAnalyzer
                 chart.DefaultSeries.Type = SeriesType.AreaLine;
                 chart.DefaultSeries.DefaultElement.Transparency = 20;
                 chart.TempDirectory = "temp";
-                chart.ChartArea.Label = new dotnetCHARTING.WinForms.Label(_response.Request.Project.Name + "\n" +
-                                                  _response.Request.Project.ProjectNotes + "\nDaily Volume Chart");
+                chart.ChartArea.Label = new dotnetCHARTING.WinForms.Label(project.Name + "\n" +
+                                                  project.ProjectNotes + "\nDaily Volume Chart");
 
                 Series s = new Series();
 

@@ -226,12 +226,12 @@ namespace BelsaRio.StatsAnalyzer
                     // Assumes an item is selected. If nothing is selected, or it isn't an
                     // ItemObject, the cast dereferences null.
                     ItemObject selected = listBoxSelectMonthInc.SelectedItem as ItemObject;
-                    genMonthlyData((DateTime)selected.ValueOfKey, vt, dataGridMonthlyAvgsInc, m_checkedLanes, _response.Request.InboundAnalysisSet.MonthlyCube);
+                    genMonthlyData((DateTime)selected.ValueOfKey, vt, dataGridMonthlyAvgsInc, m_checkedLanes, _response.Request.InboundAnalysisSet.MonthlyCube.GetMonthlyNumber);
                 }
                 else
                 {
                     ItemObject selected = listBoxSelectMonthOut.SelectedItem as ItemObject;
-                    genMonthlyData((DateTime)selected.ValueOfKey, vt, dataGridMonthlyAvgsOut, m_checkedLanes, _response.Request.OutboundAnalysisSet.MonthlyCube);
+                    genMonthlyData((DateTime)selected.ValueOfKey, vt, dataGridMonthlyAvgsOut, m_checkedLanes, _response.Request.OutboundAnalysisSet.MonthlyCube.GetMonthlyNumber);
                 }
 
                 Cursor.Current = System.Windows.Forms.Cursors.Default;
@@ -243,7 +243,8 @@ namespace BelsaRio.StatsAnalyzer
         /// the label, columns 1–7 run Monday to Sunday, column 8 is the weekday average and column
         /// 9 the weekend average.
         /// </summary>
-        void genMonthlyData(DateTime month, BelsaRio.Models.ValueType vt, DataGridView grid, List<int> checkedLanes, BikeTrackCube monthlyCube)
+        internal static void genMonthlyData(DateTime month, BelsaRio.Models.ValueType vt, DataGridView grid, List<int> checkedLanes,
+            Func<DateTime, DayOfWeek, int, List<int>, BelsaRio.Models.ValueType, double?> getMonthlyNumber)
         {
             using (var log = BelsaRio.Core.HRLog.Log.InfoCall())
             {
@@ -276,7 +277,7 @@ namespace BelsaRio.StatsAnalyzer
                     // get hourly average
                     for (int hour = 0; hour < 24; hour++)
                     {
-                        double? hourlyAverage = monthlyCube.GetMonthlyNumber(month, (DayOfWeek)d, hour, checkedLanes, vt);
+                        double? hourlyAverage = getMonthlyNumber(month, (DayOfWeek)d, hour, checkedLanes, vt);
                         // Saturday (column 6) is shaded to mark the weekend. Other cells are reset
                         // to white because the grid is reused.
                         if (d != 6)
@@ -302,7 +303,7 @@ namespace BelsaRio.StatsAnalyzer
                 // Sunday goes in column 7 so that the week runs Monday through Sunday.
                 for (int hour = 0; hour < 24; hour++)
                 {
-                    double? hourlyAverage = monthlyCube.GetMonthlyNumber(month, DayOfWeek.Sunday, hour, checkedLanes, vt);
+                    double? hourlyAverage = getMonthlyNumber(month, DayOfWeek.Sunday, hour, checkedLanes, vt);
                     if (!hourlyAverage.HasValue)
                         grid.Rows[hour].Cells[7].Value = CodeStrings.HARD_Splat;
                     else

@@ -10,9 +10,7 @@ using BelsaRio.StatsAnalyzer.Components;
 using BelsaRio.StatsAnalyzer.Components.RawData;
 using BelsaRio.DAL;
 using BelsaRio.Core;
-using BelsaRio.Core.Extensions;
 using BelsaRio.GUICore;
-using BelsaRio.LaneAnalysis;
 using BelsaRio.Models;
 using BelsaRio.Models.Reports;
 using BelsaRio.StatsAnalyzer.Controllers;
@@ -28,6 +26,20 @@ namespace BelsaRio.StatsAnalyzer
         // For Monthly Summary and Weekly Daily Tab
         private void genWeeklyData(DataGridView grid, DateTime startdate, BelsaRio.Models.ValueType vt, bool isIncoming)
         {
+            // The incoming flag picks the inbound or outbound cube and label pair. Every later
+            // step reads only from the cube chosen here.
+            BikeTrackCube cube = isIncoming ? _response.Request.InboundAnalysisSet.WeeklyCube : _response.Request.OutboundAnalysisSet.WeeklyCube;
+            genWeeklyData(grid, startdate, vt, m_checkedLanes, cube.GetWeeklyNumber,
+                isIncoming ? labelWeeklyCntsWeekInc : labelWeeklyCntsWeekOut, isIncoming ? labelWeeklyTotalInc : labelWeeklyTotalOut, "Bicycles");
+        }
+
+        /// <summary>
+        /// Fills a weekly hour-by-day grid from getWeeklyNumber; the total label reads "n
+        /// vehicleWord". Shared with SpeedLaneReportForm.
+        /// </summary>
+        internal static void genWeeklyData(DataGridView grid, DateTime startdate, BelsaRio.Models.ValueType vt, List<int> checkedLanes,
+            Func<DateTime, int, List<int>, BelsaRio.Models.ValueType, double?> getWeeklyNumber, Label weeklyCountsLabel, Label weeklyTotalLabel, string vehicleWord)
+        {
             // Fills the weekly hour-by-day grid for one direction: rows 0-23 are hours, row 24
             // holds column totals and row 25 each column's share. Columns 1-7 are days, 8 is the
             // weekday average and 9 is the average of columns 6-7.
@@ -37,13 +49,6 @@ namespace BelsaRio.StatsAnalyzer
                     // Summed over every non-splat cell in columns 1-7. Each rounded value is
                     // truncated by the int cast, so 3.7 adds 3.
                     int totalCount = 0;
-
-                    // The incoming flag picks the inbound or outbound cube and label pair. Every
-                    // later step reads only from the cube chosen here.
-                    BikeTrackCube cube = isIncoming ? _response.Request.InboundAnalysisSet.WeeklyCube : _response.Request.OutboundAnalysisSet.WeeklyCube;
-
-                    Label weeklyCountsLabel = isIncoming ? labelWeeklyCntsWeekInc : labelWeeklyCntsWeekOut;
-                    Label weeklyTotalLabel = isIncoming ? labelWeeklyTotalInc : labelWeeklyTotalOut;
 
                     // The week label shows the date only, with the time dropped.
                     weeklyCountsLabel.Text = startdate.Date.ToShortDateString();
@@ -95,7 +100,7 @@ namespace BelsaRio.StatsAnalyzer
                             // A null result means the cube has no value for that hour. That cell
                             // shows the splat marker, and the marker is skipped by the totals and
                             // averages.
-                            valueDelta = cube.GetWeeklyNumber(startDateLoc, i, m_checkedLanes, vt);
+                            valueDelta = getWeeklyNumber(startDateLoc, i, checkedLanes, vt);
 
                             // Each cell's colour is reset on every refresh, so colours from a
                             // previous week don't remain.
@@ -127,7 +132,7 @@ namespace BelsaRio.StatsAnalyzer
                         grid.Columns[7].HeaderText = startdate.AddDays( ( dow - 1) ).DayOfWeek.ToString() + "\n" + startdate.AddDays( ( dow - 1) ).ToShortDateString();
 
                         // Hour values for the seventh day, same rules as the loop above.
-                        double? valueDelta = cube.GetWeeklyNumber(startdate.Date.AddDays(6), i, m_checkedLanes, vt);
+                        double? valueDelta = getWeeklyNumber(startdate.Date.AddDays(6), i, checkedLanes, vt);
 
                         if (valueDelta == null)
                             grid.Rows[i].Cells[7].Value = CodeStrings.HARD_Splat;
@@ -169,7 +174,7 @@ namespace BelsaRio.StatsAnalyzer
                     }
 
                     // Shows the week's total in the direction's label.
-                    weeklyTotalLabel.Text = totalCount + " Bicycles";
+                    weeklyTotalLabel.Text = totalCount + " " + vehicleWord;
 
                     for ( int i = 0; i < 24; i++ )
                     {
@@ -200,7 +205,7 @@ namespace BelsaRio.StatsAnalyzer
         /// cells count toward neither the sum nor the count. If every cell is a splat, 0/0 in float
         /// gives NaN, not an exception.
         /// </summary>
-        private float calcAverage(DataGridView datagrid, int rownum, int startcol, int endcol)
+        internal static float calcAverage(DataGridView datagrid, int rownum, int startcol, int endcol)
         {
             float average = 0;
             int count = 0;

@@ -12,10 +12,7 @@ using BelsaRio.Models.Reports;
 using TracerX;
 using BelsaRio.Core;
 using BelsaRio.DAL;
-using BelsaRio.Calculations;
-using BelsaRio.Calculations.ML;
 using BelsaRio.GUICore;
-using BelsaRio.Models.HistogramModels;
 using BelsaRio.StatsAnalyzer.Components.ChartControls;
 
 namespace BelsaRio.StatsAnalyzer

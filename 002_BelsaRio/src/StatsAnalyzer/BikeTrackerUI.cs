@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Timers;
 using System.Linq;
-using Tracer;
-using BelsaRio.Sensor;
 using BelsaRio.Models;
 using BelsaRio.Models.Comm;
 

@@ -1,6 +1,5 @@
 using DevExpress.XtraEditors;
 using BelsaRio.DAL.Comm;
-using BelsaRio.GUICore;
 using BelsaRio.Models;
 using BelsaRio.Models.Comm;
 using BelsaRio.StatsAnalyzer.Internationalization;
@@ -102,7 +101,7 @@ namespace BelsaRio.StatsAnalyzer
             // Relies on radarunitstringarr's order matching units. When called from the units
             // handler, the index equals the current selection as long as units agrees with the
             // unitsstr just written, so no further SelectedIndexChanged fires.
-            comboBoxUnits.SelectedIndex = _radarInterface.units;
+            comboBoxUnits.SelectedIndex = (int)_radarInterface.units;
 
             // Voltage and Temperature Status Display
             groupBox1.Enabled = _radarInterface.isTempVoltageReadingSupported;

@@ -1,14 +1,10 @@
-using BelsaRio.Core.HRLog;
-using BelsaRio.Database;
+using BelsaRio.Core;
 using BelsaRio.GUICore;
-using BelsaRio.Log;
 using BelsaRio.Models;
 using BelsaRio.StatsAnalyzer.Components;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using BelsaRio.StatsAnalyzer.Models;
-using BelsaRio.StatsAnalyzer.NEMA;
 using BelsaRio.StatsAnalyzer.UpdateAPI;
-using BelsaRio.StatsAnalyzer.Views.DB;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -27,7 +23,6 @@ using DevExpress.XtraBars.Ribbon.Gallery;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTabbedMdi;
 using DevExpress.LookAndFeel;
-using HRTools;
 
 namespace BelsaRio.StatsAnalyzer
 {
@@ -51,7 +46,7 @@ namespace BelsaRio.StatsAnalyzer
         public event System.Action CloseRequested;
 
         private bool _isConfigTool = false;
-        private BelsaRio.Models.oemenum _oem;
+        private oemenum _oem;
         private DashboardViewManager _viewManager;
         private bool FirstTimeStartup = false;
         private bool _tryingToMoveDB = false;
@@ -63,7 +58,7 @@ namespace BelsaRio.StatsAnalyzer
         /// The UI culture has to be set before InitializeComponent. Otherwise the localized
         /// resources applied there load in the previous culture.
         /// </summary>
-        public Dashboard(bool isConfigTool, BelsaRio.Models.oemenum oem, bool tryingToMoveDB)
+        public Dashboard(bool isConfigTool, oemenum oem, bool tryingToMoveDB)
         {
             var languageSelection = new LanguageSelection();
             Icon icon = Icon.ExtractAssociatedIcon(System.Reflection.Assembly.GetExecutingAssembly().Location);
@@ -580,8 +575,9 @@ namespace BelsaRio.StatsAnalyzer
 
                 // Lets WM_DOWNLOAD_DATA through the message filter on this window, so a sender
                 // running at a lower integrity level can still deliver a file path. The window
-                // handle must already exist, which it does during Load.
-                if (!NativeMethods.ChangeWindowMessageFilterEx(Handle, NativeMethods.WM_DOWNLOAD_DATA, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref changeFilterStruct))
+                // handle must already exist, which it does during Load. Off Windows there is no
+                // user32 filter to change.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT && !NativeMethods.ChangeWindowMessageFilterEx(Handle, NativeMethods.WM_DOWNLOAD_DATA, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref changeFilterStruct))
                 {
                     int lastError = Marshal.GetLastWin32Error();
                     MessageBox.Show($"The error {lastError} occurred.");

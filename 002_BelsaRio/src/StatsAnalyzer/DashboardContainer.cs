@@ -7,14 +7,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.Alerter;
 using DevExpress.XtraEditors;
 using BelsaRio.Core;
-using BelsaRio.GUICore.Controls.TreeViews;
-using BelsaRio.GUICore.Languages;
-using BelsaRio.GUICore.RadarConfiguration;
-using BelsaRio.GUICore.RadarConfiguration.Dialogs;
-using BelsaRio.GUICore.RadarStatistics.Classes;
-using BelsaRio.GUICore.RadarStatistics.Classes.ZalveNoOEM;
-using BelsaRio.GUICore.RadarStatistics.Dialogs;
-using BelsaRio.StatsAnalyzer.Language;
 
 namespace BelsaRio.StatsAnalyzer
 {

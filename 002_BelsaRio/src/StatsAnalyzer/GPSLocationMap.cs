@@ -12,7 +12,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Globalization;
 using BelsaRio.Models.Configuration;
-using BelsaRio.Models.Configuration.StatusData;
 
 namespace BelsaRio.StatsAnalyzer
 {

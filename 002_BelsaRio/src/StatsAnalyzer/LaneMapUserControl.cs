@@ -93,7 +93,7 @@ namespace BelsaRio.StatsAnalyzer
     private void LoadData()
     {
       bool isIndependent = false;
-      m_lLanes = SQLiteDAL.Instance.GetLaneConfiguration(_projectId, _dataId, out isIndependent, _MPH);
+      m_lLanes = SQLiteDAL.Instance.GetLaneConfiguration(_projectId, _dataId, ref isIndependent, _MPH);
       this.LaneGroups = SQLiteDAL.Instance.GetLaneGroups(_projectId, _dataId, _isSpeedLane);
     }
 

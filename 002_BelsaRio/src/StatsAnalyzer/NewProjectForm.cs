@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using BelsaRio.Models.Configuration;
 using BelsaRio.Models.Repository;
+using BelsaRio.Controllers.Configuration;
 
 namespace BelsaRio.StatsAnalyzer
 {

@@ -162,6 +162,18 @@ namespace BelsaRio.StatsAnalyzer
             this.photoCtrl.click(this.genericRdr, comboBoxImgOptions.SelectedItem);
         }
 
+        /// <summary>
+        /// Closes this window when the setup screen that opened it asks all its photo windows to
+        /// close; a window the user already closed is left alone.
+        /// </summary>
+        public void OnCloseTakePhotoForms()
+        {
+            if (!this.IsDisposed)
+            {
+                this.Close();
+            }
+        }
+
         private void cbEnableExtendedCrosshair_CheckedChanged(object sender, EventArgs e)
         {
             if (cbEnableExtendedCrosshair.Checked)

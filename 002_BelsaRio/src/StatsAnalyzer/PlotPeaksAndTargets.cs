@@ -43,7 +43,7 @@ namespace BelsaRio.StatsAnalyzer
 
         }
         List<PLOTTERTARGET> targetList;
-        PLOTTERTARGET getPltTargetByTid(Byte tid)
+        PLOTTERTARGET getPltTargetByTid(int tid)
         {
             foreach (PLOTTERTARGET plt in targetList)
             {
@@ -145,7 +145,7 @@ namespace BelsaRio.StatsAnalyzer
         }
         public void InitLanes(int laneno, double start, double end, double increment)
         {
-            this.chartRec.InitLanes(laneno, start, end, increment);
+            this.chartRec.InitLanes(laneno, start, end, increment, double.MaxValue);
         }
         /// <summary>
         /// Drains everything queued in one tick while holding the lock, so QTargetsForPlot callers
@@ -277,7 +277,7 @@ namespace BelsaRio.StatsAnalyzer
                 plotid = chartRec.AddTarget(0, true, recHdrType);
                 SetChartRecPenColorForPlotid(plotid, mag, recHdrType, ramp);
                 // Both magnitude arguments keep the low 12 bits, so 0x1234 gives 0x234 (564).
-                chartRec.AddDataToTarget(plotid, Cycle, _theRadar.RangeToDistance(rng, _theRadar.resEngMils), mag & 4095, mag & 4095, 0);
+                chartRec.AddDataToTarget(plotid, Cycle, _theRadar.RangeToDistance(rng, _theRadar.resEngMils), mag & 4095, mag & 4095, 0, false);
                 chartRec.EndTarget(plotid);
             }
         }

@@ -36,7 +36,8 @@ namespace BelsaRio.StatsAnalyzer
             String _process_name = Path.GetFileNameWithoutExtension(Assembly.GetEntryAssembly().Location);
             // The running instance is found by this exact window title. If the dashboard's title
             // differs, files start a second instance instead of being forwarded.
-            IntPtr _mainwndPtr = NativeMethods.FindWindow(null, "Fenbedex Radar Stats Analyzer Pro");
+            // Off Windows (no user32) no running instance is looked for.
+            IntPtr _mainwndPtr = Environment.OSVersion.Platform == PlatformID.Win32NT ? NativeMethods.FindWindow(null, "Fenbedex Radar Stats Analyzer Pro") : IntPtr.Zero;
             bool _cfg_tool = false;
             bool _move_db = false;
             oemenum _oem = oemenum.none;

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using BelsaRio.Models.Configuration;
 using BelsaRio.Models.Reports;
 using BelsaRio.StatsAnalyzer.Components;
-using BelsaRio.StatsAnalyzer.Components.GUI;
 using BelsaRio.StatsAnalyzer.Components.Projects;
-using BelsaRio.StatsAnalyzer.Components.Projects.Analysis;
 using BelsaRio.StatsAnalyzer.Data;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using BelsaRio.StatsAnalyzer.Properties;
@@ -76,7 +74,7 @@ namespace BelsaRio.StatsAnalyzer {
 				_project = _projectManager.ProjectAPI.FetchByIdFromDb(_project.Id, out string _);
 
 				FormInit();
-			} else if (theCommand == MenuCommands.ExportData) {
+			} else if (theCommand == MenuCommands.ExportData || theCommand == MenuCommands.ExportRawData) {
 				ProjectAnalysisController theExportController = new ProjectAnalysisController();
 				var theReportRequest = GetRequestInfo();
 				// Stats of all three directions are merged; export only runs when the selection
@@ -150,7 +148,7 @@ namespace BelsaRio.StatsAnalyzer {
 				monthCalendar1.MaxDate = _project.MaximumDate.AddMonths(1).AddDays(120);
 				// Bolded dates mark each day that has data; the list is reversed before being
 				// copied to the calendar array.
-				monthCalendar1.BoldedDates = _project.DatesWithData.Reverse().ToArray();
+				monthCalendar1.BoldedDates = _project.DatesWithData.AsEnumerable().Reverse().ToArray();
 				monthCalendar1.SetDate(_project.MinimumDate);
 
 				// The selection runs from midnight of the first start day to 23:59:59 of the first
@@ -296,7 +294,7 @@ namespace BelsaRio.StatsAnalyzer {
 
 			monthCalendar1.MinDate = _project.MinimumDate.AddMonths(-1);
 			monthCalendar1.MaxDate = _project.MaximumDate.AddMonths(1).AddDays(120);
-			monthCalendar1.BoldedDates = _project.DatesWithData.Reverse().ToArray();
+			monthCalendar1.BoldedDates = _project.DatesWithData.AsEnumerable().Reverse().ToArray();
 			monthCalendar1.SetDate(_project.MinimumDate);
 			// Unlike FormInit, the raw start and stop times are used here without rounding to
 			// whole days.

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using BelsaRio.DAL;
 using TracerX;
-using BelsaRio.Core.HRLog;
+using static BelsaRio.Core.HRLog;
 using BelsaRio.Models.Configuration;
 
 namespace BelsaRio.StatsAnalyzer

@@ -14,7 +14,6 @@ using BelsaRio.Models.Configuration;
 using BelsaRio.Models.Reports;
 using BelsaRio.StatsAnalyzer.Components;
 using BelsaRio.StatsAnalyzer.Components.Projects;
-using BelsaRio.StatsAnalyzer.Components.Projects.Analysis;
 using BelsaRio.StatsAnalyzer.Data;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using BelsaRio.StatsAnalyzer.Properties;

@@ -506,9 +506,9 @@ namespace BelsaRio.StatsAnalyzer
                             break; //Probably a fatal err? but if not found, let it continue setting the lanes!
                     }
 
-                    // Bit i marks lane i as right to left. For example, lanes 0 and 2 give 5. The
+                    // Bit i marks lane i as RIGHT (leaving the sensor). For example, lanes 0 and 2 give 5. The
                     // mask is sent only for SPEEDLANE types.
-                    if (myLane.lndir == ChartRecorder.lanedef.laneDirection.DRAW_RIGHT_TO_LEFT)
+                    if (myLane.lndir == ChartRecorder.lanedef.laneDirection.RIGHT)
                         bitvect |= (UInt16)(1 << i);
                 }
 
@@ -570,7 +570,7 @@ namespace BelsaRio.StatsAnalyzer
         {
             Int16 i = 0;
 
-            Int16 numlanes = rdr.maxLanes;
+            Int16 numlanes = (Int16)rdr.maxLanes;
             float maxR = Math.Min(rdr.MaximumLaneDefinition, rdr.maxDisplayRange);
 
             // Feet-based units use a step of 1 and a maximum width of 14. Other units use 0.1 and
@@ -590,16 +590,16 @@ namespace BelsaRio.StatsAnalyzer
                 Lanes lanes = chartRange.GetLanes();
 
                 // The "LD" mask is read back with the same bit-per-lane rule used when saving, so
-                // mask 5 draws lanes 0 and 2 right to left.
+                // mask 5 sets lanes 0 and 2 to RIGHT.
                 direction_mask = rdr["LD"];
 
                 //this is necessary to draw the direction
                 for (i = 0; i < lanes.maxLanes; i++)
                 {
                     if ((direction_mask & (1 << i)) == (1 << i))
-                        chartRange.SetLaneLocation(i, lanedef.laneDirection.DRAW_RIGHT_TO_LEFT);
+                        chartRange.SetLaneLocation(i, lanedef.laneDirection.RIGHT);
                     else
-                        chartRange.SetLaneLocation(i, lanedef.laneDirection.DRAW_LEFT_TO_RIGHT);
+                        chartRange.SetLaneLocation(i, lanedef.laneDirection.LEFT);
                 }
 
                 if (lanes.numDefinedLanes == 0 && ((radar_speedlane)rdr).multipathRejectOutsideLaneEn)

@@ -418,7 +418,7 @@ namespace BelsaRio.StatsAnalyzer
             {
                 lanedef ld;
                 if (lns.GetLane(k, out ld))
-                    if (ld.lndir == lanedef.laneDirection.Outbound)
+                    if (ld.lndir == lanedef.laneDirection.RIGHT)
                         laneconfig |= (uint)(1 << (ld.num));
             }
             // The LVars index selects the name from LaneRadarVariables.LaneVariables, so LVars

@@ -8,8 +8,6 @@ using System.Drawing;
 using BelsaRio.Models;
 using System.Threading;
 using System.Reflection;
-using BelsaRio.Utils;
-using LG.Windows.Forms;
 using BelsaRio.Models.Comm;
 using BelsaRio.DAL.Comm;
 using BelsaRio.StatsAnalyzer.Internationalization;

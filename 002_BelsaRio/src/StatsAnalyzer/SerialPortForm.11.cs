@@ -19,28 +19,14 @@ using GMap.NET.WindowsForms.Markers;
 using BelsaRio.Core;
 using BelsaRio.DAL;
 using BelsaRio.DAL.Comm;
-using BelsaRio.DAL.Comm.CrossfireBT;
-using BelsaRio.DAL.Data;
-using BelsaRio.DAL.Files;
 using BelsaRio.GUICore;
-using BelsaRio.GUICore.Render;
-using BelsaRio.GUICore.Rendering;
 using BelsaRio.Models;
-using BelsaRio.Models.Bluetooth;
 using BelsaRio.Models.Comm;
 using BelsaRio.Models.Configuration;
-using BelsaRio.Models.Enums;
 using BelsaRio.Models.Reports;
-using BelsaRio.Models.Targets;
-using BelsaRio.Models.Ui;
-using BelsaRio.Rendering;
 using BelsaRio.StatsAnalyzer.Data;
-using BelsaRio.StatsAnalyzer.Interfaces;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using BelsaRio.StatsAnalyzer.Models;
-using BelsaRio.StatsAnalyzer.UserControls;
-using BelsaRio.Utilites;
-using HRCommon.SpeedLaneSetupWiz;
 
 namespace BelsaRio.StatsAnalyzer
     {
@@ -118,7 +104,6 @@ namespace BelsaRio.StatsAnalyzer
 
         #endregion
 
-        private HRDiscover SpeedlaneResolve;
         #region Constructors/Destructors
 
         public SerialPortForm()

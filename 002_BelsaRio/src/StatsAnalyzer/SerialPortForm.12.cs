@@ -148,6 +148,23 @@ namespace BelsaRio.StatsAnalyzer
 
 
 		}
+
+        /// <summary>
+        /// Writes the wizard's original multipath settings back to the SpeedLane, disconnects it and
+        /// then runs afterCleanup on the UI thread (closing calls Close again).
+        /// </summary>
+        private void CleanUpSpeedLaneWizardChangesAndDisconnectFromRadar(Action afterCleanup)
+        {
+            speedLaneWiz.UpdateSpeedLaneMultipathValuesBackToDefault();
+            CallbackDelegate finish = (needsReset, prompt) => BeginInvoke(new MethodInvoker(() =>
+            {
+                speedLaneWiz.CleanUpSpeedLaneWizard();
+                ThreadDisconnect(radarnum.RADAR0);
+                afterCleanup();
+            }));
+            // Nothing to write back means no callback, so the cleanup finishes at once.
+            if (!speedlane.WriteBackChangedRadarVars(finish)) finish(false, null);
+        }
         #endregion
 
         #region Read Statistics Callbacks
@@ -869,6 +886,58 @@ namespace BelsaRio.StatsAnalyzer
 
         private void radarConfigurationToolStripMenuItem_Click(object sender, EventArgs e)
         {
+        }
+
+        private void saveRadarConfigToLocalFileToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            GetAndSaveRadarCfgToFile();
+        }
+
+        private void restoreRadarConfigFromLocalFileToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            CopyLocalCfgFromFileToRadar();
+        }
+
+        // Takes "NAME=VALUE", for example "SP=35", and writes it to the selected radar.
+        private void setRadarVariableToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            string[] nameval = Microsoft.VisualBasic.Interaction.InputBox("NAME=VALUE", setRadarVariableToolStripMenuItem.Text, string.Empty).Split('=');
+            short val;
+            if (nameval.Length == 2 && short.TryParse(nameval[1], out val))
+                MessageBox.Show(connecteradar[(int)selectedRadarNum].setVar(nameval[0].Trim(), (UInt16)val).ToString());
+        }
+
+        /// <summary>
+        /// Reads the stats memory into a scratch file that is deleted afterwards; the page counter
+        /// shows the speed of each page in kbps.
+        /// </summary>
+        private void downloadSpeedTestToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (connecteradar[(int)selectedRadarNum] == null) return;
+            string scratch = Path.GetTempFileName();
+            RadarFile rfile = new RadarFile();
+            rfile.OpenWrite(scratch);
+            groupBoxStatsInfo.Visible = groupBoxStatsInfo.Enabled = true;
+            new Thread(() =>
+            {
+                connecteradar[(int)selectedRadarNum].ReadStatsMemory(StatsAnalyzerConfig.PagesPerRead, rfile, true, false);
+                rfile.Close();
+                File.Delete(scratch);
+            }).Start();
+        }
+
+        // The link's packet counters kept since the last clear.
+        private void showDiagsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            radarCommClassThd r = connecteradar[(int)selectedRadarNum];
+            MessageBox.Show("Send/receive: " + r.DiagNumSendRcv + "\nMalformed packets: " + r.DiagNumMalformedPckt + "\nForeign bytes: " + r.DiagNumForeignByte
+                + "\nBad CRC: " + r.DiagNumBadCRC + "\nRetries (no data): " + r.DiagNumRetriesNoData + "\nRetries (bad data): " + r.DiagNumRetriesBadData
+                + "\nLargest packet sent (bytes): " + r.DiagMaxTxPcktBytes, showDiagsToolStripMenuItem.Text);
+        }
+
+        private void clearDiagsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            connecteradar[(int)selectedRadarNum].DiagsResetToZero = true;
         }
 
         private bool readCurrentSpeedLimitsFromRadar(ref int lo, ref int speed, ref int hi)

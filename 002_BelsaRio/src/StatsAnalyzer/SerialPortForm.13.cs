@@ -9,12 +9,10 @@ using BelsaRio.Models;
 using RichTextBoxPrintCtrl;
 using System.Reflection;
 using System.Linq;
-using BelsaRio.GUI;
 using BelsaRio.Models.Comm;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using BelsaRio.StatsAnalyzer.Models;
 using BelsaRio.Controllers;
-using BelsaRio.Controllers.Connection;
 using BelsaRio.DAL.Comm;
 using System.Collections.Generic;
 using Zzzz;
@@ -71,6 +69,113 @@ namespace BelsaRio.StatsAnalyzer
 
         private void radioButtonP10CheckLimits_CheckedChanged(object sender, EventArgs e)
         {
+        }
+
+        // The lead lines are drawn by groupBoxDispSetup_Paint.
+        private void tabPagePNL10DispSetup_Paint(object sender, PaintEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Adjust mode lets the bar edit the limits at switch position 0; check mode freezes the bar
+        /// and lets the position be stepped.
+        /// </summary>
+        private void radioButtonP10AdjustLimits_CheckedChanged(object sender, EventArgs e)
+        {
+            zzzzRangeBarP10.Enabled = radioButtonP10AdjustLimits.Checked;
+            numericUpDownP10SwPos.Enabled = !radioButtonP10AdjustLimits.Checked;
+            if (radioButtonP10AdjustLimits.Checked) numericUpDownP10SwPos.Value = 0;
+        }
+
+        /// <summary>
+        /// The table starts from the speeds at switch position 0; in gang mode SP and SH are stored
+        /// as offsets from LO.
+        /// </summary>
+        private void buttonP10ShowLimitsTable_Click(object sender, EventArgs e)
+        {
+            int lo = (radioButtonGangSpeeds.Checked && checkBoxP10RotaryEn.Checked) ? p10ss300["LO"] : 0;
+            SpeedLimitsTableForm sltf = new SpeedLimitsTableForm();
+            sltf.Text = sltf.Name = StringResources.speedDispTable;
+            sltf.increment = (checkBoxP10RotaryEn.Checked) ? p10ss300["SI"] : 0;
+            sltf.minspeedAtzero = p10ss300["LO"];
+            sltf.speedlimitAtzero = lo + p10ss300["SP"];
+            sltf.maxspeedAtzero = lo + p10ss300.upperCutoffSpeed_SH_or_HI;
+            sltf.incrementAllThree = radioButtonGangSpeeds.Checked;
+            sltf.Show();
+        }
+
+        // A new gang mode is shown from switch position 0.
+        private void radioButtonGangSpeeds_CheckedChanged(object sender, EventArgs e)
+        {
+            numericUpDownP10SwPos.Value = 0;
+            updateEffectiveSpeeds(checkBoxP10RotaryEn.Checked, radioButtonGangSpeeds.Checked, radioButtonP10CheckLimits.Checked);
+        }
+
+        private void radioButtonNoGangSpeed_CheckedChanged(object sender, EventArgs e)
+        {
+            radioButtonGangSpeeds_CheckedChanged(sender, e);
+        }
+
+        /// <summary>
+        /// Without the rotary switch the gang and increment settings mean nothing and only adjust
+        /// mode is left.
+        /// </summary>
+        private void checkBoxP10RotaryEn_CheckedChanged(object sender, EventArgs e)
+        {
+            radioButtonGangSpeeds.Enabled = radioButtonNoGangSpeed.Enabled = numericUpDownP10SI.Enabled = checkBoxP10RotaryEn.Checked;
+            if (!checkBoxP10RotaryEn.Checked) radioButtonP10AdjustLimits.Checked = true;
+            numericUpDownP10SwPos.Enabled = false;
+            radioButtonGangSpeeds_CheckedChanged(sender, e);
+            this.Invalidate(true);
+        }
+
+        // The lead lines move with SI, so the setup is redrawn.
+        private void numericUpDownP10SI_ValueChanged(object sender, EventArgs e)
+        {
+            updateEffectiveSpeeds(checkBoxP10RotaryEn.Checked, radioButtonGangSpeeds.Checked, radioButtonP10CheckLimits.Checked);
+            this.Invalidate(true);
+        }
+
+        // Stepping the switch position previews its range without changing the stored limits.
+        private void numericUpDownP10SwPos_ValueChanged(object sender, EventArgs e)
+        {
+            updateEffectiveSpeeds(checkBoxP10RotaryEn.Checked, radioButtonGangSpeeds.Checked, true);
+            this.Invalidate(true);
+        }
+
+        private void zzzzRangeBarP10_RangeChanged(object sender, EventArgs e)
+        {
+            updateEffectiveSpeeds(checkBoxP10RotaryEn.Checked, radioButtonGangSpeeds.Checked, radioButtonP10CheckLimits.Checked);
+        }
+
+        private void zzzzRangeBarP10_LeadLineChanged(object sender, EventArgs e)
+        {
+            this.Invalidate(true);
+        }
+
+        private void radioButtonGoBright_CheckedChanged(object sender, EventArgs e)
+        {
+            p10ss300.setBatteryOptimized = !radioButtonGoBright.Checked;
+        }
+
+        private void radioButtonSS300ModeNormal_CheckedChanged(object sender, EventArgs e)
+        {
+            p10ss300.setDemoMode = !radioButtonSS300ModeNormal.Checked;
+        }
+
+        private void radioButtonBlinkStrobe_CheckedChanged(object sender, EventArgs e)
+        {
+            p10ss300.setStrobeSteady = !radioButtonBlinkStrobe.Checked;
+        }
+
+        private void checkBoxStrobeHI_CheckedChanged(object sender, EventArgs e)
+        {
+            p10ss300.setStrobeAboveHI = checkBoxStrobeHI.Checked;
+        }
+
+        private void checkBoxStrobeSP_CheckedChanged(object sender, EventArgs e)
+        {
+            p10ss300.setStrobeAboveSP = checkBoxStrobeSP.Checked;
         }
 
         #endregion
@@ -365,9 +470,9 @@ namespace BelsaRio.StatsAnalyzer
 
         private void recplayback_seekToTgtEvent(RecAndPlaybackClass.SkipToTgtDirection seekdir)
         {
-            // Only a skip that restarts playback clears the counters and the chart. Other seek
-            // directions leave the state unchanged.
-            if (seekdir == RecAndPlaybackClass.SkipToTgtDirection.PLAYBACK_SKIP_TO_TARGET_WHICH_RESTARTS_PLAYBACK)
+            // Only a skip back, which replays the file from its start, clears the counters and the
+            // chart. A skip forward leaves the state unchanged.
+            if (seekdir == RecAndPlaybackClass.SkipToTgtDirection.SKIP_BACK)
             {
                 // This may be raised off the UI thread, so the labels are set through Invoke there
                 // and directly otherwise.
@@ -623,7 +728,7 @@ namespace BelsaRio.StatsAnalyzer
                     // moves to the centre.
                     if ((newval & (1 << varindex)) == (1 << varindex))
                     { //test if the buit was set, if so, set the lane positive
-                        chartTargetsRange.SetLaneLocation(varindex, ChartRecorder.lanedef.laneDirection.positive);
+                        chartTargetsRange.SetLaneLocation(varindex, ChartRecorder.lanedef.laneDirection.RIGHT);
                         originatCenter = true;
                     }
                 }
@@ -861,6 +966,22 @@ namespace BelsaRio.StatsAnalyzer
             ManuallyStepTarget(steps, stepmode);
         }
         #endregion VIDEO STUFF...
+
+        // A double click shows the playback controls of this panel, which the form hides at start.
+        private void splitContainer2_Panel1_DoubleClick(object sender, EventArgs e)
+        {
+            foreach (Control c in splitContainer2.Panel1.Controls) c.Visible = true;
+        }
+
+        private void labelUnits_DoubleClick(object sender, EventArgs e)
+        {
+            splitContainer2_Panel1_DoubleClick(sender, e);
+        }
+
+        private void SerialPortForm_DoubleClick(object sender, EventArgs e)
+        {
+            splitContainer2_Panel1_DoubleClick(sender, e);
+        }
 
         private void buttonSyncVideo_Click(object sender, EventArgs e)
         {

@@ -13,68 +13,15 @@ using System.Linq;
 using System.IO;
 using System.Data.SqlClient;
 
-
 using System.Xml.Serialization;
-
 
 using BelsaRio.Core;
 using BelsaRio.GUICore;
-using BelsaRio.GUICore.Dialogs;
-using BelsaRio.GUICore.Historical;
-using BelsaRio.GUICore.Traffic;
-using BelsaRio.Logging;
 using BelsaRio.Models.Comm;
-using BelsaRio.Models.Comm.FMCW;
-using BelsaRio.Models.Comm.Traffic.MPH45;
 
 using BelsaRio.StatsAnalyzer.Models;
-using BelsaRio.StatsAnalyzer.MPH_45;
-using BelsaRio.StatsAnalyzer.Reports;
-
-using MPH_45;
-using MPH_45.ATP.UI;
-
-using StatsAnalyzer;
-
-using MPH_45.EF;
-using MPH_45.GUICore;
-using MPH_45.GUICore.Traffic.Basic;
-using MPH_45.GUICore.Traffic.Basic.Profiles.Setup;
-using MPH_45.GUICore.Traffic.Detailed;
-using MPH_45.GUICore.Traffic.Detailed.TargetDetails;
-using MPH_45.GUICore.Traffic.Detailed.TargetDetails.Gadgets.TargetHistory;
-using MPH_45.GUICore.Traffic.Detailed.TargetDetails.Gadgets.TrackProcessingVariables;
-
-using MPH_45.Messaging;
-using MPH_45.Models;
-using MPH_45.Radar;
-
-using MPH_45.RadarSetup.GUI.ClosingComponents;
-
-using MPH_45.Repair;
-
-using MPH_45.Simulator.SensorSim;
 
 using BelsaRio.StatsAnalyzer.Internationalization;
-using MPH_45.B245;
-using MPH_45.Bikes;
-using MPH_45.CHRT;
-using MPH_45.DAL.EF;
-using MPH_45.DAL.EF.DTO;
-using MPH_45.EF.DTO;
-using MPH_45.GeoRouteProcessor.Company;
-using MPH_45.GeoRouteProcessor.Gateway;
-using MPH_45.GUICore.FMCW_Display;
-using MPH_45.GUICore.Traffic.Detailed.TargetDetails.Gadgets.Diagnostics;
-using MPH_45.GUICore.Traffic.Detailed.TargetDetails.Gadgets.Kinematics;
-using MPH_45.GUICore.Traffic.Detailed.TargetDetails.Gadgets.Kinematics.Helpers;
-using MPH_45.GUICore.Traffic.Detailed.TargetDetails.Gadgets.Kinematics.VehVelUI;
-using MPH_45.MPH_45.ATP.RouteCommands;
-using MPH_45.Simulator.MessageSim;
-using MPH_45.Simulator.RouteFile;
-using MPH_45.T350;
-using PD300.Attributes;
-using PhotoUploadDataWSService;
 using Point = System.Drawing.Point;
 
 namespace BelsaRio.StatsAnalyzer
@@ -830,7 +777,7 @@ namespace BelsaRio.StatsAnalyzer
 
             if (connecteradar[0] != null)
             {
-                connecteradar[0].controlCamera((int)BelsaRio.Models.Comm.Traffic.MPH45.SpeedlaneConnect.WebcamActions.STOPVIDEO);
+                connecteradar[0].controlCamera(RadarPacketClass.CAMERACTL_OFF);
                 // give the radar a bit to finish the stop
                 System.Threading.Thread.Sleep(500);
             }
@@ -868,7 +815,7 @@ namespace BelsaRio.StatsAnalyzer
             if (CameraForm == null || CameraForm.IsDisposed)
             {
                 // start the capture
-                if (connecteradar[0].controlCamera((int)BelsaRio.Models.Comm.Traffic.MPH45.SpeedlaneConnect.WebcamActions.STARTVIDEO) < 0)
+                if (connecteradar[0].controlCamera(RadarPacketClass.CAMERACTL_ON) < 0)
                 {
                     MessageBox.Show("Unable to start camera");
                     CameraRequestInProgress = false;

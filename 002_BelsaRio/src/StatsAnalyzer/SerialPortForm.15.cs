@@ -11,13 +11,10 @@ using System.Windows.Forms;
 
 using BelsaRio;
 using BelsaRio.Core;
-using BelsaRio.Core.Interop;
 using BelsaRio.Models.Comm;
 using BelsaRio.DAL.Comm;
 
 using BelsaRio.StatsAnalyzer.Components.ChartControls;
-using BelsaRio.StatsAnalyzer.Components.Forms;
-using BelsaRio.Models.Model;
 using DevExpress.XtraEditors.Mask;
 
 namespace BelsaRio.StatsAnalyzer
@@ -554,6 +551,56 @@ namespace BelsaRio.StatsAnalyzer
             }
         }
         #endregion Circular Memory Activation
+
+        #region ASCII Terminal
+        private void showASCIITerminalToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            showASCIITerminalToolStripMenuItem.Checked = !showASCIITerminalToolStripMenuItem.Checked;
+            if (!showASCIITerminalToolStripMenuItem.Checked)
+            {
+                tabControl.TabPages.Remove(tabPageTerm);
+                return;
+            }
+            if (!tabControl.TabPages.Contains(tabPageTerm)) tabControl.TabPages.Add(tabPageTerm);
+            tabControl.SelectedTab = tabPageTerm;
+        }
+
+        private void tabPageTerm_Enter(object sender, EventArgs e)
+        {
+            textBoxCmdTerm1.Focus();
+        }
+
+        // The second command box, for RADAR1, is shown beside the first while two radars are connected.
+        private void textBoxCmdTerm_VisibleChanged(object sender, EventArgs e)
+        {
+            textBoxCmdTerm2.Visible = labelASCII_Radar2_pd300.Visible = textBoxCmdTerm1.Visible && connecteradar[(int)radarnum.RADAR1] != null;
+        }
+
+        // A typed key goes to the radar at once; a paste (Ctrl+V) is sent by TextBoxCmdTerm1_TextChanged.
+        private void textBoxCmdTerm1_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            isPasteTextBoxCmdTerm1 = e.KeyChar == (char)KeyCode.Paste;
+            _previousLengthTxtBox1 = textBoxCmdTerm1.Text.Length;
+            if (!isPasteTextBoxCmdTerm1) HandleASCIICmdKeyPress(radarnum.RADAR0, e.KeyChar, textBoxCmdTerm1.Text);
+        }
+
+        private void textBoxCmdTerm2_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            isPasteTextBoxCmdTerm2 = e.KeyChar == (char)KeyCode.Paste;
+            _previousLengthTxtBox2 = textBoxCmdTerm2.Text.Length;
+            if (!isPasteTextBoxCmdTerm2) HandleASCIICmdKeyPress(radarnum.RADAR1, e.KeyChar, textBoxCmdTerm2.Text);
+        }
+
+        /// <summary>
+        /// Sends one character to the radar's ASCII console as it is typed; Enter goes as the line
+        /// feed that ends the radar's commands.
+        /// </summary>
+        private void HandleASCIICmdKeyPress(radarnum rdrnum, char keyChar, string cmdText)
+        {
+            if (connecteradar[(int)rdrnum] == null) return;
+            connecteradar[(int)rdrnum].SendRadarASCIICmd(keyChar == '\r' ? "\n" : keyChar.ToString());
+        }
+        #endregion ASCII Terminal
 
         protected override void Dispose(bool disposing)
         {

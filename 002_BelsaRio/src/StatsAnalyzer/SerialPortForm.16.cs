@@ -10,23 +10,7 @@ using GMap.NET;
 using GMap.NET.MapProviders;
 using GMap.NET.WindowsForms;
 using GMap.NET.WindowsForms.Markers;
-using BelsaRio.CFSConfigUI;
-using BelsaRio.DataAnalyzer;
-using BelsaRio.DC300Setup;
-using BelsaRio.DR600Setup;
-using BelsaRio.FilenameEncoder;
 using BelsaRio.GUICore;
-using BelsaRio.IP;
-using BelsaRio.MotionDetect;
-using BelsaRio.PD300Setup;
-using BelsaRio.SpeedDetect;
-using BelsaRio.SprintCore;
-using BelsaRio.SS300Setup;
-using BelsaRio.SS400Setup;
-using BelsaRio.TargetInfo;
-using BelsaRio.TargetProtocol;
-using BelsaRio.TargetStream;
-using BelsaRio.TrafficStats;
 
 namespace BelsaRio.StatsAnalyzer
 {

@@ -391,4 +391,10 @@ namespace BelsaRio.StatsAnalyzer
             this.conEvent = _conEvent;
         }
     }
+
+    /// <summary>Raised by SerialPortForm.eventUpdate with the form's connection and read progress.</summary>
+    public delegate void SerialPortRequestEventHandler(object sender, SerialPortRequestEventArgs e);
+
+    /// <summary>Raised by the setup controls when a saved setting needs the radar reset and reconnected.</summary>
+    public delegate void ResetRadarAndReconnectRequiredHandler();
 }

@@ -1,15 +1,12 @@
 using BelsaRio.Models.Comm;
 using BelsaRio.GUICore;
-using BelsaRio.StatsAnalyzer.Public_Access_Modules;
 using BelsaRio.StatsAnalyzer.Components;
 using System;
 using System.Threading;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
-using BelsaRio.StatsAnalyzer.Public_Access_Modules.VideoDataFileDecoder;
 using System.Diagnostics;
-using BelsaRio.StatsAnalyzer.MisCtrls.BikeTracker;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors;
 using System.Drawing.Imaging;
@@ -419,7 +416,6 @@ namespace BelsaRio.StatsAnalyzer
             this.Cursor = Cursors.Hand;
         }
 
-        DC300BatteryChargeChart chargeChartFrm;
         private void pixboxBattery_Click(object sender, EventArgs e)
         {
             if (chargeChartFrm == null)
@@ -539,7 +535,7 @@ namespace BelsaRio.StatsAnalyzer
 
             if (dc300.isSelectTrackingFilterDirectionSupport)
             {
-                ChartControls.RadiobuttonWithValue checkedRb = GetSelectedTrackingModeRadioButton();
+                RadiobuttonWithValue checkedRb = GetSelectedTrackingModeRadioButton();
                 if (checkedRb != null)
                 {
                     short value;
@@ -681,7 +677,7 @@ namespace BelsaRio.StatsAnalyzer
             {
                 groupBoxDC300DirectionMode.Visible = true;
                 int value = dc300.TrackingFilterDirectionMode;
-                ChartControls.RadiobuttonWithValue rbwv = GetTrackingModeRadiobuttonWithValue(value);
+                RadiobuttonWithValue rbwv = GetTrackingModeRadiobuttonWithValue(value);
                 if (rbwv != null)
                 {
                     rbwv.Checked = true;
@@ -702,13 +698,13 @@ namespace BelsaRio.StatsAnalyzer
         /// Returns the direction radio button whose Value equals the given mode, or null if none
         /// matches.
         /// </summary>
-        private ChartControls.RadiobuttonWithValue GetTrackingModeRadiobuttonWithValue(int value)
+        private RadiobuttonWithValue GetTrackingModeRadiobuttonWithValue(int value)
         {
             foreach (Control c in groupBoxDC300DirectionMode.Controls)
             {
-                if (c is ChartControls.RadiobuttonWithValue)
+                if (c is RadiobuttonWithValue)
                 {
-                    ChartControls.RadiobuttonWithValue rbwv = (ChartControls.RadiobuttonWithValue)c;
+                    RadiobuttonWithValue rbwv = (RadiobuttonWithValue)c;
                     if (rbwv != null)
                     {
                         if (rbwv.Value.Equals(value))
@@ -721,15 +717,15 @@ namespace BelsaRio.StatsAnalyzer
             return null;
         }
 
-        private ChartControls.RadiobuttonWithValue GetSelectedTrackingModeRadioButton()
+        private RadiobuttonWithValue GetSelectedTrackingModeRadioButton()
         {
             if (!dc300.isSelectTrackingFilterDirectionSupport)
                 return null;
             foreach (Control c in groupBoxDC300DirectionMode.Controls)
             {
-                if (c is ChartControls.RadiobuttonWithValue)
+                if (c is RadiobuttonWithValue)
                 {
-                    ChartControls.RadiobuttonWithValue rbwv = (ChartControls.RadiobuttonWithValue)c;
+                    RadiobuttonWithValue rbwv = (RadiobuttonWithValue)c;
                     if (rbwv != null)
                     {
                         if (rbwv.Checked)

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Threading;
 using BelsaRio.Models;
 using BelsaRio.Models.Comm;
-using BelsaRio.Models.RawData;
 
 namespace BelsaRio.StatsAnalyzer
 {
@@ -420,6 +420,98 @@ namespace BelsaRio.StatsAnalyzer
         private void HandlePRIDataParityStopChange()
         {
             SetupASCIIOutputSelections(radarInterface, true);
+        }
+
+        /// <summary>
+        /// The threshold knob (SP) is shown while a trigger blinks or split trigger is on, by the
+        /// same rule as RestoreDetectionSliderGroupBox.
+        /// </summary>
+        private void UpdateSPTextboxVisibility()
+        {
+            rangeBarRadarLimits.ShowThresholdKnob = StatsAnalyzerConfig.ShowSPonSetup || checkBoxTrig1Blink.Checked || checkBoxTrig2Blink.Checked || checkBoxSplitTrig.Checked;
+        }
+
+        private void tabGeneralRadarConfig_Enter(object sender, EventArgs e)
+        {
+            InitGeneralRadarconfigTab();
+        }
+
+        private void buttonCfgSave_Click(object sender, EventArgs e)
+        {
+            SaveGUIConfigToRadar();
+        }
+
+        // LO, HI and SP are taken from the bar when the configuration is applied.
+        private void rangeBarRadarLimits_RangeChanged(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// The settings are applied to radarInterface in the old units and the tab is filled again,
+        /// so the limits show converted to the new units.
+        /// </summary>
+        private void comboBoxUnits_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (!generalRadarGUIInitDone) return;
+            ApplyGUIChangesToRadarObject();
+            if (tabControlRadarSetup.Contains(tabPagePNL10DispSetup)) buttonSaveSS300Changes();
+            generalRadarGUIInitDone = false;
+            initGenericRadarToolForm(radarInterface);
+            generalRadarGUIInitDone = true;
+        }
+
+        private void numericUpDownST_ValueChanged(object sender, EventArgs e)
+        {
+            if (generalRadarGUIInitDone) trackBarST.Value = (int)numericUpDownST.Value;
+        }
+
+        private void trackBarST_Scroll(object sender, EventArgs e)
+        {
+            numericUpDownST.Value = trackBarST.Value;
+        }
+
+        // Choosing outgoing while stats are on asks first; No goes back to incoming.
+        private void radioButtonDirIncoming_CheckedChanged(object sender, EventArgs e)
+        {
+            if (generalRadarGUIInitDone && radioButtonDirOutgoing.Enabled && radioButtonDirOutgoing.Checked && radarInterface.isStatsEnabled
+                && MessageBox.Show(Internationalization.StringResources.changeDetDirWithStats, "Stats is Enabled", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                radioButtonDirIncoming.Checked = true;
+        }
+
+        // The fast rate while stats are on asks first; No goes back to the normal rate.
+        private void radioButtonUpdateNorm_CheckedChanged(object sender, EventArgs e)
+        {
+            if (!generalRadarGUIInitDone) return;
+            if (radioButtonUpdateFast.Checked && radarInterface.isStatsEnabled
+                && MessageBox.Show(Internationalization.StringResources.changeDetDirWithFastUpdate, "Stats is Enabled", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            {
+                radioButtonUpdateNorm.Checked = true;
+                return;
+            }
+            radarInterface.updateRateFast = radioButtonUpdateFast.Checked;
+            labelUpdateRate.Text = radarInterface.updateRatePerSec + "x/sec";
+        }
+
+        private void comboBoxPRIbits_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (generalRadarGUIInitDone) HandlePRIDataParityStopChange();
+        }
+
+        // The leading question mark only goes with repeated zeros.
+        private void checkBoxFmtRptZeros_CheckedChanged(object sender, EventArgs e)
+        {
+            checkBoxFmtQmark.Enabled = checkBoxFmtRptZeros.Checked;
+            if (!checkBoxFmtRptZeros.Checked) checkBoxFmtQmark.Checked = false;
+        }
+
+        private void checkBoxTrig1Blink_CheckedChanged(object sender, EventArgs e)
+        {
+            UpdateSPTextboxVisibility();
+        }
+
+        private void checkBoxTrig2Blink_CheckedChanged(object sender, EventArgs e)
+        {
+            UpdateSPTextboxVisibility();
         }
 
         public event PhotoCapturedHandler photoCapturedEvent;     // declare event to notify forms and call on capture of photo

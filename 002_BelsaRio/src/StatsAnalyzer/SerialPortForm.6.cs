@@ -12,16 +12,10 @@ using System.Runtime.InteropServices;
 using System.Security.Authentication.ExtendedProtection;
 using System.Threading;
 using System.Windows.Forms;
-using ExtensionFuncs;
-using FormsLibrary.Reports;
-using BelsaRio.Class;
 using BelsaRio.GUICore;
 using BelsaRio.Models.Comm;
 using BelsaRio.StatsAnalyzer.Data;
-using BelsaRio.StatsAnalyzer.UserCtrl;
-using BelsaRio.Utility;
 using Khendys.Controls;
-using Message_Library;
 using zlib;
 namespace BelsaRio.StatsAnalyzer
 {

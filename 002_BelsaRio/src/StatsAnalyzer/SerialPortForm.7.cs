@@ -381,7 +381,7 @@ public partial class SerialPortForm : Form
 
         // Runs once per session for radar 0; pd300inited is set at the end so the event handlers
         // are not attached twice.
-        if (connecteradar[(int)BelsaRio.DAL.Comm.RadarNum.RADAR0] == null)
+        if (connecteradar[(int)radarnum.RADAR0] == null)
             return;
 
 
@@ -389,7 +389,7 @@ public partial class SerialPortForm : Form
         if (radarpd300  == null )
             return;
 
-        if (pd300inited[(int)BelsaRio.DAL.Comm.RadarNum.RADAR0] != false)
+        if (pd300inited[(int)radarnum.RADAR0] != false)
             return;
 
             chartTargetsRange.ReceivedLaneStreamPacket += new Action<byte, byte>(ChartTargetsRange_ReceivedLaneStreamPacket);
@@ -445,7 +445,7 @@ public partial class SerialPortForm : Form
             chartTargetsRange.OriginAtCenter = true;
         }
 
-        pd300inited[(int) BelsaRio.DAL.Comm.RadarNum.RADAR0] = true;
+        pd300inited[(int) radarnum.RADAR0] = true;
 
     }
 
@@ -552,7 +552,7 @@ public partial class SerialPortForm : Form
             }
 
         RecAndPlaybackVideoClass.videoRefData refmphdata;
-        refmphdata = this.FindRefMph(tgt1, (int)BelsaRio.DAL.Comm.RadarNum.RADAR0);
+        refmphdata = this.FindRefMph(tgt1, (int)radarnum.RADAR0);
         // Reference speed is recalculated only when both video x positions are nonzero. The nearer
         // of the two targets' max-magnitude ranges is used as the distance.
         if ((refmphdata != null) && (refmphdata.X2 != 0) && (refmphdata.X1 != 0))
@@ -807,11 +807,11 @@ public partial class SerialPortForm : Form
                 // Bit 0 is lane 1.
                 if ((LD & (1 << i)) == (1 << i))
                 {
-                    chartTargetsRange.SetLaneLocation(i, ChartRecorder.lanedef.laneDirection.ld_direction_leavingsensor);
+                    chartTargetsRange.SetLaneLocation(i, ChartRecorder.lanedef.laneDirection.RIGHT);
                 }
                 else
                 {
-                    chartTargetsRange.SetLaneLocation(i, ChartRecorder.lanedef.laneDirection.ld_direction_approachingsensor);
+                    chartTargetsRange.SetLaneLocation(i, ChartRecorder.lanedef.laneDirection.LEFT);
                 }
                 
             }

@@ -1024,3 +1024,24 @@ namespace BelsaRio.StatsAnalyzer {
 
     }
 }
+
+namespace DelayEstimationComps
+{
+    /// <summary>Speed from the time a vehicle takes to pass between two units a known distance apart.</summary>
+    public static class TimeLagToSpeed
+    {
+        public static double MsToMph(float lagMs, float distanceFeet)
+        {
+            return distanceFeet / (lagMs / 1000.0) * 3600.0 / 5280.0;
+        }
+    }
+
+    /// <summary>The delay, in packets of secPerPacket seconds, of a vehicle at mph between two units.</summary>
+    public static class DelayToMPH
+    {
+        public static double MphToDelay(double mph, double distanceFeet, double secPerPacket)
+        {
+            return distanceFeet / (mph * 5280.0 / 3600.0) / secPerPacket;
+        }
+    }
+}

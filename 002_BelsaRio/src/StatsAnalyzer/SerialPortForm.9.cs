@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Diagnostics;
 using BelsaRio.DAL.Comm;
-using BelsaRio.DAL.File.LogHelper;
 using BelsaRio.Models;
 using BelsaRio.Models.Comm;
 using Khendys.Controls;
@@ -16,14 +15,6 @@ namespace BelsaRio.StatsAnalyzer
 {
 	public partial class SerialPortForm : Form
 	{
-        class ConInfo                      // Info for the searching threads
-        {
-            public string portName;
-            public int id;
-            public bool isAutoSearch;
-            public radarnum rdrNum;
-        }
-
         /// <summary>
         /// Steps the charted target for each radar. In the normal modes, stepSize[i] is an offset
         /// from tgshown[i] (e.g. -1 means previous, +1 means next). In SpecificTargetByCountStamp
@@ -471,6 +462,16 @@ namespace BelsaRio.StatsAnalyzer
         {
             PreConnect(rdrnum);
             TrySelectedPort(rdrnum, whereto);
+        }
+
+        private void buttonThdConnect_Click(object sender, EventArgs e)
+        {
+            ThreadConnect(radarnum.RADAR0);
+        }
+
+        private void buttonThdDisconnect_Click(object sender, EventArgs e)
+        {
+            ThreadDisconnect(radarnum.RADAR0);
         }
 
         /// <summary>

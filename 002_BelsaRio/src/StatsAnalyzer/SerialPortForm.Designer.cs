@@ -444,9 +444,9 @@ namespace BelsaRio.StatsAnalyzer
             this.tabControlDC300 = new System.Windows.Forms.TabControl();
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.groupBoxDC300DirectionMode = new System.Windows.Forms.GroupBox();
-            this.rbDC300OBiDir = new BelsaRio.StatsAnalyzer.Components.ChartControls.RadiobuttonWithValue();
-            this.rbDC300OutgoingDir = new BelsaRio.StatsAnalyzer.Components.ChartControls.RadiobuttonWithValue();
-            this.rbDC300IncomingDir = new BelsaRio.StatsAnalyzer.Components.ChartControls.RadiobuttonWithValue();
+            this.rbDC300OBiDir = new BelsaRio.StatsAnalyzer.RadiobuttonWithValue();
+            this.rbDC300OutgoingDir = new BelsaRio.StatsAnalyzer.RadiobuttonWithValue();
+            this.rbDC300IncomingDir = new BelsaRio.StatsAnalyzer.RadiobuttonWithValue();
             this.groupBoxBTpinDC300 = new System.Windows.Forms.GroupBox();
             this.bluetoothPinUITracker = new BluetoothPinUI();
             this.groupBox9 = new System.Windows.Forms.GroupBox();

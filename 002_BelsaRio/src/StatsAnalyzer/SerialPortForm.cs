@@ -7,7 +7,6 @@ using ChartRecorder;
 using System.Data; //datatable
 using  VLCVideoViewer;
 using BelsaRio.Models.Comm;
-using BelsaRio.Defs;
 using BelsaRio.StatsAnalyzer.Components;
 
 
@@ -608,13 +607,13 @@ namespace BelsaRio.StatsAnalyzer
         private Button buttonPD300SetupSave;
         private TabPage tabPageCrossfireBT;
         private GroupBox groupBoxBTpinCrossfire;
-        private Components.BluetoothPinUI bluetoothPinUICrossfire;
+        private BluetoothPinUI bluetoothPinUICrossfire;
         private TabPage tabPageDC300Setup;
         private SplitContainer splitContainer10;
         private TabControl tabControlDC300;
         private TabPage tabPage1;
         private GroupBox groupBoxBTpinDC300;
-        private Components.BluetoothPinUI bluetoothPinUITracker;
+        private BluetoothPinUI bluetoothPinUITracker;
         private GroupBox groupBox6;
         private Label label28;
         private Label label46;
@@ -711,9 +710,9 @@ namespace BelsaRio.StatsAnalyzer
         private GroupBox groupBox9;
         private Label label53;
         private ComboBox comboBoxDC300units;
-        private Components.ChartControls.RadiobuttonWithValue rbDC300OBiDir;
-        private Components.ChartControls.RadiobuttonWithValue rbDC300OutgoingDir;
-        private Components.ChartControls.RadiobuttonWithValue rbDC300IncomingDir;
+        private RadiobuttonWithValue rbDC300OBiDir;
+        private RadiobuttonWithValue rbDC300OutgoingDir;
+        private RadiobuttonWithValue rbDC300IncomingDir;
         private ErrorProvider errorProvider1;
         private GroupBox groupBoxBikeTrackerRec;
         private Button buttonRecordBikeTrackerPackets;

@@ -6,7 +6,6 @@ using Microsoft.Win32;
 using dotnetCHARTING.WinForms;
 using Label = System.Windows.Forms.Label;
 using BelsaRio.Models;
-using BelsaRio.API.Response;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using BelsaRio.Core;
 using BelsaRio.Models.Reports;

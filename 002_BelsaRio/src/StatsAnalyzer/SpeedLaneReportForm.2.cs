@@ -23,7 +23,6 @@ using BelsaRio.Models.Reports;
 using BelsaRio.StatsAnalyzer.Components;
 using BelsaRio.StatsAnalyzer.Components.ChartControls;
 using BelsaRio.StatsAnalyzer.Components.RawData;
-using BelsaRio.StatsAnalyzer.Components.Utils;
 using BelsaRio.StatsAnalyzer.Controllers;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using BelsaRio.StatsAnalyzer.Models.Reports;

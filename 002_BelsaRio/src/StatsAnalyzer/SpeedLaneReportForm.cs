@@ -12,7 +12,6 @@ using BelsaRio.StatsAnalyzer.Components.RawData;
 using BelsaRio.Models;
 using BelsaRio.DAL;
 using BelsaRio.Core;
-using BelsaRio.Core.Helpers;
 using BelsaRio.GUICore;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using dotnetCHARTING.WinForms;

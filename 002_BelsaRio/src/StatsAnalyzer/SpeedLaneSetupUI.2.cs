@@ -4,12 +4,8 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using BelsaRio.LibDatabase;
 using BelsaRio.DAL;
-using BelsaRio.Models.LibDatabase;
-using BelsaRio.Utilities;
 using BelsaRio.Models;
-using BelsaRio.Libutil;
 using BelsaRio.Models.Comm;
 
 namespace BelsaRio.StatsAnalyzer
@@ -747,11 +743,11 @@ namespace BelsaRio.StatsAnalyzer
                     success = _speedlane.comm.VinGet(out vin_mV);
                     if (success)
                     {
-                        if (_speedlane.comm.getVar("xx", ref xx, RadarPacketClass.ENV_VOLATILE) != radarVarErr.RRET_NOERROR)
+                        if (_speedlane.comm.getVar("xx", ref xx, RadarPacketClass.ENV_VOLATILE) != RadarCommReqResult.RESPONSE_OK)
                         { 
                             success = false; 
                         }
-                        else if(_speedlane.comm.getVar("yy", ref yy, RadarPacketClass.ENV_VOLATILE) != radarVarErr.RRET_NOERROR)
+                        else if(_speedlane.comm.getVar("yy", ref yy, RadarPacketClass.ENV_VOLATILE) != RadarCommReqResult.RESPONSE_OK)
                         {
                             success = false;
                         }

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using BelsaRio.StatsAnalyzer.Properties;
-using HelperClasses;
 
 namespace BelsaRio.StatsAnalyzer
 {

@@ -13,7 +13,6 @@ using System.Text;
 
 using System.Data;
 using System.ComponentModel.Design;
-using nsBelsaRioGUICore;
 
 using System.Reflection;
 using BelsaRio.Models.Comm;

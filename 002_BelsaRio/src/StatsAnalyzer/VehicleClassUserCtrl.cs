@@ -201,7 +201,7 @@ namespace BelsaRio.StatsAnalyzer
             int decimalPlaces = 0;
             // Feet use whole numbers. Meters use one decimal and 0.1 steps. Both are set before
             // any Value is loaded.
-            if (this._speedlane.units == EN_units.EN_UNITS_ENGLISH)
+            if ((EN_units)this._speedlane.units == EN_units.EN_UNITS_ENGLISH)
             {
                 this.lenprecision = "0";
                 num = 1M;

@@ -3,11 +3,9 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using Fenbedex.RadarDataFile;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using BelsaRio.Models;
 using BelsaRio.Models.Reports;
-using BelsaRio.Logic;
 
 namespace BelsaRio.StatsAnalyzer
 {

@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
 using DevExpress.XtraTab;
-using BelsaRio.Controls;
 using BelsaRio.GUICore;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using BelsaRio.Models;
 using BelsaRio.StatsAnalyzer.Components.ChartControls;
 using BelsaRio.StatsAnalyzer.Components.RawData;
-using BelsaRio.StatsAnalyzer.Components.GPSLocationMap;
 using dotnetCHARTING.WinForms;
 
 namespace BelsaRio.StatsAnalyzer

@@ -259,9 +259,9 @@ namespace BelsaRio.StatsAnalyzer
         {
             // Column 13 divides the Truck count by getPercentileCnt(100), so a set with no counted
             // vehicles gives a 0/0 division that prints NaN rather than throwing.
-            int densityTotal = analysisSet.ClassCounts[Histogram.Helpers.Enums.EVehicleClass.Car];
-            int smVehTotal = analysisSet.ClassCounts[Histogram.Helpers.Enums.EVehicleClass.Motorcycle];
-            int lgVehTotal = analysisSet.ClassCounts[Histogram.Helpers.Enums.EVehicleClass.Truck];
+            int densityTotal = analysisSet.ClassCounts[(int)TARGET_VEHCLASS.MED];
+            int smVehTotal = analysisSet.ClassCounts[(int)TARGET_VEHCLASS.SM];
+            int lgVehTotal = analysisSet.ClassCounts[(int)TARGET_VEHCLASS.LG];
 
             Dictionary<DayOfWeek, CustomHistogramDaily> dayToHourlyClassification = GetDayOfTheWeekAndVehicleCount(analysisSet);
 

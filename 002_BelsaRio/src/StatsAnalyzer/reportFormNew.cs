@@ -6,13 +6,8 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using BelsaRio.StatsAnalyzer.Internationalization;
-using BelsaRio.StatsAnalyzer.Models.report_data.executive_summary;
-using BelsaRio.Tracing;
-using BelsaRio.Utils;
 using BelsaRio.Models;
-using BelsaRio.Report;
 using BelsaRio.GUICore;
-using BelsaRio.Workers;
 using System.Runtime.CompilerServices;
 
 namespace BelsaRio.StatsAnalyzer

@@ -62,10 +62,10 @@ namespace BelsaRio.Models
     /// <summary>IResources from the program's string resources.</summary>
     public class RadarResources : IResources
     {
-        public string commEx { get { return StringResources.commEx; } }
-        public string commRxTimeout { get { return StringResources.commRxTimeout; } }
-        public string increaseTimeoutMsg { get { return StringResources.increaseTimeoutMsg; } }
-        public string pgParseErr { get { return StringResources.pgParseErr; } }
-        public string pgRdTimeout { get { return StringResources.pgRdTimeout; } }
+        public string commEx { get; set; } = StringResources.commEx;
+        public string commRxTimeout { get; set; } = StringResources.commRxTimeout;
+        public string increaseTimeoutMsg { get; set; } = StringResources.increaseTimeoutMsg;
+        public string pgParseErr { get; set; } = StringResources.pgParseErr;
+        public string pgRdTimeout { get; set; } = StringResources.pgRdTimeout;
     }
 }

@@ -46,6 +46,7 @@ namespace BelsaRio.Models.Comm
     {
         event BelsaRio.progressupdatehandler progressupdate;
         event BelsaRio.errorhandler errorevent;
+        Int16 this[string name] { get; set; }
         bool updateRateFast { get; set; }
         bool trueAvgSpeedEn { get; set; }
         bool heartbeatZeros { get; set; }

@@ -48,15 +48,13 @@ namespace BelsaRio.StatsAnalyzer.Controllers
         {
             DetailBand detail = new DetailBand();
             PageHeaderBand pgHeader = new PageHeaderBand();
-            ReportFooterBand rptHeader = new ReportFooterBand();
+            ReportHeaderBand rptHeader = new ReportHeaderBand();
 
             detail.Height = 20;
             rptHeader.Height = 380;
             pgHeader.Height = 20;
             
 
-            // No report header band is added here, yet the header table is later placed into
-            // rep.Bands[BandKind.ReportHeader].
             rep.Bands.AddRange(new Band[] { detail, pgHeader, rptHeader });
 
         }

@@ -1613,12 +1613,12 @@ namespace BelsaRio.StatsAnalyzer.Data
                                     //     if (LaneConfiguration not same with Variables ==> LaneConfiguration)
                                     //        save Lane Configuration with this Import#
 
-                                    List<LaneConfiguration> projLaneCfg = SQLiteDAL.Instance.GetProjectLaneConfiguration(prjid);
+                                    List<LaneConfiguration> prjLaneCfg = SQLiteDAL.Instance.GetProjectLaneConfiguration(prjid);
                                     // The first import of a project sets the project-wide lane
                                     // layout under import 0. Later imports store their own layout
                                     // only when their variables produce lanes that differ in count
                                     // or, position by position, in NoNameKey.
-                                    if (projLaneCfg.Count == 0)
+                                    if (prjLaneCfg.Count == 0)
                                     {
                                         List<LaneConfiguration> varCfg = SQLiteDAL.Instance.VariablesToLanes(rswl.Variables);
                                         if (varCfg.Count == 0)
@@ -1635,12 +1635,12 @@ namespace BelsaRio.StatsAnalyzer.Data
                                     else
                                     {
                                         List<LaneConfiguration> varCfg = SQLiteDAL.Instance.VariablesToLanes(rswl.Variables);
-                                        bool matches = (projLaneCfg.Count == varCfg.Count);
+                                        bool matches = (prjLaneCfg.Count == varCfg.Count);
                                         if (matches)
                                         {
-                                            for (int i = 0; i < projLaneCfg.Count; i++)
+                                            for (int i = 0; i < prjLaneCfg.Count; i++)
                                             {
-                                                if (projLaneCfg[i].NoNameKey != varCfg[i].NoNameKey)
+                                                if (prjLaneCfg[i].NoNameKey != varCfg[i].NoNameKey)
                                                 {
                                                     matches = false; break;
                                                 }
@@ -1656,7 +1656,7 @@ namespace BelsaRio.StatsAnalyzer.Data
                                     //
                                     // Take account of the variables
                                     //
-                                    List<KeyValuePair<String, object>> curVars = SQLiteDAL.Instance.GetRadarVariables(prjid, importid);
+                                    var curVars = SQLiteDAL.Instance.GetRadarVariables(prjid, importid);
                                     // When the import has no stored variables yet, UR is added
                                     // with 0 first, so the saved set always contains that key.
                                     if (curVars.Count == 0)
@@ -1868,7 +1868,7 @@ namespace BelsaRio.StatsAnalyzer.Data
         public bool SaveRawSpeedLane(string filename, int prjid, speedLanePreformedQueries schema)
         {
             speedLanePreformedQueries.speedLaneVehicleRec[] vehicles = schema.getSpeedLaneVehicles();
-            speedLanePreformedQueries.speedLaneHistogramRec []  histrecs = schema.getSpeedLaneHistogramIntervals();
+            speedLanePreformedQueries.speedLaneHistogramIntervals []  histrecs = schema.getSpeedLaneHistogramIntervals();
             speedLanePreformedQueries.speedLaneConfig[] configvars = schema.getSpeedLaneConfigVars();
             
             //build vehicle class length list

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using BelsaRio.Models;
-using BelsaRio.GUICore.ChartUtilities;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using dotnetCHARTING.WinForms.Templates;
 

@@ -8,14 +8,9 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using BelsaRio.Core.Contracts.Services.API.v1;
-using BelsaRio.GUICore.ExtensionClasses;
 using BelsaRio.Models.Configuration;
-using BelsaRio.StatsAnalyzer.Code;
-using BelsaRio.StatsAnalyzer.Database;
 using BelsaRio.StatsAnalyzer.Internationalization;
 using BelsaRio.StatsAnalyzer.Properties;
-using BelsaRio.StatsAnalyzer.UI.DialogBox;
 #endregion
 
 namespace BelsaRio.StatsAnalyzer.Components.Projects

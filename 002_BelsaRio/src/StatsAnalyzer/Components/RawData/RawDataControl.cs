@@ -10,11 +10,9 @@ using DevExpress.XtraTab.Buttons;
 using DevExpress.Utils;
 using DevExpress.XtraBars.Ribbon;
 
-using AutoLaneInvestigator;
 using BelsaRio.GUICore;
 using BelsaRio.Models;
 using BelsaRio.Models.Reports;
-using BelsaRio.StatsAnalyzer.Importing;
 using BelsaRio.StatsAnalyzer.Internationalization;
 namespace BelsaRio.StatsAnalyzer.Components.RawData
 {

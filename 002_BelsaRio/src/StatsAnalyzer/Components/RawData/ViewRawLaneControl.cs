@@ -7,7 +7,6 @@ using BelsaRio.Models;
 
 namespace BelsaRio.StatsAnalyzer.Components.RawData
 {
-  using BelsaRio.StatsAnalyzer.Dialogs;
   using BelsaRio.StatsAnalyzer.Internationalization;
 
   using System.Diagnostics;
