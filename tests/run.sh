@@ -5,6 +5,8 @@ cd "$(dirname "$0")/.."
 dotnet build StatsAnalyzer.sln -c Release -v q -nologo
 runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472)
 export MONO_IOMAP=all
+# The program keeps its settings in the registry: the tests use one of their own.
+export MONO_REGISTRY_PATH=$(mktemp -d)
 set +e
 xvfb-run -a mono "$runner/xunit.console.exe" tests/StatsAnalyzer.Tests/bin/Release/net48/StatsAnalyzer.Tests.dll -noshadow -parallel none | tee /tmp/xunit-out.txt
 rc=${PIPESTATUS[0]}

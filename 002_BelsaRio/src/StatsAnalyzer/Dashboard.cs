@@ -575,9 +575,8 @@ namespace BelsaRio.StatsAnalyzer
 
                 // Lets WM_DOWNLOAD_DATA through the message filter on this window, so a sender
                 // running at a lower integrity level can still deliver a file path. The window
-                // handle must already exist, which it does during Load. Off Windows there is no
-                // user32 filter to change.
-                if (Environment.OSVersion.Platform == PlatformID.Win32NT && !NativeMethods.ChangeWindowMessageFilterEx(Handle, NativeMethods.WM_DOWNLOAD_DATA, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref changeFilterStruct))
+                // handle must already exist, which it does during Load.
+                if (!NativeMethods.ChangeWindowMessageFilterEx(Handle, NativeMethods.WM_DOWNLOAD_DATA, NativeMethods.ChangeWindowMessageFilterExAction.Allow, ref changeFilterStruct))
                 {
                     int lastError = Marshal.GetLastWin32Error();
                     MessageBox.Show($"The error {lastError} occurred.");

@@ -36,8 +36,7 @@ namespace BelsaRio.StatsAnalyzer
             String _process_name = Path.GetFileNameWithoutExtension(Assembly.GetEntryAssembly().Location);
             // The running instance is found by this exact window title. If the dashboard's title
             // differs, files start a second instance instead of being forwarded.
-            // Off Windows (no user32) no running instance is looked for.
-            IntPtr _mainwndPtr = Environment.OSVersion.Platform == PlatformID.Win32NT ? NativeMethods.FindWindow(null, "Fenbedex Radar Stats Analyzer Pro") : IntPtr.Zero;
+            IntPtr _mainwndPtr = NativeMethods.FindWindow(null, "Fenbedex Radar Stats Analyzer Pro");
             bool _cfg_tool = false;
             bool _move_db = false;
             oemenum _oem = oemenum.none;
