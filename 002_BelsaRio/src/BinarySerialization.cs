@@ -90,7 +90,7 @@ namespace BelsaRio
 				objectToRead = (T)binaryFormatter.Deserialize(stream);
 			}
 
-			File.Delete(fntemp);
+			if (fntemp != filePath) File.Delete(fntemp);
 
 			return objectToRead;
 		}

@@ -1,6 +1,6 @@
 // Stand-in for DevExpress XtraBars.Ribbon (not served here): a RibbonForm (a Form that runs its items'
-// shortcuts), a RibbonControl that shows the groups of its page as a WinForms tool strip with the
-// application menu at its left, and a backstage view whose tab items list at the left and show the
+// shortcuts), a RibbonControl that shows the groups of its page as a WinForms tool strip (wrapping to
+// more rows as needed) with the application menu at its left, and a backstage view whose tab items list at the left and show the
 // selected item's content at the right.
 using System;
 using System.Collections;
@@ -72,7 +72,7 @@ namespace DevExpress.XtraBars.Ribbon
     /// <summary>A strip across the top of the form: the application button, then each group's items.</summary>
     public class RibbonControl : Control, ISupportInitialize
     {
-        readonly ToolStrip strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, ImageScalingSize = new Size(32, 32) };
+        readonly ToolStrip strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, ImageScalingSize = new Size(32, 32), LayoutStyle = ToolStripLayoutStyle.Flow };
 
         public RibbonControl()
         {
@@ -80,6 +80,15 @@ namespace DevExpress.XtraBars.Ribbon
             Height = 72;
             Controls.Add(strip);
             strip.MouseEnter += (s, e) => OnMouseEnter(e);
+        }
+
+        /// <summary>The items wrap onto as many rows as the form's width needs.</summary>
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            int height = Math.Max(72, strip.GetPreferredSize(new Size(Width, 0)).Height);
+            if (Width > 0 && height != Height)
+                Height = height;
         }
 
         public RibbonItemCollection Items { get; } = new RibbonItemCollection();

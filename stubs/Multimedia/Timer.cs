@@ -1,5 +1,6 @@
 // Stand-in for the Multimedia timer (not served here; a Windows multimedia timer): a periodic timer that
-// calls back on a pool thread every Period ms, one call at a time, from Start until Stop.
+// calls back on a pool thread every Period ms, one call at a time, from its making (as timeSetEvent) or Start
+// until Stop.
 using System.Threading;
 
 namespace Multimedia
@@ -19,6 +20,7 @@ namespace Multimedia
             this.state = state;
             Period = period;
             timer = new System.Threading.Timer(Tick);
+            Start();
         }
 
         public int Period { get; set; }

@@ -4,7 +4,7 @@
 // ping, info, variables (the names the model's radar_*.cs class registers), set variable, set time,
 // erase, stats pages, reset; SpeedLane login and SQL (SpeedLane.cs), bootloader and firmware pages
 // (Boot.cs) and discovery over UDP (Discovery.cs).
-// Usage: mono RadarSim.exe <MODEL> <port> [udp=<port>] [db=<sqlite file>]
+// Usage: mono RadarSim.exe <MODEL> <port> [udp=<port>] [db=<sqlite file>] [clock=<seconds off>]
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -82,13 +82,15 @@ namespace RadarSim
         {
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: RadarSim.exe <MODEL> <port> [udp=<port>] [db=<sqlite file>]");
+                Console.Error.WriteLine("usage: RadarSim.exe <MODEL> <port> [udp=<port>] [db=<sqlite file>] [clock=<seconds off>]");
                 Console.Error.WriteLine("models: " + string.Join(" ", Radar.Models.Keys));
                 return 1;
             }
             Dictionary<string, string> opt = args.Skip(2).Select(a => a.Split(new[] { '=' }, 2)).ToDictionary(a => a[0], a => a.Length > 1 ? a[1] : "");
             int port = int.Parse(args[1]);
             Radar radar = new Radar(args[0].ToUpperInvariant(), opt.ContainsKey("db") ? opt["db"] : null);
+            if (opt.ContainsKey("clock"))
+                radar.clockOffset = TimeSpan.FromSeconds(int.Parse(opt["clock"]));
             if (opt.ContainsKey("udp"))
                 new Thread(() => Discovery.Serve(radar, int.Parse(opt["udp"]), port)) { IsBackground = true }.Start();
 
@@ -151,6 +153,10 @@ namespace RadarSim
             { "SPEEDLANEPRO", new[] { "1", "1.0.120", "40011", "RNGRES=100\nMPH16=241\n" } },
         };
 
+        /// <summary>Values a radar holds out of the box where the model class registers 0 and the program's setup
+        /// screens accept only a range (ST 10..99, shown as 10..100).</summary>
+        static readonly Dictionary<string, short> StartValues = new Dictionary<string, short> { { "ST", 99 } };
+
         public const int FlashPages = 2048;
         public readonly string Model, Id;
         readonly string[] modelInfo;
@@ -158,7 +164,7 @@ namespace RadarSim
         /// <summary>Numeric variables in the radar's index order, and string variables (SpeedLane).</summary>
         readonly List<KeyValuePair<string, short>> vars = new List<KeyValuePair<string, short>>();
         public readonly Dictionary<string, string> StrVars = new Dictionary<string, string>();
-        TimeSpan clockOffset = TimeSpan.Zero;
+        public TimeSpan clockOffset = TimeSpan.Zero;
 
         public Radar(string model, string dbFile)
         {
@@ -175,8 +181,11 @@ namespace RadarSim
                 if (s != null)
                     StrVars[name] = s;
                 else
-                    vars.Add(new KeyValuePair<string, short>(name, m[name]));
+                    vars.Add(new KeyValuePair<string, short>(name, StartValues.ContainsKey(name) ? StartValues[name] : m[name]));
             }
+            // With the stats package the setup screens read BN, which radar_ss300 does not register (radar_dr500 does).
+            if (m.isStatsEnabled && VarIndex((byte)'B', (byte)'N') < 0)
+                vars.Add(new KeyValuePair<string, short>("BN", 0));
             Console.WriteLine("variables: " + string.Join(" ", vars.Select(v => v.Key).Concat(StrVars.Keys)));
             InitFlash();
             InitSpeedLane(dbFile);

@@ -23,8 +23,18 @@ public class ZipStorer
 
     private ZipStorer(string filename, ZipArchiveMode mode)
     {
-        archive = new ZipArchive(new FileStream(filename, mode == ZipArchiveMode.Create ? FileMode.Create : FileMode.Open,
-            mode == ZipArchiveMode.Create ? FileAccess.ReadWrite : FileAccess.Read), mode);
+        var stream = new FileStream(filename, mode == ZipArchiveMode.Create ? FileMode.Create : FileMode.Open,
+            mode == ZipArchiveMode.Create ? FileAccess.ReadWrite : FileAccess.Read);
+        try
+        {
+            archive = new ZipArchive(stream, mode);
+        }
+        catch
+        {
+            // Not a zip file: let go of it, so the caller can read it another way.
+            stream.Dispose();
+            throw;
+        }
     }
 
     public static ZipStorer Create(string filename, string comment)

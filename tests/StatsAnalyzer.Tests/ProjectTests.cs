@@ -1,40 +1,53 @@
-using System;
-using System.IO;
 using System.Linq;
 using BelsaRio.Controllers.Configuration;
-using BelsaRio.Models;
-using BelsaRio.Models.Configuration;
-using BelsaRio.StatsAnalyzer;
+using BelsaRio.DAL;
 using Xunit;
 
 namespace StatsAnalyzer.Tests
 {
-    // Jobs 1, 8, 10, 11, 12: the database made from the template at first start, then a project
-    // created, found, renamed and deleted through the program's ProjectApi.
+    // Jobs 8, 10, 11, 12: projects through ProjectApi as NewProjectForm and the dashboard use it.
+    [Collection("StatsDB")]
     public class ProjectTests
     {
         [Fact]
-        public void ProjectIsCreatedFoundRenamedAndDeletedInAFreshDatabase()
+        public void CreateFindFavouriteRenameAndDeleteAProject()
         {
-            string dbFolder = Path.Combine(Path.GetTempPath(), "sa-tests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dbFolder);
-            var migrate = new MigrateStatsDB(Path.GetDirectoryName(typeof(MigrateStatsDB).Assembly.Location));
-            migrate.HandleMissingDB(dbFolder);
-            migrate.HanldeDatabaseUpgrades(dbFolder);
-            StatsAnalyzerConfig.DBFolder = dbFolder;
-
             var api = new ProjectApi();
-            api.AddProject("Main Street", "north end");
-            ProjectModel project = api.FetchByName("Main Street", out _);
-            Assert.NotNull(project);
-            Assert.Equal("north end", project.ProjectNotes);
+            api.AddProject("Elm Street", "School zone north");
+            var project = api.FetchByName("Elm Street", out string error);
+            Assert.Equal("School zone north", project.ProjectNotes);
+            Assert.Equal(35, project.SpeedLimit);
+            Assert.True(project.IsRecent);
+            Assert.Equal(1, StatsDbFixture.Count("select count(*) from Projects where ProjectId=@id and Name='Elm Street'", project.Id));
 
-            api.ChangeProjectName("Elm Street", project.Id);
-            Assert.NotNull(api.FetchByName("Elm Street", out _));
-            Assert.Single(api.FilterBy("Elm"));
+            // search matches the notes too, whatever the case
+            Assert.Contains(api.FilterBy("SCHOOL ZONE"), p => p.Id == project.Id);
+            Assert.DoesNotContain(api.FilterBy("harbour"), p => p.Id == project.Id);
 
-            api.DeleteProject(api.FetchByName("Elm Street", out _));
-            Assert.Empty(api.FetchAll(out _));
+            api.SaveAsFavorite(project.Id);
+            api.Reload();
+            Assert.Contains(api.FetchFavorites(), p => p.Id == project.Id);
+
+            api.ChangeProjectName("Elm Street South", project.Id);
+            Assert.Null(api.FetchByName("Elm Street", out error));
+            Assert.Equal(project.Id, api.FetchByName("Elm Street South", out error).Id);
+
+            api.DeleteProject(api.FetchById(project.Id, out error));
+            Assert.Null(api.FetchByName("Elm Street South", out error));
+            Assert.Equal(0, StatsDbFixture.Count("select count(*) from Projects where ProjectId=@id", project.Id));
+            Assert.Equal(0, StatsDbFixture.Count("select count(*) from FavoriteProjects where ParentId=@id", project.Id));
+        }
+
+        [Fact]
+        public void RecentListKeepsTheNewestProjects()
+        {
+            var api = new ProjectApi();
+            for (int i = 0; i < 13; i++)
+                api.AddProject("Recent " + i, string.Empty);
+            var recent = api.FetchRecentProjects(out string error).Select(p => p.Name).ToList();
+            Assert.Equal(11, recent.Count);
+            Assert.Contains("Recent 12", recent);
+            Assert.DoesNotContain("Recent 1", recent);
         }
     }
 }

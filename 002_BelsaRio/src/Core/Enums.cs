@@ -7,7 +7,7 @@ namespace BelsaRio.Models
     /// <summary>Record type byte of a flash record header (FS_RECORD_HEADER.type), also StatsInfo.RecType.</summary>
     public enum FLASH_STORAGE_RECORD : byte
     {
-        RECORD_NOT_DEFINED = 0,
+        RECORD_NOT_DEFINED = 255,   // SpeedLane imports store (FLASH_STORAGE_RECORD)255, which RawDataController loads as RECORD_NOT_DEFINED
         RECORD_HIST_MPH5 = 1,
         RECORD_HIST_KPH10 = 2,
         RECORD_HIST_TARGET = 3,

@@ -45,7 +45,9 @@ namespace BelsaRio.GUICore
         public static Bitmap ResizeImage(Image image, int width, int height)
         {
             Bitmap result = new Bitmap(width, height);
-            result.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+            // Under Mono a new bitmap has no resolution (0 dpi), which SetResolution refuses.
+            if (image.HorizontalResolution > 0)
+                result.SetResolution(image.HorizontalResolution, image.VerticalResolution);
             using (Graphics g = Graphics.FromImage(result))
             {
                 g.InterpolationMode = InterpolationMode.HighQualityBicubic;

@@ -449,7 +449,7 @@ namespace BelsaRio.DAL
             int rows = -1;
             try
             {
-                m_rawDataCmd.Parameters[CodeStrings.HARD_importid].Value = importId;
+                m_rawDataCmd.Parameters[CodeStrings.HARD_importId1].Value = importId;
                 m_rawDataCmd.Parameters[CodeStrings.HARD_datetimestamp].Value = dt;
                 // Every speedbin parameter is reset to 0 first because the command is reused for
                 // each row. Without this, columns the loop skips would keep the previous row's

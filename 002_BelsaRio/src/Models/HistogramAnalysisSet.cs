@@ -167,9 +167,10 @@ namespace BelsaRio.Models
         public override float getPercentileCnt(int pctle)
         {
             // The start is moved one minute earlier so the first record passes the exclusive start
-            // test used for binned rows.
+            // test used for binned rows, and the end one minute later so the last record passes the
+            // exclusive end test used for raw rows.
             TimeSpan deltaTime = new TimeSpan(0, 1, 0);
-            return getPercentileCnt(pctle, ((Statsvector)(_rowarraylist[0])).gettimestamp.Subtract(deltaTime), ((Statsvector)(_rowarraylist[_rowarraylist.Count - 1])).gettimestamp);
+            return getPercentileCnt(pctle, ((Statsvector)(_rowarraylist[0])).gettimestamp.Subtract(deltaTime), ((Statsvector)(_rowarraylist[_rowarraylist.Count - 1])).gettimestamp.Add(deltaTime));
         }
 
         /// <summary>

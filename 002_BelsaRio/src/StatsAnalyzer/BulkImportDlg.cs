@@ -617,7 +617,7 @@ namespace BelsaRio.StatsAnalyzer
                     node.Tag = item;
 
                     //drop it
-                    destinationNode.Nodes.Insert(destinationNode.Index + 1, node);
+                    destinationNode.Nodes.Insert(Math.Min(destinationNode.Index + 1, destinationNode.Nodes.Count), node);
                     destinationNode.Expand();
 
                     UpdateImageForProject(destinationNode);

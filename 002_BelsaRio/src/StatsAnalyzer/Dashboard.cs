@@ -536,7 +536,7 @@ namespace BelsaRio.StatsAnalyzer
                 if (String.IsNullOrEmpty(StatsAnalyzerConfig.DataDir))
                 {
                     string username = System.Environment.UserName;
-                    string workingdir = @"C:\Documents and Settings\" + username + @"\My Documents\My Radar Stats";
+                    string workingdir = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "My Radar Stats");
 
                     StatsAnalyzerConfig.DataDir = workingdir;
                     try

@@ -154,7 +154,7 @@ namespace BelsaRio.StatsAnalyzer
                 {
                     string sql = string.Format("pragma index_list({0})", tableName);
                     SQLiteCommand sqlCmd = new SQLiteCommand(sql, conn);
-                    SQLiteDataReader dr = sqlCmd.ExecuteReader();
+                    using (SQLiteDataReader dr = sqlCmd.ExecuteReader())
                     while (dr.Read())
                     {
                         if (dr["name"] != DBNull.Value && ((string)dr["name"]).Equals(indexName))

@@ -7,8 +7,8 @@ using BelsaRio.DAL;
 namespace BelsaRio.StatsAnalyzer
 {
     /// <summary>
-    /// Edits the remote (TCP) radars kept in the RemoteRadars table. Save writes every row; a
-    /// row deleted in the grid is deleted from the table at once.
+    /// Edits the remote (TCP) radars kept in the RemoteRadars table. Save writes every row and
+    /// deletes from the table the rows deleted in the grid.
     /// </summary>
     public class RadarConnectionSetup : Form
     {
@@ -28,7 +28,6 @@ namespace BelsaRio.StatsAnalyzer
             Controls.Add(radarsGrid);
             Controls.Add(buttons);
             ClientSize = new Size(640, 300);
-            radarsGrid.UserDeletingRow += radarsGrid_UserDeletingRow;
             LoadRadars();
         }
 
@@ -39,20 +38,16 @@ namespace BelsaRio.StatsAnalyzer
             radarsGrid.Columns["Id"].ReadOnly = true;
         }
 
-        private void radarsGrid_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
-        {
-            var row = (e.Row.DataBoundItem as DataRowView)?.Row;
-            if (row != null && row["Id"] != DBNull.Value)
-                SQLiteDAL.Instance.DeleteRemoteRadarRow(Convert.ToInt32(row["Id"]));
-        }
-
         private void saveButton_Click(object sender, EventArgs e)
         {
             radarsGrid.EndEdit();
             foreach (DataRow row in remoteRadars.Rows)
             {
                 if (row.RowState == DataRowState.Deleted)
+                {
+                    SQLiteDAL.Instance.DeleteRemoteRadarRow(Convert.ToInt32(row["Id", DataRowVersion.Original]));
                     continue;
+                }
                 int id = row["Id"] == DBNull.Value ? -1 : Convert.ToInt32(row["Id"]);
                 if (!SQLiteDAL.Instance.InsertOrUpdateRemoteRadars(row["LocationName"].ToString(), row["IPaddr"].ToString(), ToInt(row["Port"]), ToInt(row["Timeout"]), ToInt(row["VideoPort"]), id))
                 {

@@ -88,6 +88,8 @@ namespace BelsaRio.StatsAnalyzer
             // now we need to start off assuming there is no PNL10 page. If the SS300 has one, we'll insert it in InternalInitGUI
             if (tabControlRadarSetup.TabPages.Contains(tabPagePNL10DispSetup))
                 tabControlRadarSetup.TabPages.Remove(tabPagePNL10DispSetup);
+            // Mono leaves hidden the page that takes the place of a removed selected page.
+            tabControlRadarSetup.SelectedTab.Show();
 
             InternalInitGui();
 

@@ -95,6 +95,8 @@ namespace BelsaRio.StatsAnalyzer
                 {
                     this.tabControlRadarSetup.TabPages.Remove(this.tabPagePNL10DispSetup);
                 }
+                // Mono leaves hidden the page that takes the place of a removed selected page.
+                this.tabControlRadarSetup.SelectedTab.Show();
 
                 InternalInitGui();
                 _initDone = true;

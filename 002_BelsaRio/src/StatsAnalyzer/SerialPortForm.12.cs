@@ -255,10 +255,10 @@ namespace BelsaRio.StatsAnalyzer
             {
                 StatsDataSaveFilename = savefilename;
             }
-            // The path must contain a backslash. The label shows the last folder with its leading
-            // backslash; for example, C:\Data\Proj\x.dat shows "\Proj".
-            string dir = savefilename.Remove(savefilename.LastIndexOf('\\'));
-            labelProjectDir.Text = dir.Substring(dir.LastIndexOf('\\'));
+            // The path must contain a separator (a backslash, or a slash from the save dialog under Mono). The label
+            // shows the last folder with its leading separator; for example, C:\Data\Proj\x.dat shows "\Proj".
+            string dir = savefilename.Remove(savefilename.LastIndexOfAny(new[] { '\\', '/' }));
+            labelProjectDir.Text = dir.Substring(dir.LastIndexOfAny(new[] { '\\', '/' }));
             toolTip1.SetToolTip(labelProjectDir, savefilename);
             // Commands that talk to the radar are disabled until FinishStatsRead re-enables them.
             ReadDataButton.Enabled = false;

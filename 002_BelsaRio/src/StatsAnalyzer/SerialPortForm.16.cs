@@ -1137,8 +1137,8 @@ namespace BelsaRio.StatsAnalyzer
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.buttonReadStatsCancel;
-            this.Controls.Add(this.menuStripAdvanced);
             this.Controls.Add(this.splitContainer2);
+            this.Controls.Add(this.menuStripAdvanced);
             this.MainMenuStrip = this.menuStripAdvanced;
             this.Name = "SerialPortForm";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SerialPortForm_FormClosing);

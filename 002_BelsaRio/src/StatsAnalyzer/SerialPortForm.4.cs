@@ -543,6 +543,8 @@ namespace BelsaRio.StatsAnalyzer
             {
                 tabControlRadarSetup.TabPages.Remove(tabPagePNL10DispSetup);
             }
+            // Mono leaves hidden the page that takes the place of a removed selected page.
+            tabControlRadarSetup.SelectedTab.Show();
             // The tab stays disabled until the background read has filled the controls.
             tabControl.Controls["tabGeneralRadarConfig"].Enabled = false;
             if (connecteradar[(int)selectedRadarNum] == null)

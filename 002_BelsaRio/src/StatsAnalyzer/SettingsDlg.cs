@@ -8,12 +8,12 @@ namespace BelsaRio.StatsAnalyzer
 {
     /// <summary>
     /// The program's settings: data folder, language and the update check. The database folder
-    /// can be chosen only when the program was started to move the database; the caller then
-    /// reads it from newfolder.
+    /// can be chosen only when the program was started to move the database (selectDbPath copies
+    /// it there); the caller then reads it from newfolder.
     /// </summary>
     public class SettingsDlg : Form
     {
-        public string newfolder = string.Empty;
+        public string newfolder = StatsAnalyzerConfig.DBFolder;
         private TextBox dataDirTextBox;
         private ComboBox languageComboBox;
         private CheckBox checkForUpdatesCheckBox;
@@ -31,7 +31,7 @@ namespace BelsaRio.StatsAnalyzer
             dataDirButton.Click += (s, e) => dataDirTextBox.Text = BrowseFolder(dataDirTextBox.Text);
             dbFolderLabel = new Label { Dock = DockStyle.Fill, Text = StatsAnalyzerConfig.DBFolder };
             var dbFolderButton = new Button { Text = "Browse...", Enabled = tryingToMoveDB };
-            dbFolderButton.Click += (s, e) => dbFolderLabel.Text = newfolder = BrowseFolder(dbFolderLabel.Text);
+            dbFolderButton.Click += dbFolderButton_Click;
             languageComboBox = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
             languageComboBox.Items.AddRange(new LanguageSelection().LanguageOptions.ToArray());
             languageComboBox.SelectedItem = StatsAnalyzerConfig.LanguageSelection;
@@ -63,6 +63,13 @@ namespace BelsaRio.StatsAnalyzer
         {
             var fbd = new FolderBrowserDialog { SelectedPath = current };
             return fbd.ShowDialog() == DialogResult.OK ? fbd.SelectedPath : current;
+        }
+
+        private void dbFolderButton_Click(object sender, EventArgs e)
+        {
+            var selectDbForm = new selectDbPath();
+            if (selectDbForm.ShowDialog() == DialogResult.OK)
+                dbFolderLabel.Text = newfolder = selectDbForm.newfolder;
         }
 
         private void okButton_Click(object sender, EventArgs e)

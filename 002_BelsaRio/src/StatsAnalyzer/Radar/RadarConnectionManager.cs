@@ -133,9 +133,9 @@ namespace BelsaRio.StatsAnalyzer.Radar
                             var projectList = importDlg.ProjectNameList;
 
                             var folderName = _serialPortForm.GetSaveFilename();
-                            // Only backslash is treated as a separator, so the last segment is the
-                            // file name, e.g. "C:\data\r1.dat" gives "r1.dat".
-                            var fileNameList = _serialPortForm.GetSaveFilename().Split('\\');                            
+                            // Backslash and slash (a save-dialog path under Mono) are separators, so the
+                            // last segment is the file name, e.g. "C:\data\r1.dat" gives "r1.dat".
+                            var fileNameList = _serialPortForm.GetSaveFilename().Split('\\', '/');                            
                             var fileName = fileNameList[fileNameList.Length - 1];
 
                             foreach (var projectName in projectList)

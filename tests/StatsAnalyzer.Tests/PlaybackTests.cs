@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BelsaRio.Core;
+using BelsaRio.DAL.Comm;
+using BelsaRio.Models.Comm;
+using BelsaRio.StatsAnalyzer;
+using ChartRecorder;
+using Xunit;
+
+namespace StatsAnalyzer.Tests
+{
+    // Jobs 24 and 28 (issue 9) in the radar connection window (SerialPortForm): lanes edited on the live target plot
+    // reach the radar stand-in's variables; a recording made by the window's recording class plays back with its
+    // video (003_VLCVideoViewer MAIN_Form), peak-plot and RTG debug windows.
+    public class PlaybackTests
+    {
+        private static object F(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (fi != null)
+                    return fi.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        private static bool Pump(int ms, Func<bool> until)
+        {
+            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(20))
+            {
+                Application.DoEvents();
+                if (until())
+                    return true;
+            }
+            return false;
+        }
+
+        private static IEnumerable<Control> All(Control c)
+        {
+            return new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
+        }
+
+        private static string fileToOpen;
+
+        // Runs the test on an STA thread as the user would: message boxes get Yes (or OK), the file dialog
+        // fileToOpen, and any other dialog goes to onDialog.
+        private static void OnSta(Action<Form> onDialog, Action body)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                var answer = new System.Windows.Forms.Timer { Interval = 200 };
+                answer.Tick += (s, e) =>
+                {
+                    Form dlg = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                    if (dlg == null)
+                        return;
+                    if (dlg.GetType().Name == "MessageBoxForm")
+                        All(dlg).OfType<Button>().OrderBy(b => b.Text.Replace("&", "") != "Yes").First().PerformClick();
+                    else if (dlg.GetType().FullName.Contains("DialogForm"))
+                    {
+                        All(dlg).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.")).Text = fileToOpen;
+                        All(dlg).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                    }
+                    else
+                        onDialog(dlg);
+                };
+                answer.Start();
+                try { body(); }
+                catch (Exception ex) { error = ex; }
+                answer.Stop();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(60000), "the window test did not end");
+            if (error != null)
+                throw new Exception("on the window's thread", error);
+        }
+
+        [Fact]
+        public void LanesEditedOnTheLivePlotAreWrittenToTheRadar()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            string sim = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RadarSim.path")).Trim();
+            using (Process radar = Process.Start(new ProcessStartInfo("mono", "\"" + sim + "\" PD300 " + port) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                try
+                {
+                    Assert.Contains("listening", radar.StandardOutput.ReadLine() + radar.StandardOutput.ReadLine());
+                    OnSta(dlg =>
+                    {
+                        // Edit Lane(s): lane 1 from 10 to 22 ft, lane 2 from 25 to 37 ft, then Save.
+                        NumericUpDown[] range = All(dlg).OfType<NumericUpDown>().ToArray();
+                        if (range.Length < 4)
+                            return;
+                        range[1].Value = 22; range[0].Value = 10; range[3].Value = 37; range[2].Value = 25;
+                        All(dlg).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                    }, () =>
+                    {
+                        var form = new SerialPortForm();
+                        form.Show();
+                        form.RequestConnectionToRadar(new SerialPortForm.radarConnectionInfo("REMOTE:sim", 0, "127.0.0.1", port, 1000));
+                        var tabs = (TabControl)F(form, "tabControl");
+                        var plotTab = (TabPage)F(form, "tabPagePD300rt");
+                        // The plot tab, and the PD300 setup tab enabled once the radar's variables are read.
+                        Assert.True(Pump(20000, () => tabs.TabPages.Contains(plotTab) && F(form, "radarpd300") != null && ((TabPage)F(form, "tabPagePD300setup")).Enabled), "no PD300 plot tab");
+                        tabs.SelectedTab = plotTab;
+                        ChartRec chart = ((RangePlotControl)F(form, "chartTargetsRange")).ChartRange;
+                        Assert.True(Pump(5000, () => chart.GetLanes().Count == 6), "the plot shows no lanes");
+                        ((ToolStripMenuItem)F(chart, "mnuLaneEditLanes")).PerformClick();
+
+                        radarCommClassThd link = ((radarCommClassThd[])F(form, "connecteradar"))[0];
+                        short l1 = 0, l2 = 0;
+                        Assert.True(Pump(5000, () => link.getVar("L1", ref l1) == RadarCommReqResult.ACK && l1 == 0x160A), "L1 = " + l1.ToString("X4"));
+                        link.getVar("L2", ref l2);
+                        Assert.Equal(0x2519, l2);
+                        form.RequestDisconnect();
+                        form.Close();
+                    });
+                }
+                finally
+                {
+                    radar.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void RecordedTargetsPlayBackWithTheirVideoPeakAndDebugWindows()
+        {
+            string tag = Guid.NewGuid().ToString("N"), temp = Path.GetTempPath();
+            string video = Path.Combine(temp, tag + ".mp4"), peaks = Path.Combine(temp, tag + ".pk"), debug = Path.Combine(temp, tag + ".dbg");
+            Process.Start(new ProcessStartInfo("ffmpeg", "-v error -y -f lavfi -i testsrc=size=320x240:rate=10 -t 3 " + video) { UseShellExecute = false }).WaitForExit();
+            // Per radar packet a real and a filtered peak record; a debug record (type 26) each 10 packets.
+            using (var w = new BinaryWriter(File.Create(peaks)))
+                for (int n = 1; n <= 320; n++)
+                    foreach (byte type in new byte[] { 1, 2 })
+                        w.Write(new byte[] { type, 6, 0x80, 0x07, 40, 0 });
+            using (var w = new BinaryWriter(File.Create(debug)))
+                for (ulong n = 10; n <= 300; n += 10)
+                {
+                    byte[] text = System.Text.Encoding.ASCII.GetBytes("one target\n");
+                    w.Write((byte)26); w.Write((ushort)(11 + text.Length)); w.Write(n); w.Write(text);
+                }
+            string rtg = null;
+            BelsaRio.Models.StatsAnalyzerConfig.LibVLCFolder = temp;   // the video viewer's library folder setting
+            OnSta(dlg => dlg.Close(), () =>
+            {
+                var form = new SerialPortForm();
+                form.Show();
+                var rec = (RecAndPlaybackVideoClass)F(form, "recplayback");
+                // Recorded as the live plot records: the lanes and the video first, then each stream packet (two
+                // vehicles at 16 ft in 320 packets).
+                var lanes = new Lanes();
+                lanes.AddLane(new lanedef { num = 0, startDistY = 10, stopDistY = 22 });
+                rec.MediaFileName = video;
+                rec.CreateTargetsPlaybackSaveFile(tag);
+                rec.SaveConfigToFile(lanes, new[] { 0x160A }, radarTypeEnum.PD300, 100, 241, 0, 128);
+                rec.SaveConfigVarToFile("PEAKS0_FILENAME=" + Path.GetFileName(peaks));
+                rec.SaveConfigVarToFile("DEBUG0_FILENAME=" + Path.GetFileName(debug));
+                for (int n = 0; n < 320; n++)
+                {
+                    int age = n % 160;
+                    byte[] target = Utility.RawSerialize(new REMOTETARGET { id = n / 160 + 1, age = age + 1, range = 16 * 120, speed = 452, mag = 2000 });
+                    rec.SaveRemoteTargetToFile(age < 48 ? 1 : 0, target, age < 48 ? target.Length : 0, 0);
+                }
+                rtg = rec.saveFilename;
+                rec.CloseRecFile();
+
+                // Advanced > playback > Load target file, with the slow pump rate the user types first.
+                ((TextBox)F(form, "textBoxPacketPumpRateMS")).Text = "100";
+                fileToOpen = rtg;
+                ((ToolStripMenuItem)F(form, "loadTargetFileToolStripMenuItem")).PerformClick();
+                var plot = (RangePlotControl)F(form, "chartTargetsRange");
+                Assert.True(Pump(15000, () => plot.LastStreamPacketCount == 320), "played " + plot.LastStreamPacketCount);
+                Assert.Equal(2, plot.CompleteTargetsInFile[0].numtgts);
+                Assert.True(((PlotPeaks)F(rec, "peaks0")).Visible);
+                var text = (TextBox)F(F(rec, "RTGDebug0"), "textboxRTGDebug");
+                Assert.True(Pump(2000, () => text.Text.Contains("Cycle: 10")), text.Text);
+
+                // The video is cued back to its start at the end of the data; a frame step and two clicks measure it.
+                var viewer = (VLCVideoViewer.MAIN_Form)F(rec, "videofrm");
+                var player = (Vlc.DotNet.Forms.VlcControl)F(viewer, "Player");
+                Assert.True(Pump(2000, () => player.Time == 0 && !player.IsPlaying));
+                double mph = 0;
+                rec.speedAssigned += (ts, rdr, speed) => mph = speed;
+                rec.InitMPHmeasure(40, 16, 0, 1, 1, 48, 0);
+                MethodInfo mouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance);
+                mouseDown.Invoke(player, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 50, 100, 0) });
+                ((Button)F(viewer, "btnNextFrame")).PerformClick();
+                Assert.Equal(100, player.Time);
+                mouseDown.Invoke(player, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 150, 100, 0) });
+                Assert.True(mph > 0);
+                RecAndPlaybackVideoClass.videoRefData measured = rec.videoRefMPHList.Single();
+                Assert.Equal(new[] { 50, 150 }, new[] { measured.X1, measured.X2 });
+                form.Close();
+            });
+            foreach (string f in new[] { video, peaks, debug, rtg })
+                File.Delete(f);
+        }
+    }
+}
