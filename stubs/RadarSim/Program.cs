@@ -228,6 +228,7 @@ namespace RadarSim
         /// <summary>One request from the program; every answer goes back as one frame.</summary>
         public void Handle(Link link, byte[] rq)
         {
+            if (StreamRequest(link, rq)) return;
             byte id = rq[0];
             byte[] reply = null;
             lock (sync)

@@ -1,0 +1,334 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BelsaRio.DAL;
+using BelsaRio.DAL.Comm;
+using BelsaRio.Models;
+using BelsaRio.Models.Comm;
+using BelsaRio.StatsAnalyzer;
+using BelsaRio.StatsAnalyzer.Data;
+using BelsaRio.StatsAnalyzer.Radar;
+using Xunit;
+
+namespace StatsAnalyzer.Tests
+{
+    // Issue 9 (jobs 18-23, 25-27): the radar connection window opened as the program opens it
+    // (RadarConnectionManager.ConnectToRadar), a REMOTE row of the RemoteRadars table chosen in its port list and
+    // its buttons pressed, against the radar stand-in (stubs/RadarSim) on 127.0.0.1 at a free port.
+    [Collection("StatsDB")]
+    public class RadarWindowTests
+    {
+        private static object F(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
+                if (fi != null)
+                    return fi.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        private static T C<T>(object o, string name)
+        {
+            return (T)F(o, name);
+        }
+
+        private static bool Pump(int ms, Func<bool> until)
+        {
+            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(20))
+            {
+                Application.DoEvents();
+                if (until())
+                    return true;
+            }
+            return false;
+        }
+
+        private static IEnumerable<Control> All(Control c)
+        {
+            return new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
+        }
+
+        // Clicks the tab's header, as the user selects a tab.
+        private static void ClickTab(SerialPortForm form, string page)
+        {
+            TabControl tabs = C<TabControl>(form, "tabControl");
+            System.Drawing.Rectangle at = tabs.GetTabRect(tabs.TabPages.IndexOf(C<TabPage>(form, page)));
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X + 5, at.Y + 5, 0) });
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static Process StartSim(string args)
+        {
+            string sim = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RadarSim.path")).Trim();
+            Process radar = Process.Start(new ProcessStartInfo("mono", "\"" + sim + "\" " + args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            var listening = new ManualResetEventSlim();
+            radar.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) listening.Set(); };
+            radar.BeginOutputReadLine();
+            radar.BeginErrorReadLine();
+            Assert.True(listening.Wait(30000), "RadarSim did not start");
+            return radar;
+        }
+
+        // What the window showed in message boxes, in order.
+        private readonly List<string> shown = new List<string>();
+
+        // Runs body on an STA thread as the user would: message boxes are read and answered OK (or Yes), any
+        // other dialog goes to onDialog (when given, else it is closed); the thread's forms are closed at the end.
+        private void OnSta(Action body, Action<Form> onDialog = null, int seconds = 25)
+        {
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                var answer = new System.Windows.Forms.Timer { Interval = 100 };
+                var answered = new HashSet<Form>();
+                answer.Tick += (s, e) =>
+                {
+                    foreach (Form dlg in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.IsHandleCreated).ToList())
+                    {
+                        bool first = answered.Add(dlg);
+                        bool box = dlg.GetType().Name == "MessageBoxForm";
+                        if (first && box)
+                            lock (shown)
+                                shown.Add(dlg.Text + ": " + F(dlg, "msgbox_text"));
+                        // on the dialog's own thread (a message box may come from a worker), after this tick; a message
+                        // box again on each tick until it has gone
+                        if (box)
+                            dlg.BeginInvoke(new Action(() => All(dlg).OfType<Button>().OrderBy(b => -Array.IndexOf(new[] { "OK", "Yes" }, b.Text.Replace("&", ""))).First().PerformClick()));
+                        else if (first)
+                            dlg.BeginInvoke(new Action(() => { if (onDialog != null) onDialog(dlg); else dlg.Close(); }));
+                    }
+                };
+                answer.Start();
+                try { body(); }
+                catch (Exception ex) { error = ex; }
+                answer.Stop();
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList())
+                    f.Close();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(seconds * 1000), "the window test did not end");
+            if (error != null)
+                throw new Exception("on the window's thread; shown: " + string.Join(" | ", shown), error);
+        }
+
+        // Adds the stand-in as a remote radar (as the remote radar setup does), then opens the window as the
+        // Dashboard's Connect to Radar does, with no project.
+        private static SerialPortForm OpenWindow(int port)
+        {
+            Assert.True(SQLiteDAL.Instance.InsertRemoteRadars("Sim" + port, "127.0.0.1", port, 1000, 8080));
+            new RadarConnectionManager(null, null).ConnectToRadar(null);
+            return Application.OpenForms.OfType<SerialPortForm>().Last();
+        }
+
+        // Picks the stand-in's REMOTE row in the port list and presses Connect; waits for the radar's information and
+        // (when the model reads it on connecting) for the model's setup screen to be read.
+        private static void Connect(SerialPortForm form, int port, bool setupRead = true)
+        {
+            string name = "Sim" + port;
+            var ports = C<ComboBox>(form, "SerialPortComboBox");
+            ports.SelectedItem = ports.Items.Cast<object>().First(i => i.ToString() == "REMOTE:" + name + "(127.0.0.1)");
+            C<Button>(form, "buttonThdConnect").PerformClick();
+            Assert.True(Pump(10000, () => ((radarCommClassThd[])F(form, "connecteradar"))[0] != null), "no radar information");
+            Assert.True(!setupRead || Pump(10000, () => (bool)F(form, "generalRadarGUIInitDone")), "the setup screen was not read");
+        }
+
+        // Starts the stand-in for the model, runs the steps on the window's thread, and stops the stand-in.
+        private void WithRadar(string model, Action<int> steps, Action<Form> onDialog = null, string simOptions = "")
+        {
+            int port = FreePort();
+            using (Process radar = StartSim(model + " " + port + simOptions))
+            {
+                try
+                {
+                    OnSta(() => steps(port), onDialog);
+                }
+                finally
+                {
+                    radar.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void WindowListsPortsConnectsShowsTheRadarAndDisconnects()
+        {
+            WithRadar("SS300", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                // the tabs' strip shows below the menu
+                TabControl tabs = C<TabControl>(form, "tabControl");
+                Assert.True(form.PointToClient(tabs.PointToScreen(System.Drawing.Point.Empty)).Y >= C<MenuStrip>(form, "menuStripAdvanced").Bottom);
+                string notConnected = C<Label>(form, "labelConnectionStatus").Text;
+                string[] items = C<ComboBox>(form, "SerialPortComboBox").Items.Cast<object>().Select(i => i.ToString()).ToArray();
+                Assert.Equal("Auto Detect Port", items[0]);
+                Assert.True(Array.IndexOf(items, "REMOTE:Sim" + port + "(127.0.0.1)") > items.Count(i => i.StartsWith("COM")), string.Join(", ", items));
+
+                Connect(form, port);
+                Assert.Equal("000021BA81A2", C<Label>(form, "labelSerialId").Text);
+                Assert.Contains(shown, m => m.Contains("TYPE=SS300"));
+                Assert.Contains("127.0.0.1", C<Label>(form, "labelConnectedVia").Text);
+
+                C<Button>(form, "buttonThdDisconnect").PerformClick();
+                Assert.Null(((radarCommClassThd[])F(form, "connecteradar"))[0]);
+                Assert.Equal(notConnected, C<Label>(form, "labelConnectionStatus").Text);
+                Assert.True(C<Button>(form, "buttonThdConnect").Enabled);
+            });
+        }
+
+        [Fact]
+        public void StatsAreReadToADatFileAndOfferedForImport()
+        {
+            StatsAnalyzerConfig.DataDir = Path.Combine(Path.GetTempPath(), "radarwindow-" + Guid.NewGuid().ToString("N"));
+            string dat = null;
+            int listed = -1;
+            WithRadar("SS300", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port);
+                C<Button>(form, "ReadDataButton").PerformClick();
+                Assert.True(Pump(20000, () => listed >= 0), "no import offered");
+                dat = form.GetSaveFilename();
+            }, dlg =>
+            {
+                if (dlg is BulkImportDlg)
+                {
+                    listed = C<ListView>(dlg, "lvRecordSets").Items.Count;
+                    C<Button>(dlg, "bnCancel").PerformClick();
+                }
+                else // the save dialog, with the name the window proposes
+                    All(dlg).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            });
+            Assert.StartsWith(StatsAnalyzerConfig.DataDir, dat);
+            Assert.Contains("RadarStats-000021BA81A2-", dat);
+            Assert.Contains(shown, m => m.StartsWith("Import Stats: "));
+            Assert.True(listed > 0);
+            Assert.Equal(new RadarFile().BuildRecordSets(dat).Count, listed);
+            Directory.Delete(StatsAnalyzerConfig.DataDir, true);
+        }
+
+        [Fact]
+        public void EraseEmptiesTheRadarsStatsMemory()
+        {
+            string scratch = Path.GetTempFileName();
+            WithRadar("SS300", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port);
+                C<Button>(form, "EraseRadarButton").PerformClick();
+                Assert.Contains("Erase Done: The radar stats have been erased.", shown);
+                var file = new RadarFile();
+                file.OpenWrite(scratch);
+                Assert.True(((radarCommClassThd[])F(form, "connecteradar"))[0].ReadStatsMemory(1, file, true, true));
+                file.Close();
+            });
+            Assert.Empty(new RadarFile().BuildRecordSets(scratch));
+            File.Delete(scratch);
+        }
+
+        [Fact]
+        public void RadarClockIsSetToTheComputersTime()
+        {
+            WithRadar("SS300", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port);
+                Assert.Equal(System.Drawing.Color.Red, C<Label>(form, "labelRadarTime").ForeColor);
+                C<Button>(form, "syncRadarClkToComputerButton").PerformClick();
+                Assert.True(Pump(10000, () => C<Label>(form, "labelRadarTime").ForeColor == System.Drawing.Color.Black), "the clock is still off");
+                Assert.InRange((DateTime.Now - (DateTime)F(form, "radarDTatConnect")).TotalSeconds, -5, 5);
+            }, simOptions: " clock=-7200");
+        }
+
+        // The SS300 setup tab, as read from the radar, with ST changed and saved.
+        [Fact]
+        public void Ss300SetupIsReadAndAChangedValueIsSavedToTheRadar()
+        {
+            WithRadar("SS300", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port);
+                ClickTab(form, "tabPageSS300UI");
+                SS300SetupUI setup = C<SS300SetupUI>(form, "sS300SetupUI1");
+                Assert.True(C<TabControl>(setup, "tabControlRadarSetup").SelectedTab.Visible);
+                NumericUpDown st = C<NumericUpDown>(setup, "numericUpDownST");
+                Assert.Equal(100, st.Value);
+                st.Value = 50;
+                C<Button>(setup, "saveChangesButton").PerformClick();
+                // ST asks for a reboot: answered Yes, the window resets the radar, reconnects and reads the setup again
+                Assert.True(Pump(15000, () => shown.Count(m => m.StartsWith("Radar System Info")) == 2 && (bool)F(form, "generalRadarGUIInitDone")), "not reconnected");
+                Assert.Contains(shown, m => m.Contains("Reboot Now?"));
+                Assert.Equal(50, C<NumericUpDown>(setup, "numericUpDownST").Value);
+            });
+        }
+
+        // Other doppler models (DR500): the general config tab, read when entered, with ST changed and saved.
+        [Fact]
+        public void GeneralConfigTabIsReadAndAChangedValueIsSavedToTheRadar()
+        {
+            WithRadar("DR500", port =>
+            {
+                // the tab's progress window opens as a child of the program's first form, the Dashboard (an MDI container)
+                Assert.True(Application.OpenForms.Count == 0, "forms left open by an earlier test: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)));
+                new Form { IsMdiContainer = true }.Show();
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port, false);
+                ClickTab(form, "tabGeneralRadarConfig");
+                Assert.True(Pump(10000, () => (bool)F(form, "generalRadarGUIInitDone")), "the general config tab was not read");
+                Assert.True(C<TabControl>(form, "tabControlRadarSetup").SelectedTab.Visible);
+                NumericUpDown st = C<NumericUpDown>(form, "numericUpDownST");
+                Assert.Equal(100, st.Value);
+                st.Value = 50;
+                C<Button>(form, "buttonCfgSave").PerformClick();
+                // ST asks for a reboot: answered Yes, the window resets the radar and reconnects
+                Assert.True(Pump(15000, () => shown.Count(m => m.StartsWith("Radar System Info")) == 2), "not reconnected");
+                Assert.Contains(shown, m => m.Contains("Reboot Now?"));
+                short value = 0;
+                Assert.Equal(RadarCommReqResult.OK, ((radarCommClassThd[])F(form, "connecteradar"))[0].getVar("ST", ref value));
+                Assert.Equal(50, value);
+            });
+        }
+
+        // Nothing listening (connection refused), and a host that accepts but never answers (time-out): the window
+        // says no radar was found and offers Connect again.
+        [Fact]
+        public void NoRadarFoundWhenRefusedOrSilent()
+        {
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            foreach (int port in new[] { FreePort(), ((IPEndPoint)silent.LocalEndpoint).Port })
+            {
+                shown.Clear();
+                OnSta(() =>
+                {
+                    SerialPortForm form = OpenWindow(port);
+                    var ports = C<ComboBox>(form, "SerialPortComboBox");
+                    ports.SelectedItem = ports.Items.Cast<object>().First(i => i.ToString() == "REMOTE:Sim" + port + "(127.0.0.1)");
+                    C<Button>(form, "buttonThdConnect").PerformClick();
+                    Assert.True(Pump(15000, () => C<Button>(form, "buttonThdConnect").Enabled), "still connecting");
+                    Assert.Null(((radarCommClassThd[])F(form, "connecteradar"))[0]);
+                    Assert.StartsWith(C<Label>(form, "labelConnectionStatus").Text + ": ", shown.Last());
+                });
+            }
+            silent.Stop();
+        }
+    }
+}
