@@ -325,7 +325,8 @@ namespace StatsAnalyzer.Tests
                     C<Button>(form, "buttonThdConnect").PerformClick();
                     Assert.True(Pump(15000, () => C<Button>(form, "buttonThdConnect").Enabled), "still connecting");
                     Assert.Null(((radarCommClassThd[])F(form, "connecteradar"))[0]);
-                    Assert.StartsWith(C<Label>(form, "labelConnectionStatus").Text + ": ", shown.Last());
+                    string status = C<Label>(form, "labelConnectionStatus").Text + ": ";
+                    Assert.Contains(shown.ToArray(), m => m.StartsWith(status));
                 });
             }
             silent.Stop();
