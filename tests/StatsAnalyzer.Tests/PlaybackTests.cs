@@ -14,6 +14,7 @@ using BelsaRio.Models.Comm;
 using BelsaRio.StatsAnalyzer;
 using ChartRecorder;
 using Xunit;
+using static StatsAnalyzer.Tests.TestSupport;
 
 namespace StatsAnalyzer.Tests
 {
@@ -22,33 +23,6 @@ namespace StatsAnalyzer.Tests
     // video (003_VLCVideoViewer MAIN_Form), peak-plot and RTG debug windows.
     public class PlaybackTests
     {
-        private static object F(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo fi = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (fi != null)
-                    return fi.GetValue(o);
-            }
-            throw new MissingFieldException(name);
-        }
-
-        private static bool Pump(int ms, Func<bool> until)
-        {
-            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(20))
-            {
-                Application.DoEvents();
-                if (until())
-                    return true;
-            }
-            return false;
-        }
-
-        private static IEnumerable<Control> All(Control c)
-        {
-            return new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
-        }
-
         private static string fileToOpen;
 
         // Runs the test on an STA thread as the user would: message boxes get Yes (or OK), the file dialog

@@ -10,6 +10,7 @@ using BelsaRio.Models;
 using BelsaRio.Models.Comm;
 using BelsaRio.StatsAnalyzer.Data;
 using Xunit;
+using static StatsAnalyzer.Tests.TestSupport;
 
 namespace StatsAnalyzer.Tests
 {
@@ -17,15 +18,6 @@ namespace StatsAnalyzer.Tests
     // built with this project; its path is written beside the tests), started on 127.0.0.1 at a free port.
     public class RadarTcpTests
     {
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         private sealed class RadarSim : IDisposable
         {
             public readonly int Port = FreePort();

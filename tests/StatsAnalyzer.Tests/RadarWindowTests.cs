@@ -16,6 +16,7 @@ using BelsaRio.StatsAnalyzer;
 using BelsaRio.StatsAnalyzer.Data;
 using BelsaRio.StatsAnalyzer.Radar;
 using Xunit;
+using static StatsAnalyzer.Tests.TestSupport;
 
 namespace StatsAnalyzer.Tests
 {
@@ -25,36 +26,9 @@ namespace StatsAnalyzer.Tests
     [Collection("StatsDB")]
     public class RadarWindowTests
     {
-        private static object F(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo fi = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
-                if (fi != null)
-                    return fi.GetValue(o);
-            }
-            throw new MissingFieldException(name);
-        }
-
         private static T C<T>(object o, string name)
         {
             return (T)F(o, name);
-        }
-
-        private static bool Pump(int ms, Func<bool> until)
-        {
-            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(20))
-            {
-                Application.DoEvents();
-                if (until())
-                    return true;
-            }
-            return false;
-        }
-
-        private static IEnumerable<Control> All(Control c)
-        {
-            return new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
         }
 
         // Clicks the tab's header, as the user selects a tab.
@@ -63,15 +37,6 @@ namespace StatsAnalyzer.Tests
             TabControl tabs = C<TabControl>(form, "tabControl");
             System.Drawing.Rectangle at = tabs.GetTabRect(tabs.TabPages.IndexOf(C<TabPage>(form, page)));
             typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X + 5, at.Y + 5, 0) });
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         private static Process StartSim(string args)

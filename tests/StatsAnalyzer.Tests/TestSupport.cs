@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace StatsAnalyzer.Tests
+{
+    // What the tests that drive the program's windows or its radar link share.
+    internal static class TestSupport
+    {
+        // A field of the program's object (or of its base classes), as the code under test keeps it.
+        internal static object F(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
+                if (fi != null)
+                    return fi.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        // Pumps the window's messages until the condition holds or the time is up.
+        internal static bool Pump(int ms, Func<bool> until)
+        {
+            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(20))
+            {
+                Application.DoEvents();
+                if (until())
+                    return true;
+            }
+            return false;
+        }
+
+        internal static IEnumerable<Control> All(Control c)
+        {
+            return new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
+        }
+
+        internal static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+    }
+}
