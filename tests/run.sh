@@ -10,12 +10,15 @@ export MONO_IOMAP=all
 
 rm -f /tmp/xunit-out.txt
 set +e
-# The Dashboard's tests run the whole program (its one database connection, its settings) in a
-# process of their own; the other tests in another.
+# Each test class runs in a process of its own: the program keeps one database connection and its
+# settings per process, and a radar window's worker threads may outlive the test that opened it.
+# A process that has not ended 10 minutes after it started is stopped; its class's summary line decides.
 rc=0
-for part in "-class StatsAnalyzer.Tests.DashboardTests" "-noclass StatsAnalyzer.Tests.DashboardTests"; do
-    MONO_REGISTRY_PATH=$(mktemp -d) HOME=$(mktemp -d) xvfb-run -a mono "$runner/xunit.console.exe" tests/StatsAnalyzer.Tests/bin/Release/net48/StatsAnalyzer.Tests.dll -noshadow -parallel none $part | tee -a /tmp/xunit-out.txt
-    [ "${PIPESTATUS[0]}" = 0 ] || rc=1
+for class in $(grep -ho "public class [A-Za-z]*Tests\b" tests/StatsAnalyzer.Tests/*.cs | awk '{ print $3 }' | sort); do
+    MONO_REGISTRY_PATH=$(mktemp -d) HOME=$(mktemp -d) xvfb-run -a timeout 600 mono "$runner/xunit.console.exe" tests/StatsAnalyzer.Tests/bin/Release/net48/StatsAnalyzer.Tests.dll -noshadow -parallel none -class "StatsAnalyzer.Tests.$class" > /tmp/xunit-class.txt 2>&1
+    cat /tmp/xunit-class.txt >> /tmp/xunit-out.txt
+    grep -E "\[FAIL\]|Total:" /tmp/xunit-class.txt | sed "s/^ */$class: /"
+    grep -qE "Total: [0-9]+, Errors: 0, Failed: 0," /tmp/xunit-class.txt || rc=1
 done
 set -e
 # The closing line in the plain form: N passed, N failed.

@@ -4,7 +4,9 @@
 // until released ([0x81] -> [0x82, 0]); meanwhile pages written with [0x84, pg (1 or 2 bytes), 512 bytes] get
 // [0x82, 0] and ping still echoes. In the application, firmware pages come as 16-byte chunks [58, n, off_lo, off_hi,
 // data] into a 512-byte buffer and are committed with [59, pg_lo, pg_hi, crc_lo, crc_hi] (status 0 when the crc16
-// of the buffer matches, else -1); boot parameters [66, delay/100, RS, port] are kept.
+// of the buffer matches, else -1); boot parameters [66, delay/100, RS, port] are kept. The bootloader version is the
+// hardware rev * 100 + 15, as the program reads the hardware type from its hundreds. What was written is kept and, at
+// the release and at a reset, printed as "flash image: <n> pages (<numbers>), crc16 <hex>" (crc16 of the pages in order).
 using System;
 using System.Collections.Generic;
 using BelsaRio.Core;
@@ -20,12 +22,25 @@ namespace RadarSim
         /// <summary>Firmware pages written (page number -> 512 bytes), by the bootloader or by the application's commits.</summary>
         readonly Dictionary<int, byte[]> firmware = new Dictionary<int, byte[]>();
         byte[] bootParams = new byte[3];
-        const short BootloaderVersion = 215;
+        short BootloaderVersion { get { return (short)(int.Parse(modelInfo[0]) * 100 + 15); } }
+
+        void PrintImage()
+        {
+            if (firmware.Count == 0)
+                return;
+            List<int> pages = new List<int>(firmware.Keys);
+            pages.Sort();
+            List<byte> all = new List<byte>();
+            foreach (int pg in pages)
+                all.AddRange(firmware[pg]);
+            Console.WriteLine("flash image: {0} pages ({1}), crc16 {2:X4}", pages.Count, string.Join(",", pages), new crc16(0).docrc16(all.ToArray(), all.Count));
+        }
 
         void EnterBootloader()
         {
             bootWindowEnd = DateTime.Now.AddSeconds(2);
             Console.WriteLine("reset: bootloader window open");
+            PrintImage();
         }
 
         byte[] Bootloader(byte[] rq)
@@ -33,9 +48,9 @@ namespace RadarSim
             byte id = rq[0];
             if (id == 20)
                 return Cat((byte)21, rq.Length > 1 ? rq.Slice(1) : new byte[0]);
-            if (id == RadarPacketClass.MSG_BL_PAGE_WRITE && rq.Length >= 513)
+            if (id == RadarPacketClass.MSG_BL_PAGE_WRITE && rq.Length >= 514)
             {
-                int hdr = rq.Length >= 514 ? 3 : 2;
+                int hdr = rq.Length >= 515 ? 3 : 2;
                 int pg = rq[1] | (hdr == 3 ? rq[2] << 8 : 0);
                 firmware[pg] = rq.Slice(hdr, 512);
                 return Cat(RadarPacketClass.MSG_BL_STATUS, (short)0);
@@ -43,7 +58,8 @@ namespace RadarSim
             if (id == RadarPacketClass.MSG_BL_RELEASE)
             {
                 inBootloader = false;
-                Console.WriteLine("bootloader released ({0} pages written)", firmware.Count);
+                Console.WriteLine("bootloader released");
+                PrintImage();
                 return Cat(RadarPacketClass.MSG_BL_STATUS, (short)0);
             }
             return null;            /* repeated acquires and anything else: no answer */

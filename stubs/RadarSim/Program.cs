@@ -4,7 +4,7 @@
 // ping, info, variables (the names the model's radar_*.cs class registers), set variable, set time,
 // erase, stats pages, reset; SpeedLane login and SQL (SpeedLane.cs), bootloader and firmware pages
 // (Boot.cs) and discovery over UDP (Discovery.cs).
-// Usage: mono RadarSim.exe <MODEL> <port> [udp=<port>] [db=<sqlite file>] [clock=<seconds off>]
+// Usage: mono RadarSim.exe <MODEL> <port> [udp=<port>] [db=<sqlite file>] [clock=<seconds off>] [http=<port>]
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,13 +18,14 @@ using BelsaRio.Models.Comm;
 namespace RadarSim
 {
     /// <summary>One end of the radar link: the program's own framing (RadarPacketClass) over a byte sink.</summary>
-    class Link : RadarPacketClass
+    partial class Link : RadarPacketClass
     {
         readonly Action<byte[], int> output;
         readonly Action<Link, byte[]> onPacket;
         byte[] oob = new byte[8192];
         List<byte> oobCmd = new List<byte>();
         public Action<byte> OnOOBCommand;
+        public Action<byte> OnText;
 
         public Link(Action<byte[], int> output, Action<Link, byte[]> onPacket)
         {
@@ -57,6 +58,9 @@ namespace RadarSim
                 if (GotRxData(one, 1, ref oob) == 0)
                     continue;
                 oobCmd.Add(oob[0]);
+                if (OnText != null)
+                    OnText(oob[0]);
+                ModemByte(oob[0]);
                 byte[] esc = { OOB_ESC_BYTE0, OOB_ESC_BYTE1, OOB_ESC_BYTE2, OOB_ESC_BYTE3, OOB_ESC_BYTE4 };
                 if (oobCmd.Count > esc.Length && oobCmd.Skip(oobCmd.Count - 6).Take(5).SequenceEqual(esc))
                 {
@@ -82,7 +86,7 @@ namespace RadarSim
         {
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: RadarSim.exe <MODEL> <port> [udp=<port>] [db=<sqlite file>] [clock=<seconds off>]");
+                Console.Error.WriteLine("usage: RadarSim.exe <MODEL> <port> [udp=<port>] [db=<sqlite file>] [clock=<seconds off>] [http=<port>]");
                 Console.Error.WriteLine("models: " + string.Join(" ", Radar.Models.Keys));
                 return 1;
             }
@@ -93,6 +97,8 @@ namespace RadarSim
                 radar.clockOffset = TimeSpan.FromSeconds(int.Parse(opt["clock"]));
             if (opt.ContainsKey("udp"))
                 new Thread(() => Discovery.Serve(radar, int.Parse(opt["udp"]), port)) { IsBackground = true }.Start();
+            if (opt.ContainsKey("http"))
+                new Thread(() => Http.Serve(radar, int.Parse(opt["http"]))) { IsBackground = true }.Start();
 
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
@@ -112,6 +118,8 @@ namespace RadarSim
                 NetworkStream s = client.GetStream();
                 Link link = new Link((b, n) => s.Write(b, 0, n), radar.Handle);
                 link.OnOOBCommand = radar.OOBCommand;
+                link.OnText = b => radar.Terminal(link, b, t => s.Write(t, 0, t.Length));
+                link.OnModemLine = radar.ModemLine;
                 byte[] buf = new byte[65536];
                 int n;
                 try
@@ -133,7 +141,7 @@ namespace RadarSim
     {
         /// <summary>Model -> hardware rev, REV, CAP (hex), extra info lines. CAP bits as GenericRadarClass.ParseSysInfo
         /// and the radar_*.cs classes read them (0x1 multi-page read, 0x40/0x100 bootloader upgrade, 0x400 boot params,
-        /// 0x4 V12TEMP, 0x10 stats on the PD family, 0x200/0x800 ASCII and detector outputs, 0x40000 SpeedLane login).</summary>
+        /// 0x4 V12TEMP, 0x10 stats on the PD family, 0x200/0x800 ASCII and detector outputs, 0x40000 SpeedLane login, 0x20000000 DC310 cell modem, 0x1000 camera on the PD300).</summary>
         public static readonly Dictionary<string, string[]> Models = new Dictionary<string, string[]>
         {
             { "DR500", new[] { "2", "430", "445", "" } },
@@ -142,10 +150,10 @@ namespace RadarSim
             { "DR600", new[] { "1", "1.0.133", "441", "CAPEX0=6\n" } },
             { "SS300", new[] { "1", "1.0.130", "441", "" } },
             { "SS300U", new[] { "1", "1.0.130", "441", "" } },
-            { "SS400", new[] { "1", "1.0.130", "441", "" } },
-            { "SS400U", new[] { "1", "1.0.130", "441", "" } },
-            { "DC310", new[] { "1", "1.0.130", "445", "" } },
-            { "PD300", new[] { "1", "1.0.120", "A11", "RNGRES=100\nMPH16=241\n" } },
+            { "SS400", new[] { "1", "1.0.130", "445", "" } },
+            { "SS400U", new[] { "1", "1.0.130", "445", "" } },
+            { "DC310", new[] { "1", "1.0.130", "20000445", "" } },
+            { "PD300", new[] { "1", "1.0.120", "1A11", "RNGRES=100\nMPH16=241\n" } },
             { "PD310", new[] { "1", "1.0.120", "A11", "RNGRES=100\nMPH16=241\n" } },
             { "PD420", new[] { "1", "1.0.120", "A11", "RNGRES=100\nMPH16=241\n" } },
             { "BIKETRACK", new[] { "1", "1.0.120", "1", "RNGRES=100\nMPH16=241\n" } },
@@ -186,9 +194,12 @@ namespace RadarSim
             // With the stats package the setup screens read BN, which radar_ss300 does not register (radar_dr500 does).
             if (m.isStatsEnabled && VarIndex((byte)'B', (byte)'N') < 0)
                 vars.Add(new KeyValuePair<string, short>("BN", 0));
+            AddDopplerVars(m);
             Console.WriteLine("variables: " + string.Join(" ", vars.Select(v => v.Key).Concat(StrVars.Keys)));
             InitFlash();
+            InitLaneSetupVars();
             InitSpeedLane(dbFile);
+            InitModem();
         }
 
         public DateTime Now { get { return DateTime.Now + clockOffset; } }
@@ -279,15 +290,23 @@ namespace RadarSim
                     reply = Pages(rq[1] | rq[2] << 8, rq[3]);
                 else if (id == RadarPacketClass.MSG_RESET)
                     reply = Status(0);
+                else if (id == 29)                                              /* running histogram */
+                    reply = RTHistogram(rq);
                 else if (id == RadarPacketClass.MSG_TEMP_GET)
                     reply = Cat(RadarPacketClass.MSG_TEMP, (short)23, (short)(23 * 16));
                 else if (id == RadarPacketClass.MSG_VIN_GET)
                     reply = Cat(RadarPacketClass.MSG_VIN, (short)12000);
+                else if (id == RadarPacketClass.MSG_BLUETOOTH_PROGRAM)
+                    reply = Bluetooth(rq);
                 else if (id == RadarPacketClass.MSG_LOGIN_CMD || id == RadarPacketClass.MSG_SQL_CMD)
                     reply = SpeedLaneRequest(rq);
                 else if (id == RadarPacketClass.MSG_BOOTPAR || id == RadarPacketClass.MSG_PAGE_DATA || id == RadarPacketClass.MSG_PAGE_PGM
                     || id == RadarPacketClass.MSG_BL_ACQUIRE1 || id == RadarPacketClass.MSG_BL_ACQUIRE2)
                     reply = Firmware(rq);
+                else if (IsUpgrade(rq))
+                    reply = Upgrade(link, rq);
+                else if (IsSystemCtl(rq))
+                    reply = SystemCtl(link, rq);
                 else
                     Console.WriteLine("no answer to message id {0} ({1} bytes)", id, rq.Length);
             }

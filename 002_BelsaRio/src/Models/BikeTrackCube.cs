@@ -275,9 +275,9 @@ namespace BelsaRio.Models
                     continue;
                 }
 
-                // The accepted window is half-open: StartTime inclusive, EndTime exclusive.
+                // Both ends are accepted: with no filter EndTime is the last record's time.
                 if (bike.dt < StartTime) continue;
-                if (bike.dt >= EndTime) continue;
+                if (bike.dt > EndTime) continue;
 
                 // check for the maximum lane and gather equipment information while
                 // looping through the raw data
@@ -673,14 +673,14 @@ namespace BelsaRio.Models
             // loop though each of the raw data vehicles
             foreach (BikeTrackRawData bike in Bicycles)
             {
-                // Uses the same lane and half-open time window rules as the cube build.
+                // Uses the same lane and time window rules as the cube build.
                 if (!_selectedLanes.Contains((int)bike.laneNo))
                     continue;
 
                 // check this vehicle falls into the proper filter range
                 if (bike.dt < this.StartTime)
                     continue;
-                if (bike.dt >= this.EndTime)
+                if (bike.dt > this.EndTime)
                     continue;
 
                 {
@@ -815,9 +815,9 @@ namespace BelsaRio.Models
             int num = 0;
             foreach (BikeTrackRawData bike in Bicycles)
             {
-                // The window is open at the start and closed at the end, the reverse of the cube's
-                // half-open window, and it uses the filter fields, not the parameters.
-                if (!bike.IsFiltered && bike.dt > this._filterStartDate && bike.dt <= this._filterEndDate && this._selectedLanes.Contains((int)bike.laneNo))
+                // The same [start, end] window as the cube build; it uses the filter fields, not
+                // the parameters.
+                if (!bike.IsFiltered && bike.dt >= this._filterStartDate && bike.dt <= this._filterEndDate && this._selectedLanes.Contains((int)bike.laneNo))
                 {
                     num++;
                 }
@@ -840,7 +840,7 @@ namespace BelsaRio.Models
             List<float> speedList = new List<float>();
             foreach (BikeTrackRawData bike in Bicycles)
             {
-                if (!bike.IsFiltered && bike.dt > this._filterStartDate && bike.dt <= this._filterEndDate && this._selectedLanes.Contains((int)bike.laneNo))
+                if (!bike.IsFiltered && bike.dt >= this._filterStartDate && bike.dt <= this._filterEndDate && this._selectedLanes.Contains((int)bike.laneNo))
                 {
                     speedList.Add(bike.speed);
                 }
@@ -873,7 +873,7 @@ namespace BelsaRio.Models
             num = 0.0;
             foreach (BikeTrackRawData bike in Bicycles)
             {
-                if (!bike.IsFiltered && bike.dt > this._filterStartDate && bike.dt <= this._filterEndDate && this._selectedLanes.Contains((int)bike.laneNo))
+                if (!bike.IsFiltered && bike.dt >= this._filterStartDate && bike.dt <= this._filterEndDate && this._selectedLanes.Contains((int)bike.laneNo))
                 {
                     speedList.Add(bike.speed);
                 }

@@ -153,7 +153,7 @@ namespace BelsaRio.Models
             AverageSpeed = -1;
             EightyFifthPctSpeed = 0F;
             AvgSpeeder = new double[7];
-            // MaxValue/MinValue make the [StartTime, EndTime) test in BuildCubeNoConfig reject
+            // MaxValue/MinValue make the [StartTime, EndTime] test in BuildCubeNoConfig reject
             // everything until a real window is assigned.
             StartTime = DateTime.MaxValue;
             EndTime = DateTime.MinValue;
@@ -209,8 +209,8 @@ namespace BelsaRio.Models
                 rec._filtered = true;
                 if (!_selectedLanes.Contains(rec._lane)) continue;
                 if (rec._dt < StartTime) continue;
-                // The window is half-open: StartTime is included and EndTime is excluded.
-                if (rec._dt >= EndTime) continue;
+                // Both ends are included: with no filter EndTime is the last record's time.
+                if (rec._dt > EndTime) continue;
 
                 length = rec._length;
                 if (!_isMph)
@@ -606,7 +606,7 @@ namespace BelsaRio.Models
             {
                 if (!_selectedLanes.Contains(rec._lane)) continue;
                 if (rec._dt < StartTime) continue;
-                if (rec._dt >= EndTime) continue;
+                if (rec._dt > EndTime) continue;
 
                 // Offsets are measured from midnight of the window start, so bins align to clock
                 // time.
@@ -707,9 +707,8 @@ namespace BelsaRio.Models
 
             foreach (speedLanePreformedQueries.speedLaneVehicleRec rec in Vehicles)
             {
-                // This window is (start, end], unlike the [start, end) window used when building.
-                // The date parameters are not read.
-                if (rec._filtered == false && rec._dt > _filterStartDate && rec._dt <= _filterEndDate)
+                // The same [start, end] window as when building. The date parameters are not read.
+                if (rec._filtered == false && rec._dt >= _filterStartDate && rec._dt <= _filterEndDate)
                 {
                     if (_selectedLanes.Contains(rec._lane))
                     {
@@ -733,7 +732,7 @@ namespace BelsaRio.Models
 
             foreach (speedLanePreformedQueries.speedLaneVehicleRec rec in Vehicles)
             {
-                if (rec._filtered == false && rec._dt > _filterStartDate && rec._dt <= _filterEndDate)
+                if (rec._filtered == false && rec._dt >= _filterStartDate && rec._dt <= _filterEndDate)
                 {
                     if (_selectedLanes.Contains(rec._lane))
                     {
@@ -768,7 +767,7 @@ namespace BelsaRio.Models
             res = 0;
             foreach (speedLanePreformedQueries.speedLaneVehicleRec rec in Vehicles)
             {
-                if (rec._filtered == false && rec._dt > _filterStartDate && rec._dt <= _filterEndDate)
+                if (rec._filtered == false && rec._dt >= _filterStartDate && rec._dt <= _filterEndDate)
                 {
                     if (_selectedLanes.Contains(rec._lane))
                     {

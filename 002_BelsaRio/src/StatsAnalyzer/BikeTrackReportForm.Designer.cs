@@ -28,7 +28,7 @@ namespace BelsaRio.StatsAnalyzer
             splitContainer5.SplitterDistance = 260;
             splitContainer4.Panel1.Controls.Add(splitContainer5);
             label50 = Place(splitContainer5.Panel1, new Label(), 5, 5, 250, 18, "Lanes and Groups");
-            clbLanesAndGroups = Place(splitContainer5.Panel1, new CheckedListBox { CheckOnClick = true, Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right }, 5, 25, 255, 230);
+            clbLanesAndGroups = Place(splitContainer5.Panel1, new CheckedListBox { CheckOnClick = true, DisplayMember = "LaneName", Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right }, 5, 25, 255, 230);
             filterControl1 = new BelsaRio.StatsAnalyzer.Components.FilterControl { Dock = DockStyle.Fill, Name = "filterControl1" };
             splitContainer5.Panel2.Controls.Add(filterControl1);
             exportButton = Place(splitContainer4.Panel2, new Button(), 10, 10, 110, 28, "Export");

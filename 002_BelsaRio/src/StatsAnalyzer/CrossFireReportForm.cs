@@ -27,7 +27,7 @@ namespace BelsaRio.StatsAnalyzer
         {
             _response = new CrossFireReportResponse(request);
             Size = new Size(1200, 800);
-            List<int> lanes = request.LaneConfiguration.Select(lc => lc.LaneNo).ToList();
+            List<int> lanes = request.LaneConfiguration.Select(lc => lc.LaneNo - 1).ToList();
             _response.BuildMultiLaneList(lanes);
             if (request.DoAnalysis)
                 request.AnalysisSet.BuildSummaryPage(StringResources.STR_Summary);
@@ -43,7 +43,7 @@ namespace BelsaRio.StatsAnalyzer
                 {
                     var series = new Series { Name = lc.LaneName };
                     foreach (MultiLane ml in counts)
-                        series.Elements.Add(new Element { Name = string.Empty, XDateTime = ml.StartTime, YValue = ml.GetLaneCount(lc.LaneNo) });
+                        series.Elements.Add(new Element { Name = string.Empty, XDateTime = ml.StartTime, YValue = ml.GetLaneCount(lc.LaneNo - 1) });
                     _countsChart.SeriesCollection.Add(series);
                 }
                 AddPage(StringResources.STR_Vehicle_Volumes_Chart, _countsChart);

@@ -568,6 +568,8 @@ namespace BelsaRio.StatsAnalyzer
         private void tabPNL10Config_Enter()
         {
             this.tabControlRadarSetup.SelectedTab = this.tabPagePNL10DispSetup;
+            // Mono leaves hidden a page inserted at the selected index.
+            this.tabControlRadarSetup.SelectedTab.Show();
             p10ss400 = _radarInterface as radar_ss400;
             if (p10ss400 == null)
             {

@@ -979,6 +979,11 @@ namespace BelsaRio.StatsAnalyzer
             else
             {
                 short units = 0;
+                if (connecteradar[0] == null)
+                {
+                    MessageBox.Show(StringResources.STR_PleaseConnectToTheRadarFirst);
+                    return;
+                }
                 // The units setting is read from the radar before the speedometer opens and is
                 // passed to it.
                 if (getVar("UN", ref units) != RadarCommReqResult.RESPONSE_OK)
@@ -988,13 +993,6 @@ namespace BelsaRio.StatsAnalyzer
                 }
                 ShowSpeed = true;
                 showSpeedometerToolStripMenuItem.Checked = true;
-                // ShowSpeed and the check mark are already set when this check runs, even if no
-                // radar is connected.
-                if (connecteradar[0] == null)
-                {
-                    MessageBox.Show(StringResources.STR_PleaseConnectToTheRadarFirst);
-                    return;
-                }
                 Spdfrm = new Speedometer(units,connecteradar[0]);
                 Spdfrm.Show();
             }

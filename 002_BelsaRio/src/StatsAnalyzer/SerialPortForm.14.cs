@@ -609,7 +609,7 @@ namespace BelsaRio.StatsAnalyzer
                 }
 
                 // remove temporary files if not outside our data was supplied
-                if (!speedlaneFirmwareDirectory.Equals(Path.GetTempPath()))
+                if (!speedlaneFirmwareDirectory.Equals(Path.GetTempPath().TrimEnd(Path.DirectorySeparatorChar)))
                 {
                     try
                     {

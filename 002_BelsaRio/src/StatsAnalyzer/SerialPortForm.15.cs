@@ -542,7 +542,7 @@ namespace BelsaRio.StatsAnalyzer
                         for (int strCnt = 0; strCnt < lastChars.Length; strCnt++)
                         {
                             char ch = lastChars[strCnt];
-                            HandleASCIICmdKeyPress(radarnum.RADAR0, ch, textBoxCmdTerm2.Text);
+                            HandleASCIICmdKeyPress(radarnum.RADAR1, ch, textBoxCmdTerm2.Text);
                         }
                     }
 

@@ -394,6 +394,7 @@ public partial class SerialPortForm : Form
 
             chartTargetsRange.ReceivedLaneStreamPacket += new Action<byte, byte>(ChartTargetsRange_ReceivedLaneStreamPacket);
             chartTargetsRange.ErrorMessageDetected += new Action<int, string>(ChartTargetsRange_ErrorMessageDetected);
+            chartTargetsRange.TgtReceivedEvent += t => SendTargetInternalsToNotepad(string.Format("{0},\t{1:0.0},\t{2:0.0},\t{3}", t.id, t.rangeFt, t.speedMph, t.magBits));
 
 
         float maxrng = radarpd300.maxDisplayRange;

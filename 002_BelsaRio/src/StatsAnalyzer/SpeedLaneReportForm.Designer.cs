@@ -73,7 +73,7 @@ namespace BelsaRio.StatsAnalyzer
 
             Panel side = splitContainer1.Panel2;
             BikeTrackReportForm.Place(side, new Label(), 5, 5, 250, 18, "Lanes and Groups");
-            clbLanesAndGroups = BikeTrackReportForm.Place(side, new CheckedListBox { CheckOnClick = true }, 5, 25, 255, 160);
+            clbLanesAndGroups = BikeTrackReportForm.Place(side, new CheckedListBox { CheckOnClick = true, DisplayMember = "LaneName" }, 5, 25, 255, 160);
             BikeTrackReportForm.Place(side, new Label(), 5, 190, 250, 18, "Vehicle Classes");
             clbVehicleClasses = BikeTrackReportForm.Place(side, new CheckedListBox { CheckOnClick = true }, 5, 210, 255, 130);
             filterControl1 = BikeTrackReportForm.Place(side, new BelsaRio.StatsAnalyzer.Components.FilterControl { Name = "filterControl1" }, 5, 345, 260, 360);
@@ -162,6 +162,11 @@ namespace BelsaRio.StatsAnalyzer
             clbVehicleClasses.ItemCheck += clbClass_ItemCheck;
             tabControl.SelectedPageChanged += tabControl_SelectedPageChanged;
             listBoxSelectMonth.SelectedIndexChanged += listBoxSelectMonth_SelectedIndexChanged;
+            listBoxSelectWeek.SelectedIndexChanged += listBoxSelectWeek_SelectedIndexChanged;
+            listBoxVolChartSelectWeek.SelectedIndexChanged += listBoxVolChartSelectWeek_SelectedIndexChanged;
+            listBoxDailyVolChartSelectWeek.SelectedIndexChanged += listBoxDailyVolChartSelectWeek_SelectedIndexChanged;
+            listBoxCmpWkVol.SelectedIndexChanged += listBoxCmpWkVol_SelectedIndexChanged;
+            checkBoxEnCmpWkVol.CheckedChanged += checkBoxEnCmpWkVol_CheckedChanged;
             dataGridWeeklyView.CellContentClick += dataGridWeeklyCnts_CellContentClick;
             dataGridMonthlyAvgs.CellContentClick += dataGridMonthlyAvgs_CellContentClick;
             rbMthCounts.CheckedChanged += rbMthCounts_CheckedChanged;

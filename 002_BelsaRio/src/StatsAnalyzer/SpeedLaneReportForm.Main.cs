@@ -242,6 +242,43 @@ namespace BelsaRio.StatsAnalyzer
             }
         }
 
+        // The week lists, as BikeTrackReportForm's same-named handlers: the three week lists keep one index.
+        private void listBoxSelectWeek_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (m_bFormLoaded)
+                UpdateWeekly();
+        }
+
+        private void listBoxVolChartSelectWeek_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (m_bFormLoaded)
+            {
+                listBoxDailyVolChartSelectWeek.SelectedIndex = listBoxSelectWeek.SelectedIndex = listBoxVolChartSelectWeek.SelectedIndex;
+                updateChartAvgWeekdayVols(checkBoxEnCmpWkVol.Checked);
+            }
+        }
+
+        private void listBoxDailyVolChartSelectWeek_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (m_bFormLoaded)
+            {
+                listBoxSelectWeek.SelectedIndex = listBoxVolChartSelectWeek.SelectedIndex = listBoxDailyVolChartSelectWeek.SelectedIndex;
+                genChartDailyVols((DateTime)listBoxSelectWeek.SelectedItem);
+            }
+        }
+
+        private void listBoxCmpWkVol_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (m_bFormLoaded)
+                updateChartAvgWeekdayVols(checkBoxEnCmpWkVol.Checked);
+        }
+
+        private void checkBoxEnCmpWkVol_CheckedChanged(object sender, EventArgs e)
+        {
+            listBoxCmpWkVol.Enabled = checkBoxEnCmpWkVol.Checked;
+            updateChartAvgWeekdayVols(checkBoxEnCmpWkVol.Checked);
+        }
+
         private int SortBinRowByStart(BinRow a, BinRow b)
         {
             return a.Start.CompareTo(b.Start);

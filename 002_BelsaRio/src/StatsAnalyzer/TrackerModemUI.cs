@@ -216,6 +216,9 @@ namespace BelsaRio.StatsAnalyzer
 
         public void ApplyGUI()
         {
+            // Over a remote link InternalInitGUI leaves the modem controls unfilled and locked: nothing to apply.
+            if (_isCurrentConnectionRemote)
+                return;
             _radarGeneric.cellModemMode = cbModemMode.SelectedItem;
             _radarGeneric.cellModemSetServerIP((byte)ipbyte1.Value, (byte)ipbyte2.Value, (byte)ipbyte3.Value, (byte)ipbyte4.Value);
 

@@ -17,6 +17,8 @@ namespace BelsaRio.StatsAnalyzer.Components.ChartControls
 
         public UCChartControl()
         {
+            // The report forms put these controls in a tab page of their own, which they fill.
+            Dock = DockStyle.Fill;
             chart1 = new Chart { Dock = DockStyle.Fill };
             chart1.TitleBox.Position = TitleBoxPosition.Full;
             Controls.Add(chart1);

@@ -1,0 +1,20 @@
+// Radar stand-in, SpeedLane setup: the variables a SpeedLane radar reports besides the ones the program's model class
+// (radar_speedlane) registers, which its setup screen (SpeedLaneSetupUI.InitGUI) reads: SB (speed bin width) and BN;
+// and RS as such a radar holds it out of the box (115200 baud, the value the setup screen writes back for that rate).
+using System.Collections.Generic;
+
+namespace RadarSim
+{
+    partial class Radar
+    {
+        void InitLaneSetupVars()
+        {
+            if (!Model.StartsWith("SPEEDLANE"))
+                return;
+            vars[VarIndex((byte)'R', (byte)'S')] = new KeyValuePair<string, short>("RS", 40);
+            vars.Add(new KeyValuePair<string, short>("SB", 5));
+            if (VarIndex((byte)'B', (byte)'N') < 0)
+                vars.Add(new KeyValuePair<string, short>("BN", 0));
+        }
+    }
+}

@@ -1,0 +1,261 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BelsaRio.DAL.Comm;
+using BelsaRio.Models;
+using BelsaRio.StatsAnalyzer;
+using Xunit;
+using static StatsAnalyzer.Tests.TestSupport;
+
+namespace StatsAnalyzer.Tests
+{
+    // Issue 9 (jobs 36-40, 45-46): the radar window's Advanced menu and its diagnostics code words, clicked as the user
+    // clicks them, against the radar stand-in (stubs/RadarSim) on 127.0.0.1 at a free port.
+    [Collection("StatsDB")]
+    public class AdvancedMenuTests : RadarWindowTestBase
+    {
+        private static void Click(SerialPortForm form, string item)
+        {
+            C<ToolStripMenuItem>(form, item).PerformClick();
+        }
+
+        private static void Type(Control box, string text)
+        {
+            MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (char c in text)
+                keyPress.Invoke(box, new object[] { new KeyPressEventArgs(c) });
+        }
+
+        [Fact]
+        public void PreferencesAreKeptAndATerminalLineShowsOnTheSpeedometerInTheRadarsUnits()
+        {
+            WithRadar("SS300", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Click(form, "showSpeedometerToolStripMenuItem");
+                Assert.Equal(": Please connect to the radar first.", shown.Single());
+                Assert.False(C<ToolStripMenuItem>(form, "showSpeedometerToolStripMenuItem").Checked);
+                Connect(form, port);
+                Click(form, "connectionPreferencesToolStripMenuItem");
+                Assert.Equal(19200, StatsAnalyzerConfig.UserBaud);
+
+                radarCommClassThd radar = ((radarCommClassThd[])F(form, "connecteradar"))[0];
+                radar.setVar("UN", 1);
+                Click(form, "showSpeedometerToolStripMenuItem");
+                Form speedometer = C<Form>(form, "Spdfrm");
+                Assert.Equal("Speed (KMPH)", speedometer.Text);
+
+                // The terminal tab is shown and a typed line goes to the radar, whose console answers it.
+                Click(form, "showASCIITerminalToolStripMenuItem");
+                Assert.Same(C<TabPage>(form, "tabPageTerm"), C<TabControl>(form, "tabControl").SelectedTab);
+                Type(C<TextBox>(form, "textBoxCmdTerm1"), "42\r");
+                Label speed = All(speedometer).OfType<Label>().Single();
+                Assert.True(Pump(5000, () => speed.Text == "42"), speed.Text);
+                Assert.Contains("42", C<RichTextBox>(form, "rtextBoxRxTerm").Text);
+                Click(form, "showASCIITerminalToolStripMenuItem");
+                Assert.DoesNotContain(C<TabPage>(form, "tabPageTerm"), C<TabControl>(form, "tabControl").TabPages.Cast<TabPage>());
+            }, dlg =>
+            {
+                All(dlg).OfType<ComboBox>().First().SelectedItem = 19200;
+                All(dlg).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            });
+        }
+
+        [Fact]
+        public void DownloadSpeedTestReadsEveryPageAndTheDiagnosticsCountTheExchanges()
+        {
+            WithRadar("SS300", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port);
+                Click(form, "downloadSpeedTestToolStripMenuItem");
+                Label pages = C<Label>(form, "labelPgRead");
+                // The pages are counted as they come, in any order; the last 8 come in the last reply.
+                Assert.True(Pump(20000, () => System.Text.RegularExpressions.Regex.IsMatch(pages.Text, @"^20(4[1-8]) ")), pages.Text);
+                Assert.Matches(@" 2048 @\d+kbps$", pages.Text);
+
+                Func<int> exchanges = () =>
+                {
+                    shown.Clear();
+                    Click(form, "showDiagsToolStripMenuItem");
+                    return int.Parse(System.Text.RegularExpressions.Regex.Match(shown.Single(), @"Send/receive: (\d+)").Groups[1].Value);
+                };
+                Assert.True(exchanges() >= 2048 / StatsAnalyzerConfig.PagesPerRead);
+                Click(form, "clearDiagsToolStripMenuItem");
+                Assert.True(exchanges() < 5);
+            });
+        }
+
+        [Fact]
+        public void CodeWordsOpenTheirDiagnostics()
+        {
+            string word = null;
+            WithRadar("SS300", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port);
+                TabControl tabs = C<TabControl>(form, "tabControl");
+                // the user has been working in the window's tabs: a tab the code word selects is entered
+                tabs.Focus();
+                Action<string> run = w => { word = w; shown.Clear(); Click(form, "runAdvancedDiagToolStripMenuItem"); };
+
+                // the live histogram, read from the radar's counts
+                run("hrhist");
+                Assert.Same(C<TabPage>(form, "tabHistogram"), tabs.SelectedTab);
+                object chart = F(C<SerialRTHistogram>(form, "serialRTHistogramIn"), "chart");
+                Func<double> counted = () => ((IEnumerable)chart.GetType().GetProperty("SeriesCollection").GetValue(chart)).Cast<object>()
+                    .SelectMany(s => ((IEnumerable)s.GetType().GetProperty("Elements").GetValue(s)).Cast<object>())
+                    .Sum(e => (double)e.GetType().GetProperty("YValue").GetValue(e));
+                Assert.True(Pump(5000, () => counted() > 0), C<Label>(form, "labelCommStatus").Text);
+                // zeroed here: the counts since
+                C<Button>(form, "buttonResetHisto").PerformClick();
+                Assert.StartsWith("Zero Counts: ", shown.Single());
+                Assert.Equal(0, counted());
+
+                run("targetinternals");
+                Assert.Same(C<TabPage>(form, "tabPageRadarInternals"), tabs.SelectedTab);
+                Assert.Contains(shown, m => m.Contains("does not support this diagnostic"));
+
+                run("playback");
+                Assert.True(C<ToolStripMenuItem>(form, "playbackToolStripMenuItem").Available);
+                Assert.Contains(C<TabPage>(form, "tabPagePD300rt"), tabs.TabPages.Cast<TabPage>());
+
+                run("pdrecord");
+                tabs.SelectedTab = C<TabPage>(form, "tabPagePD300rt");
+                Assert.True(C<CheckBox>(form, "checkBoxStartStopTargetRecFile").Visible);
+
+                run("slrecord");
+                Assert.Same(C<TabPage>(form, "tabPageDebug"), tabs.SelectedTab);
+                Assert.True(C<Control>(form, "recordSpiGroupBox").Visible);
+
+                run("HRHIST");
+                Assert.Single(shown);
+            }, dlg =>
+            {
+                All(dlg).OfType<TextBox>().Single().Text = word;
+                All(dlg).OfType<Button>().First(b => b.Name == "run").PerformClick();
+            });
+        }
+        [Fact]
+        public void InternalDataAsTextListsTheStreamedTargets()
+        {
+            WithRadar("PD300", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port, false);
+                TabControl tabs = C<TabControl>(form, "tabControl");
+                Assert.True(Pump(20000, () => tabs.TabPages.Contains(C<TabPage>(form, "tabPagePD300rt")) && F(form, "radarpd300") != null && C<TabPage>(form, "tabPagePD300setup").Enabled), "no PD300 plot tab");
+                ClickTab(form, "tabPagePD300rt");
+                Click(form, "showInternalDataAsTextToolStripMenuItem");
+                Form text = C<Form>(form, "pd300text");
+                TextBox box = All(text).OfType<TextBox>().Single();
+                // the stand-in's vehicles pass at 16 and 31 ft
+                Assert.True(Pump(10000, () => box.Text.Contains(",\t16.0,\t")), box.Text);
+                Assert.Contains("TgtID,\tRng(ft),\tMPH,\tTgt Magnitude", box.Text);
+                Click(form, "showInternalDataAsTextToolStripMenuItem");
+                Assert.True(text.IsDisposed);
+            });
+        }
+
+        [Fact]
+        public void SqlQueryWindowShowsTheRowsOfTheRadarsData()
+        {
+            WithRadar("SPEEDLANE", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port, false);
+                Assert.True(Pump(20000, () => F(form, "speedlane") != null && C<TabPage>(form, "tabPageSpeedLaneUI").Enabled), "no SpeedLane setup");
+                Click(form, "showSpeedLaneSQLQueryWindowToolStripMenuItem");
+                SpeedLaneManualSQLQueryForm query = Application.OpenForms.OfType<SpeedLaneManualSQLQueryForm>().Single();
+                C<TextBox>(query, "textBoxSQL").Text = "select id, Lane, Speed from targets where id <= 3";
+                C<Button>(query, "buttonRun").PerformClick();
+                Label status = C<Label>(query, "labelStatus");
+                Assert.True(Pump(10000, () => status.Text == "3 rows"), status.Text);
+                DataGridView grid = C<DataGridView>(query, "grid");
+                Assert.Equal(new[] { "Id", "Lane", "Speed" }, grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+                Assert.Equal(new[] { "1", "2", "3" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()));
+
+                // the data-scale code word: this radar's capabilities have no data scaling
+                Click(form, "runAdvancedDiagToolStripMenuItem");
+                Assert.Equal(": Data scaling not supported by this firmware", shown.Last());
+            }, dlg =>
+            {
+                Button run = All(dlg).OfType<Button>().FirstOrDefault(b => b.Name == "run");
+                TextBox[] boxes = All(dlg).OfType<TextBox>().ToArray();
+                if (run != null)
+                {
+                    boxes[0].Text = "datascale";
+                    run.PerformClick();
+                    return;
+                }
+                LogIn(dlg);
+            });
+        }
+        [Fact]
+        public void DelayEstimationFindsTheLagBetweenTheTwoRadarsViewsOfAVehicle()
+        {
+            string rtg = null;
+            OnSta(() =>
+            {
+                var form = new SerialPortForm();
+                form.Show();
+                // A recording of two radars 20 ft apart: radar 1 sees radar 0's vehicle (range and magnitude varying
+                // along its pass) 8 packets later; then no targets, so both complete.
+                var rec = (RecAndPlaybackVideoClass)F(form, "recplayback");
+                rec.CreateTargetsPlaybackSaveFile(Guid.NewGuid().ToString("N"));
+                rec.SaveConfigToFile(new ChartRecorder.Lanes(), new int[0], BelsaRio.Models.Comm.radarTypeEnum.PD300, 100, 241, 0, 128);
+                Func<int, byte[]> seen = k => BelsaRio.Core.Utility.RawSerialize(new BelsaRio.Models.Comm.REMOTETARGET
+                {
+                    id = 1, age = k + 1, range = (int)((20 + 8 * Math.Sin(k / 6.0)) * 120), speed = 452, mag = (short)(2000 + 800 * Math.Sin(k / 4.0))
+                });
+                for (int n = 0; n < 200; n++)
+                    for (int radar = 0; radar < 2; radar++)
+                    {
+                        int k = n - 8 * radar;
+                        byte[] target = k >= 0 && k < 120 ? seen(k) : new byte[0];
+                        rec.SaveRemoteTargetToFile(target.Length > 0 ? 1 : 0, target, target.Length, radar);
+                    }
+                rtg = rec.saveFilename;
+                rec.CloseRecFile();
+                Click(form, "loadTargetFileToolStripMenuItem");
+                var plot = (RangePlotControl)F(form, "chartTargetsRange");
+                Assert.True(Pump(15000, () => plot.CompleteTargetsInFile[0] != null && plot.CompleteTargetsInFile[1] != null
+                    && plot.CompleteTargetsInFile[0].numtgts == 1 && plot.CompleteTargetsInFile[1].numtgts == 1), "the targets did not complete");
+
+                // The PD300 page, shown by the playback code word; the user's entries there: the units' separation and
+                // delay, and each target's split where it was clicked.
+                Click(form, "runAdvancedDiagToolStripMenuItem");
+                C<TabControl>(form, "tabControl").SelectedTab = C<TabPage>(form, "tabPagePD300");
+                C<TextBox>(form, "textBoxRdr0Rdr1SepFt").Text = "20";
+                C<TextBox>(form, "textBoxRdr0Rdr1DelayMS").Text = "0";
+                for (int radar = 0; radar < 2; radar++)
+                {
+                    BelsaRio.StatsAnalyzer.TARGETHISTORY t = plot.CompleteTargetsInFile[radar].GetClonedTargetByIndex(0);
+                    C<NumericUpDown>(form, "numUpDnTgt" + radar + "SplitTS").Value = t.startts + t.age / 2;
+                }
+                C<Button>(form, "buttonDelayEstComps").PerformClick();
+                Assert.Contains(shown, m => m.StartsWith(": MPH (from TOF)="));
+                Form comps = Application.OpenForms.OfType<DelayEstimationComps.DelayEstCompsForm>().Single();
+                object chart = All(comps).Single(c => c.GetType().Name == "Chart");
+                string[] lines = ((IEnumerable)chart.GetType().GetProperty("SeriesCollection").GetValue(chart)).Cast<object>()
+                    .Select(x => (string)x.GetType().GetProperty("Name").GetValue(x)).ToArray();
+                Assert.Contains(lines, l => l.StartsWith("Range: lag 8,"));
+                Assert.Equal(2, Application.OpenForms.OfType<BelsaRio.TargetRangeMagSpeedPlotsForm>().Count());
+            }, dlg =>
+            {
+                Button run = All(dlg).OfType<Button>().FirstOrDefault(b => b.Name == "run");
+                if (run != null)
+                {
+                    All(dlg).OfType<TextBox>().Single().Text = "playback";
+                    run.PerformClick();
+                    return;
+                }
+                All(dlg).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.")).Text = rtg;
+                All(dlg).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            }, 40);
+            System.IO.File.Delete(rtg);
+        }
+    }
+}

@@ -1,0 +1,154 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Forms;
+using BelsaRio;
+using BelsaRio.DAL.Comm;
+using BelsaRio.Models.Comm;
+using BelsaRio.StatsAnalyzer;
+using Xunit;
+using static StatsAnalyzer.Tests.TestSupport;
+
+namespace StatsAnalyzer.Tests
+{
+    // Issue 9 (jobs 24 and 30): the SpeedLane/Pro and BikeTrack setup tabs and installation wizards of the radar
+    // connection window, read from and written to the radar stand-in (stubs/RadarSim).
+    [Collection("StatsDB")]
+    public class LaneRadarSetupTests : RadarWindowTestBase
+    {
+        // Runs a step that writes to the radar and waits, pumping the window's messages, until the radar object
+        // reports the end of the write, then lets the write's callback run.
+        static void Written(SerialPortForm form, string radar, Action step)
+        {
+            bool ended = false;
+            progressupdatehandler end = (pct, name, val, state) => ended |= state == progressenum.stop;
+            radar_generic rdr = C<radar_generic>(form, radar);
+            rdr.progressupdate += end;
+            step();
+            Assert.True(Pump(10000, () => ended), "the write did not end");
+            rdr.progressupdate -= end;
+            Pump(300, () => false);
+        }
+
+        static DateTime Shown(Label time)
+        {
+            return DateTime.ParseExact(time.Text, "ddd MMM d HH:mm:ss yyyy", CultureInfo.InvariantCulture);
+        }
+
+        // The SpeedLane setup tab, read from the radar after the login, with ST changed and saved.
+        [Fact]
+        public void SpeedLaneSetupIsReadAndAChangedValueIsSavedToTheRadar()
+        {
+            WithRadar("SPEEDLANE", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port, false);
+                SpeedLaneSetupUI setup = C<SpeedLaneSetupUI>(form, "speedLaneSetupUI1");
+                Assert.True(Pump(10000, () => F(setup, "_speedlane") != null), "the setup tab was not read");
+                ClickTab(form, "tabPageSpeedLaneUI");
+                Assert.True(C<TabControl>(setup, "tabControl1").SelectedTab.Visible);
+                NumericUpDown st = C<NumericUpDown>(setup, "numUpDnSpeedLaneST");
+                Assert.Equal(99, st.Value);
+                st.Value = 50;
+                Written(form, "speedlane", () => C<Button>(setup, "buttonSave").PerformClick());
+                Assert.Equal(50, RadarVar(form, "ST"));
+            }, dlg => { if (!LogIn(dlg)) dlg.Close(); });
+        }
+
+        // The SpeedLane Pro installation wizard walked to its end: the clock set, clock and units confirmed, the
+        // video page skipped, the photo and clutter pages passed, a lane drawn. Its checks set TC; Finalize writes
+        // the multipath rejections.
+        [Fact]
+        public void SpeedLaneWizardIsWalkedToTheEndAndItsValuesReachTheRadar()
+        {
+            WithRadar("SPEEDLANEPRO", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port, false);
+                SpeedLaneWizard wizard = C<SpeedLaneWizard>(form, "speedLaneWiz");
+                Assert.True(Pump(10000, () => F(wizard, "_rdr") != null), "the wizard was not read");
+                ClickTab(form, "tabPageSpeedLaneWiz");
+                Gui.Wizard.Wizard wiz = C<Gui.Wizard.Wizard>(wizard, "wiz");
+                Written(form, "speedlane", wiz.Next);
+                Assert.Equal("wizPgPreCheck", wizard.CurrentWizardPage.Name);
+                C<Button>(wizard, "btnSetClk").PerformClick();
+                Assert.InRange((DateTime.Now - Shown(C<Label>(wizard, "labelTime"))).TotalSeconds, -5, 5);
+                C<CheckBox>(wizard, "cbClkOk").Checked = true;
+                C<CheckBox>(wizard, "cbUnitsOK").Checked = true;
+                wiz.Next();
+                Assert.Equal("wizPgAlign", wizard.CurrentWizardPage.Name);
+                wiz.Next();
+                wiz.Next();
+                Assert.Equal("wizPgBGC", wizard.CurrentWizardPage.Name);
+                wiz.Next();
+                C<RangePlotControl>(wizard, "rangePlotCtrl").InitLanes(0, 20, 32, 1, 14);
+                wiz.Next();
+                Assert.Equal("wizPgFinalize", wizard.CurrentWizardPage.Name);
+                Written(form, "speedlane", wiz.Next);
+                Assert.Equal("wizPgFinish", wizard.CurrentWizardPage.Name);
+                Assert.Equal(0x700, RadarVar(form, "MD") & 0x700);
+                Assert.Equal(900, RadarVar(form, "TC"));
+                wiz.Next();
+                Assert.Same(C<TabPage>(form, "tabPageSpeedLaneUI"), C<TabControl>(form, "tabControl").SelectedTab);
+            }, dlg => { if (!LogIn(dlg)) dlg.Close(); }, " clock=-7200");
+        }
+
+        // The BikeTrack setup tab, read from the radar, with the incoming direction changed and saved.
+        [Fact]
+        public void BikeTrackSetupIsReadAndAChangedValueIsSavedToTheRadar()
+        {
+            WithRadar("BIKETRACK", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port, false);
+                BikeTrackerUI setup = C<BikeTrackerUI>(form, "bikeTrackerUI1");
+                Assert.True(Pump(10000, () => (bool)F(setup, "_initDone")), "the setup tab was not read");
+                ClickTab(form, "tabPageBikeTrackSetup");
+                Assert.True(C<TabControl>(setup, "tabControlBikeTrack").SelectedTab.Visible);
+                ComboBox incomingLeftToRight = C<ComboBox>(setup, "comboBoxIncomingDirection");
+                Assert.Equal("Yes", incomingLeftToRight.SelectedItem);
+                incomingLeftToRight.SelectedItem = "No";
+                Written(form, "bikeTrackRdr", () => C<Button>(setup, "buttonSaveChanges").PerformClick());
+                Assert.Equal(1, RadarVar(form, "UR") & 1);
+            });
+        }
+
+        // The BikeTrack installation wizard walked to its end: the clock set, clock and units confirmed, the incoming
+        // direction turned and the preparations confirmed, clutter passed, a lane drawn. Its checks set TC.
+        [Fact]
+        public void BikeTrackWizardIsWalkedToTheEndAndItsValuesReachTheRadar()
+        {
+            WithRadar("BIKETRACK", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port, false);
+                BikeTrackWizard wizard = C<BikeTrackWizard>(form, "bikeTrackWizard");
+                Assert.True(Pump(10000, () => F(wizard, "_rdr") != null), "the wizard was not read");
+                ClickTab(form, "tabPageBikeTrackWizard");
+                Gui.Wizard.Wizard wiz = C<Gui.Wizard.Wizard>(wizard, "wiz");
+                Assert.True(wiz.Page.Visible);
+                Written(form, "bikeTrackRdr", wiz.Next);
+                Assert.Equal("wizPgPreCheck", wizard.CurrentWizardPage.Name);
+                C<Button>(wizard, "btnSetClk").PerformClick();
+                Assert.InRange((DateTime.Now - Shown(C<Label>(wizard, "labelTime"))).TotalSeconds, -5, 5);
+                C<CheckBox>(wizard, "cbClkOk").Checked = true;
+                C<CheckBox>(wizard, "cbUnitsOK").Checked = true;
+                wiz.Next();
+                Assert.Equal("wizPgPrepBGC", wizard.CurrentWizardPage.Name);
+                Written(form, "bikeTrackRdr", () => C<RadioButton>(wizard, "radioButtonRightToLeft").Checked = true);
+                foreach (string box in new[] { "checkBoxRadarAlignment", "cbRadarSecure", "cbClearInFrontOfRadar" })
+                    C<CheckBox>(wizard, box).Checked = true;
+                wiz.Next();
+                Assert.Equal("wizPgBGC", wizard.CurrentWizardPage.Name);
+                wiz.Next();
+                C<RangePlotControl>(wizard, "rangePlotCtrl").InitLanes(0, 5, 15, 1, 14);
+                wiz.Next();
+                Assert.Equal("wizPgFinish", wizard.CurrentWizardPage.Name);
+                wiz.Next();
+                Assert.Equal("wizPgStart", wizard.CurrentWizardPage.Name);
+                Assert.Equal(900, RadarVar(form, "TC"));
+                Assert.Equal(1, RadarVar(form, "UR") & 1);
+            }, simOptions: " clock=-7200");
+        }
+    }
+}
