@@ -35,6 +35,24 @@ namespace StatsAnalyzer.Tests
             return DateTime.ParseExact(time.Text, "ddd MMM d HH:mm:ss yyyy", CultureInfo.InvariantCulture);
         }
 
+        // Opens the wizard's tab once the wizard has read the radar and passes its start page; on the pre-check page
+        // sets the radar's clock (read back within 5 s of the computer's) and confirms clock and units.
+        static Gui.Wizard.Wizard PassPreCheck(SerialPortForm form, Control wizard, string tab, string radar)
+        {
+            Assert.True(Pump(10000, () => F(wizard, "_rdr") != null), "the wizard was not read");
+            ClickTab(form, tab);
+            Gui.Wizard.Wizard wiz = C<Gui.Wizard.Wizard>(wizard, "wiz");
+            Assert.True(wiz.Page.Visible);
+            Written(form, radar, wiz.Next);
+            Assert.Equal("wizPgPreCheck", wiz.Page.Name);
+            C<Button>(wizard, "btnSetClk").PerformClick();
+            Assert.InRange((DateTime.Now - Shown(C<Label>(wizard, "labelTime"))).TotalSeconds, -5, 5);
+            C<CheckBox>(wizard, "cbClkOk").Checked = true;
+            C<CheckBox>(wizard, "cbUnitsOK").Checked = true;
+            wiz.Next();
+            return wiz;
+        }
+
         // The SpeedLane setup tab, read from the radar after the login, with ST changed and saved.
         [Fact]
         public void SpeedLaneSetupIsReadAndAChangedValueIsSavedToTheRadar()
@@ -66,16 +84,7 @@ namespace StatsAnalyzer.Tests
                 SerialPortForm form = OpenWindow(port);
                 Connect(form, port, false);
                 SpeedLaneWizard wizard = C<SpeedLaneWizard>(form, "speedLaneWiz");
-                Assert.True(Pump(10000, () => F(wizard, "_rdr") != null), "the wizard was not read");
-                ClickTab(form, "tabPageSpeedLaneWiz");
-                Gui.Wizard.Wizard wiz = C<Gui.Wizard.Wizard>(wizard, "wiz");
-                Written(form, "speedlane", wiz.Next);
-                Assert.Equal("wizPgPreCheck", wizard.CurrentWizardPage.Name);
-                C<Button>(wizard, "btnSetClk").PerformClick();
-                Assert.InRange((DateTime.Now - Shown(C<Label>(wizard, "labelTime"))).TotalSeconds, -5, 5);
-                C<CheckBox>(wizard, "cbClkOk").Checked = true;
-                C<CheckBox>(wizard, "cbUnitsOK").Checked = true;
-                wiz.Next();
+                Gui.Wizard.Wizard wiz = PassPreCheck(form, wizard, "tabPageSpeedLaneWiz", "speedlane");
                 Assert.Equal("wizPgAlign", wizard.CurrentWizardPage.Name);
                 wiz.Next();
                 wiz.Next();
@@ -123,17 +132,7 @@ namespace StatsAnalyzer.Tests
                 SerialPortForm form = OpenWindow(port);
                 Connect(form, port, false);
                 BikeTrackWizard wizard = C<BikeTrackWizard>(form, "bikeTrackWizard");
-                Assert.True(Pump(10000, () => F(wizard, "_rdr") != null), "the wizard was not read");
-                ClickTab(form, "tabPageBikeTrackWizard");
-                Gui.Wizard.Wizard wiz = C<Gui.Wizard.Wizard>(wizard, "wiz");
-                Assert.True(wiz.Page.Visible);
-                Written(form, "bikeTrackRdr", wiz.Next);
-                Assert.Equal("wizPgPreCheck", wizard.CurrentWizardPage.Name);
-                C<Button>(wizard, "btnSetClk").PerformClick();
-                Assert.InRange((DateTime.Now - Shown(C<Label>(wizard, "labelTime"))).TotalSeconds, -5, 5);
-                C<CheckBox>(wizard, "cbClkOk").Checked = true;
-                C<CheckBox>(wizard, "cbUnitsOK").Checked = true;
-                wiz.Next();
+                Gui.Wizard.Wizard wiz = PassPreCheck(form, wizard, "tabPageBikeTrackWizard", "bikeTrackRdr");
                 Assert.Equal("wizPgPrepBGC", wizard.CurrentWizardPage.Name);
                 Written(form, "bikeTrackRdr", () => C<RadioButton>(wizard, "radioButtonRightToLeft").Checked = true);
                 foreach (string box in new[] { "checkBoxRadarAlignment", "cbRadarSecure", "cbClearInFrontOfRadar" })
