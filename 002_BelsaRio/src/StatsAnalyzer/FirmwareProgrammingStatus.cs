@@ -27,8 +27,8 @@ namespace BelsaRio.StatsAnalyzer
         private event donehandler doneevent = null;
 
         /// <summary>
-        /// Blocks the calling thread for the whole bootloader write. Cancel on the power warning is
-        /// the only path that returns false.
+        /// Blocks the calling thread for the whole bootloader write. Returns false on Cancel at the
+        /// power warning or when the write fails.
         /// </summary>
         public bool ProgramBL(radarCommClassThd connectrdr, string filetopgm)
         {
@@ -39,10 +39,10 @@ namespace BelsaRio.StatsAnalyzer
             bl.statusupdate += new RadarBootloader.StatusUpdateHandler(bl_statusupdate);
             LabelBootVer.Text = "Not Applicable";
 
-            bl.ProgramBL(filetopgm, connectrdr);
+            bool programmed = bl.ProgramBL(filetopgm, connectrdr);
 
             ButtonOk.Enabled = true;
-            return true;
+            return programmed;
         }
 
 
