@@ -25,7 +25,7 @@ namespace StatsAnalyzer.Tests
             int[][] counts = { new[] { 5, 7 }, new[] { 3, 4 }, new[] { 6, 2 }, new[] { 1, 9 } };
             DateTime[] times = Enumerable.Range(1, 4).Select(i => day.AddHours(8).AddMinutes(15 * i)).ToArray();
             string file = Write(Page(1, counts.Select((c, i) => Record(FLASH_STORAGE_RECORD.RECORD_LANE_CNT, times[i], 3, (byte)c[0], (byte)c[1]))));
-            ProjectModel project = LaneReportTests.ImportFlash(LaneReportTests.Project("CrossFire Road"), file);
+            ProjectModel project = ImportFlash(Project("CrossFire Road"), file);
             OnSta(() =>
             {
                 LaneReportTests.Run(project, day, day.AddDays(1), "Analyze", "Vehicle Volumes Chart", "View Raw Data");

@@ -6,7 +6,11 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using BelsaRio;
 using BelsaRio.Core;
+using BelsaRio.Controllers.Configuration;
 using BelsaRio.Models;
+using BelsaRio.Models.Configuration;
+using BelsaRio.StatsAnalyzer.Data;
+using Xunit;
 
 namespace StatsAnalyzer.Tests
 {
@@ -14,6 +18,23 @@ namespace StatsAnalyzer.Tests
     // SpeedLane file serialized by BinarySerialization with the entries speedLanePreformedQueries saves.
     public static class DatFiles
     {
+        // A new project of that name, and the flash-page file imported into it as the import dialog does (every
+        // record set), the project read back.
+        public static ProjectModel Project(string name)
+        {
+            var api = new ProjectApi();
+            api.AddProject(name, string.Empty);
+            return api.FetchByName(name, out string error);
+        }
+
+        public static ProjectModel ImportFlash(ProjectModel project, string file)
+        {
+            int importId = -1;
+            foreach (var set in new RadarFile().BuildRecordSets(file))
+                Assert.True(new RadarFile().ImportRecList(file, project.Id, set, ref importId, "0000000001A3"));
+            return new ProjectApi().FetchByIdFromDb(project.Id, out string error);
+        }
+
         public static byte[] Record(FLASH_STORAGE_RECORD type, DateTime time, params byte[] payload)
         {
             var header = new FS_RECORD_HEADER { mark = 0xAA, type = type, len = (byte)(Marshal.SizeOf(typeof(FS_RECORD_HEADER)) + payload.Length), timet = (uint)Utility.DateTimeToUNIX(time) };

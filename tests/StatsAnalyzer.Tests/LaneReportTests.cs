@@ -26,21 +26,6 @@ namespace StatsAnalyzer.Tests
     {
         private static readonly DateTime Day = new DateTime(2024, 3, 4);   // a Monday
 
-        internal static ProjectModel Project(string name)
-        {
-            var api = new ProjectApi();
-            api.AddProject(name, string.Empty);
-            return api.FetchByName(name, out string error);
-        }
-
-        internal static ProjectModel ImportFlash(ProjectModel project, string file)
-        {
-            int importId = -1;
-            foreach (var set in new RadarFile().BuildRecordSets(file))
-                Assert.True(new RadarFile().ImportRecList(file, project.Id, set, ref importId, "0000000001A3"));
-            return new ProjectApi().FetchByIdFromDb(project.Id, out string error);
-        }
-
         // The project's tab as the Dashboard opens it, the dates chosen on its calendar, its report items checked by
         // their text, Run pressed.
         internal static ProjectAnalysisTabs Run(ProjectModel project, DateTime from, DateTime to, params string[] items)

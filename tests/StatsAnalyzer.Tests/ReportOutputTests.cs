@@ -34,13 +34,7 @@ namespace StatsAnalyzer.Tests
             var records = Enumerable.Range(0, 48).SelectMany(h => Enumerable.Range(0, h % 3 + 1).Select(i => Speed(FLASH_STORAGE_RECORD.RECORD_TGCENTILOG_MPH, Day.AddHours(h).AddMinutes(5 + 10 * i), 30 + h % 10))
                 .Concat(new[] { Speed(FLASH_STORAGE_RECORD.RECORD_TGCENTILOG_MPH_OUT, Day.AddHours(h).AddMinutes(40), 40) })).ToList();
             string file = Write(Enumerable.Range(0, (records.Count + 24) / 25).Select(p => Page(p + 1, records.Skip(25 * p).Take(25))).ToArray());
-            var api = new ProjectApi();
-            api.AddProject(name, string.Empty);
-            ProjectModel project = api.FetchByName(name, out string error);
-            int importId = -1;
-            foreach (var set in new RadarFile().BuildRecordSets(file))
-                Assert.True(new RadarFile().ImportRecList(file, project.Id, set, ref importId, "0000000001A3"));
-            return api.FetchByIdFromDb(project.Id, out error);
+            return ImportFlash(Project(name), file);
         }
 
         // The project's tab as the Dashboard opens it, on its "Manage imported data" page.

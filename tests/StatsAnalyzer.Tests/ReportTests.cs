@@ -36,13 +36,7 @@ namespace StatsAnalyzer.Tests
             var records = Incoming.Select(v => Speed(FLASH_STORAGE_RECORD.RECORD_TGCENTILOG_MPH, v.Item1, v.Item2))
                 .Concat(Outgoing.Select(v => Speed(FLASH_STORAGE_RECORD.RECORD_TGCENTILOG_MPH_OUT, v.Item1, v.Item2))).ToList();
             string file = Write(Enumerable.Range(0, (records.Count + 24) / 25).Select(p => Page(p + 1, records.Skip(25 * p).Take(25))).ToArray());
-            var api = new ProjectApi();
-            api.AddProject(name, string.Empty);
-            ProjectModel project = api.FetchByName(name, out string error);
-            int importId = -1;
-            foreach (var set in new RadarFile().BuildRecordSets(file))
-                Assert.True(new RadarFile().ImportRecList(file, project.Id, set, ref importId, "0000000001A3"));
-            project = api.FetchByIdFromDb(project.Id, out error);
+            ProjectModel project = ImportFlash(Project(name), file);
             project.SpeedLimit = 35;
             StatsAnalyzerConfig.DataDir = Path.Combine(Path.GetTempPath(), "sa-reports-" + Guid.NewGuid().ToString("N"));
             return project;
