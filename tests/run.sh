@@ -8,20 +8,29 @@ export MONO_IOMAP=all
 # The program keeps its settings in the registry (under HOME/.mono for the current user): the tests
 # use a registry and a home of their own.
 
-rm -f /tmp/xunit-out.txt
+out=$(mktemp -d)
 set +e
 # Each test class runs in a process of its own: the program keeps one database connection and its
 # settings per process, and a radar window's worker threads may outlive the test that opened it.
-# A process that has not ended 10 minutes after it started is stopped; its class's summary line decides.
+# Each runs in a network namespace of its own (only its loopback up), so the radar stand-in's ports (port 80
+# for the files the program fetches) are not shared with another run going on at the same time.
+# A process that has not ended 10 minutes after it started is stopped; a class whose process printed no
+# summary line counts as failed.
 rc=0
+missing=0
 for class in $(grep -ho "public class [A-Za-z]*Tests\b" tests/StatsAnalyzer.Tests/*.cs | awk '{ print $3 }' | sort); do
-    MONO_REGISTRY_PATH=$(mktemp -d) HOME=$(mktemp -d) xvfb-run -a timeout 600 mono "$runner/xunit.console.exe" tests/StatsAnalyzer.Tests/bin/Release/net48/StatsAnalyzer.Tests.dll -noshadow -parallel none -class "StatsAnalyzer.Tests.$class" > /tmp/xunit-class.txt 2>&1
-    cat /tmp/xunit-class.txt >> /tmp/xunit-out.txt
-    grep -E "\[FAIL\]|Total:" /tmp/xunit-class.txt | sed "s/^ */$class: /"
-    grep -qE "Total: [0-9]+, Errors: 0, Failed: 0," /tmp/xunit-class.txt || rc=1
+    MONO_REGISTRY_PATH=$(mktemp -d) HOME=$(mktemp -d) unshare -n sh -c 'ip link set lo up && exec "$@"' sh \
+        xvfb-run -a timeout 600 mono "$runner/xunit.console.exe" tests/StatsAnalyzer.Tests/bin/Release/net48/StatsAnalyzer.Tests.dll -noshadow -parallel none -class "StatsAnalyzer.Tests.$class" > "$out/$class.txt" 2>&1
+    grep -E "\[FAIL\]|Total:" "$out/$class.txt" | sed "s/^ */$class: /"
+    if ! grep -qE "Total: [0-9]+," "$out/$class.txt"; then
+        echo "$class: [FAIL] its process ended without a summary line (output in $out/$class.txt):"
+        tail -n 15 "$out/$class.txt" | sed "s/^/    /"
+        missing=$((missing + 1))
+    fi
+    grep -qE "Total: [0-9]+, Errors: 0, Failed: 0," "$out/$class.txt" || rc=1
 done
 set -e
 # The closing line in the plain form: N passed, N failed.
-grep -oE "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" /tmp/xunit-out.txt |
-    awk -F'[:,] *' '{ t+=$2; e+=$4; f+=$6; s+=$8 } END { printf "%d passed, %d failed, %d skipped\n", t-e-f-s, e+f, s }'
+cat "$out"/*.txt | grep -oE "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" |
+    awk -F'[:,] *' -v missing=$missing '{ t+=$2; e+=$4; f+=$6; s+=$8 } END { printf "%d passed, %d failed, %d skipped\n", t-e-f-s, e+f+missing, s }'
 exit $rc
