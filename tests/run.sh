@@ -3,7 +3,10 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build StatsAnalyzer.sln -c Release -v q -nologo
-runner=$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472)
+# The runner is run from beside the tests and the program's files: Mono takes the running executable's folder as
+# the program's own (Application.ExecutablePath), where the program finds its template database.
+bin=tests/StatsAnalyzer.Tests/bin/Release/net48
+cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/* "$bin/"
 export MONO_IOMAP=all
 # The program keeps its settings in the registry (under HOME/.mono for the current user): the tests
 # use a registry and a home of their own.
@@ -13,14 +16,16 @@ set +e
 # Each test class runs in a process of its own: the program keeps one database connection and its
 # settings per process, and a radar window's worker threads may outlive the test that opened it.
 # Each runs in a network namespace of its own (only its loopback up), so the radar stand-in's ports (port 80
-# for the files the program fetches) are not shared with another run going on at the same time.
+# for the files the program fetches) are not shared with another run going on at the same time, and with an
+# empty folder of its own for the program's common application data (/usr/share under Mono), as on a new machine.
 # A process that has not ended 10 minutes after it started is stopped; a class whose process printed no
 # summary line counts as failed.
 rc=0
 missing=0
+mkdir -p /usr/share/BelsaRio
 for class in $(grep -ho "public class [A-Za-z]*Tests\b" tests/StatsAnalyzer.Tests/*.cs | awk '{ print $3 }' | sort); do
-    MONO_REGISTRY_PATH=$(mktemp -d) HOME=$(mktemp -d) unshare -n sh -c 'ip link set lo up && exec "$@"' sh \
-        xvfb-run -a timeout 600 mono "$runner/xunit.console.exe" tests/StatsAnalyzer.Tests/bin/Release/net48/StatsAnalyzer.Tests.dll -noshadow -parallel none -class "StatsAnalyzer.Tests.$class" > "$out/$class.txt" 2>&1
+    MONO_REGISTRY_PATH=$(mktemp -d) HOME=$(mktemp -d) unshare -n -m sh -c 'ip link set lo up && mount -t tmpfs tmpfs /usr/share/BelsaRio && exec "$@"' sh \
+        xvfb-run -a timeout 600 mono "$bin/xunit.console.exe" "$bin/StatsAnalyzer.Tests.dll" -noshadow -parallel none -class "StatsAnalyzer.Tests.$class" > "$out/$class.txt" 2>&1
     grep -E "\[FAIL\]|Total:" "$out/$class.txt" | sed "s/^ */$class: /"
     if ! grep -qE "Total: [0-9]+," "$out/$class.txt"; then
         echo "$class: [FAIL] its process ended without a summary line (output in $out/$class.txt):"

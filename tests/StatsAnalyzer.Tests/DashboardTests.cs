@@ -31,6 +31,9 @@ namespace StatsAnalyzer.Tests
         /// <summary>The first failure while a dialog was answered; the dialog is closed then.</summary>
         private static Exception dialogError;
 
+        /// <summary>Counts the Dashboard runs ended: a thread waiting for a form of a run ends with its run.</summary>
+        private static volatile int runsEnded;
+
         private static object Field(object o, string name)
         {
             return o.GetType().GetField(name, Any).GetValue(o);
@@ -83,7 +86,9 @@ namespace StatsAnalyzer.Tests
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
-            Assert.True(thread.Join(seconds * 1000), "the Dashboard did not finish in time " + dialogError);
+            bool finished = thread.Join(seconds * 1000 * TestSupport.Slack);
+            runsEnded++;
+            Assert.True(finished, "the Dashboard did not finish in time " + dialogError);
             if (error != null || dialogError != null)
                 throw new Exception("in the Dashboard", dialogError ?? error);
         }
@@ -91,23 +96,27 @@ namespace StatsAnalyzer.Tests
         /// <summary>Runs the action on the control's UI thread once the condition holds (checked every 100 ms).</summary>
         private static void OnUiWhen(Control ui, Func<bool> ready, Action act)
         {
+            int run = runsEnded;
             new Thread(() =>
             {
-                while (!(bool)ui.Invoke(ready))
+                while (run == runsEnded && !ui.IsDisposed && !(bool)ui.Invoke(ready))
                     Thread.Sleep(100);
-                ui.BeginInvoke(act);
+                if (run == runsEnded && !ui.IsDisposed)
+                    ui.BeginInvoke(act);
             }) { IsBackground = true }.Start();
         }
 
         /// <summary>Runs the action on the first open form of type T as soon as it shows (a modal dialog), on its thread.</summary>
         private static void When<T>(Action<T> act, Func<T, bool> match = null) where T : Form
         {
+            int run = runsEnded;
             new Thread(() =>
             {
-                T form;
-                while ((form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.IsHandleCreated && !f.IsDisposed && (match == null || match(f)))) == null)
+                T form = null;
+                while (run == runsEnded && (form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.IsHandleCreated && !f.IsDisposed && (match == null || match(f)))) == null)
                     Thread.Sleep(100);
-                form.BeginInvoke(new Action(() =>
+                if (form != null)
+                    form.BeginInvoke(new Action(() =>
                 {
                     try { act(form); }
                     catch (Exception ex) { dialogError = dialogError ?? ex; form.Close(); }
@@ -269,19 +278,20 @@ namespace StatsAnalyzer.Tests
             StatsAnalyzerConfig.DataDir = "";
             string bin = Path.GetDirectoryName(typeof(Dashboard).Assembly.Location);
             AppDomain domain = AppDomain.CreateDomain("first start", null, new AppDomainSetup { ApplicationBase = bin });
-            try
+            domain.SetData("accept", accept);
+            domain.DoCallBack(AnswerLicenceThenCloseDashboard);
+            Exception error = null;
+            var main = new Thread(() =>
             {
-                domain.SetData("accept", accept);
-                domain.DoCallBack(AnswerLicenceThenCloseDashboard);
-                var main = new Thread(() => domain.ExecuteAssembly(Path.Combine(bin, "StatsAnalyzer.exe"))) { IsBackground = true };
-                main.Start();
-                Assert.True(main.Join(60000), "Program.Main did not end");
-                Assert.Equal(accept ? "Projects" : null, domain.GetData("shown"));
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+                try { domain.ExecuteAssembly(Path.Combine(bin, "StatsAnalyzer.exe")); }
+                catch (Exception ex) { error = ex; }
+            }) { IsBackground = true };
+            main.Start();
+            // a Program.Main that has not ended keeps its domain: unloaded under it, its thread would end the tests' process
+            Assert.True(main.Join(60000 * TestSupport.Slack), "Program.Main did not end");
+            Assert.Equal(accept ? "Projects" : null, domain.GetData("shown"));
+            AppDomain.Unload(domain);
+            Assert.Null(error);
         }
 
         [Fact]
@@ -560,12 +570,8 @@ namespace StatsAnalyzer.Tests
 
                 AnswerImport("Handed One", "Handed Two");
                 var second = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", "\"" + typeof(Dashboard).Assembly.Location + "\" \"" + file + "\"") { UseShellExecute = false });
-                Assert.True(second.WaitForExit(30000));
-                for (int i = 0; i < 300 && !StoredProjects().Any(p => p.Name == "Handed Two"); i++)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(50);
-                }
+                Assert.True(second.WaitForExit(30000 * TestSupport.Slack));
+                TestSupport.Pump(15000, () => StoredProjects().Any(p => p.Name == "Handed Two"));
                 Assert.Equal(Day, Imported("Handed One").DataStartTime);
                 Assert.Equal(FixedClock, Imported("Handed Two").DataEndTime);
                 Assert.Single(Application.OpenForms.OfType<Dashboard>());

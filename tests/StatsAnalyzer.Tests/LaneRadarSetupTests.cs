@@ -16,20 +16,6 @@ namespace StatsAnalyzer.Tests
     [Collection("StatsDB")]
     public class LaneRadarSetupTests : RadarWindowTestBase
     {
-        // Runs a step that writes to the radar and waits, pumping the window's messages, until the radar object
-        // reports the end of the write, then lets the write's callback run.
-        static void Written(SerialPortForm form, string radar, Action step)
-        {
-            bool ended = false;
-            progressupdatehandler end = (pct, name, val, state) => ended |= state == progressenum.stop;
-            radar_generic rdr = C<radar_generic>(form, radar);
-            rdr.progressupdate += end;
-            step();
-            Assert.True(Pump(10000, () => ended), "the write did not end");
-            rdr.progressupdate -= end;
-            Pump(300, () => false);
-        }
-
         static DateTime Shown(Label time)
         {
             return DateTime.ParseExact(time.Text, "ddd MMM d HH:mm:ss yyyy", CultureInfo.InvariantCulture);

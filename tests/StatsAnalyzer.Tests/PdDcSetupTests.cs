@@ -46,11 +46,9 @@ namespace StatsAnalyzer.Tests
                 Assert.True(Pump(10000, () => st.Value == 99), "not discarded");
                 st.Value = 60;
                 Assert.Equal(60, C<TrackBar>(form, "trackBarPD300ST").Value);
-                C<Button>(form, "buttonPD300SetupSave").PerformClick();
-                Assert.True(Pump(15000, () => OnRadar(form, "ST") == 60), "ST not saved; shown: " + string.Join(" | ", shown));
                 // the write goes on in its own thread: its progress window closes when it ends
-                Pump(2000, () => F(form, "frm") != null);
-                Assert.True(Pump(15000, () => F(form, "frm") == null), "the save did not end");
+                Written(form, "radarpd300", C<Button>(form, "buttonPD300SetupSave").PerformClick);
+                Assert.True(Pump(15000, () => OnRadar(form, "ST") == 60), "ST not saved; shown: " + string.Join(" | ", shown));
             });
         }
 

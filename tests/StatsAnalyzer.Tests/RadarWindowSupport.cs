@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using BelsaRio;
 using BelsaRio.DAL;
 using BelsaRio.DAL.Comm;
 using BelsaRio.Models;
@@ -56,7 +57,7 @@ namespace StatsAnalyzer.Tests
             };
             radar.BeginOutputReadLine();
             radar.BeginErrorReadLine();
-            Assert.True(listening.Wait(30000), "RadarSim did not start");
+            Assert.True(listening.Wait(30000 * Slack), "RadarSim did not start");
             return radar;
         }
 
@@ -74,7 +75,7 @@ namespace StatsAnalyzer.Tests
                 var answered = new HashSet<Form>();
                 answer.Tick += (s, e) =>
                 {
-                    foreach (Form dlg in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.IsHandleCreated).ToList())
+                    foreach (Form dlg in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.IsHandleCreated && !FillingFileList(f)).ToList())
                     {
                         bool first = answered.Add(dlg);
                         bool box = dlg.GetType().Name == "MessageBoxForm";
@@ -99,7 +100,7 @@ namespace StatsAnalyzer.Tests
             thread.IsBackground = true;
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
-            Assert.True(thread.Join(seconds * 1000), "the window test did not end; shown: " + string.Join(" | ", shown));
+            Assert.True(thread.Join(seconds * 1000 * Slack), "the window test did not end; shown: " + string.Join(" | ", shown));
             if (error != null)
                 throw new Exception("on the window's thread; shown: " + string.Join(" | ", shown), error);
         }
@@ -140,6 +141,20 @@ namespace StatsAnalyzer.Tests
                     radar.Kill();
                 }
             }
+        }
+
+        // Runs a step that writes to the radar and waits, pumping the window's messages, until the radar object
+        // reports the end of the write and the window has closed its progress window.
+        protected static void Written(SerialPortForm form, string radar, Action step)
+        {
+            bool ended = false;
+            progressupdatehandler end = (pct, name, val, state) => ended |= state == progressenum.stop;
+            radar_generic rdr = C<radar_generic>(form, radar);
+            rdr.progressupdate += end;
+            step();
+            Assert.True(Pump(10000, () => ended), "the write did not end");
+            rdr.progressupdate -= end;
+            Assert.True(Pump(10000, () => F(form, "frm") == null && form.Enabled), "the write's progress window did not close");
         }
 
         // A variable as the connected radar holds it.

@@ -24,16 +24,29 @@ namespace StatsAnalyzer.Tests
             throw new MissingFieldException(name);
         }
 
-        // Pumps the window's messages until the condition holds or the time is up.
+        // The limits the tests give are what an idle machine needs; a busy one with two cores (another run of the tests
+        // beside this one) takes several times as long. A wait ends as soon as its condition holds.
+        internal const int Slack = 6;
+
+        // Pumps the window's messages until the condition holds or the time (times Slack) is up.
         internal static bool Pump(int ms, Func<bool> until)
         {
-            for (DateTime end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(20))
+            for (DateTime end = DateTime.Now.AddMilliseconds(ms * Slack); DateTime.Now < end; Thread.Sleep(20))
             {
                 Application.DoEvents();
                 if (until())
                     return true;
             }
             return false;
+        }
+
+        // Mono's file dialog fills its file list on a worker thread that calls back into the dialog; answered before that
+        // thread has ended, the dialog hangs. True while a file dialog's list is not yet filled.
+        internal static bool FillingFileList(Form dlg)
+        {
+            var dialog = dlg.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dlg) as FileDialog;
+            var worker = dialog == null ? null : (Thread)F(F(F(dialog, "mwfFileView"), "vfs"), "worker");
+            return dialog != null && (worker == null || worker.IsAlive);
         }
 
         internal static IEnumerable<Control> All(Control c)

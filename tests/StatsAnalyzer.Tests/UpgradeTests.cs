@@ -58,7 +58,7 @@ namespace StatsAnalyzer.Tests
         }
 
         // Connects the window to the model's stand-in, clicks the Advanced menu item, answers the file dialog with the
-        // file (and a SpeedLane's login with its user), then waits for the window to reconnect (when expected).
+        // file (and a SpeedLane's login with its user), then waits for the window to reconnect (when expected) or to say why not.
         void Upgrade(string model, string menuItem, string file, bool reconnects = true)
         {
             bool speedLane = model == "SPEEDLANE";
@@ -72,25 +72,19 @@ namespace StatsAnalyzer.Tests
                     Func<object> setupRead = () => speedLane ? F(C<SpeedLaneSetupUI>(form, "speedLaneSetupUI1"), "_speedlane") : F(form, "generalRadarGUIInitDone");
                     Assert.True(!speedLane || Pump(10000, () => setupRead() != null), "the setup tab was not read");
                     object first = setupRead();
+                    int said = shown.Count;
                     Assert.True(Pump(10000, () => C<ToolStripMenuItem>(form, menuItem).Enabled), "no upgrade in the menu");
                     C<ToolStripMenuItem>(form, menuItem).PerformClick();
                     if (reconnects)
                         Assert.True(Pump(80000, () => shown.Count(m => m.StartsWith("Radar System Info")) == 2 && (speedLane ? setupRead() != first : (bool)setupRead())), "not reconnected");
                     else
-                        Pump(3000, () => false);
+                        Assert.True(Pump(10000, () => shown.Count > said), "nothing said");
                 }, dlg =>
                 {
                     if (LogIn(dlg))
                         return;
-                    // Mono's file dialog may hang when closed while it still fills its file list: given a second first
-                    var wait = new Timer { Interval = 1000 };
-                    wait.Tick += (s, e) =>
-                    {
-                        wait.Stop();
-                        All(dlg).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                        All(dlg).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
-                    };
-                    wait.Start();
+                    All(dlg).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                    All(dlg).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
                 }, seconds: 100);
             }
             finally
