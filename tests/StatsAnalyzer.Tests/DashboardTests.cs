@@ -394,7 +394,7 @@ namespace StatsAnalyzer.Tests
             });
         }
 
-        /// <summary>Job 5: a remote radar typed into the setup grid is saved to RemoteRadars; a row deleted in the grid is deleted by Save.</summary>
+        /// <summary>Job 5: remote radars typed into the setup grid's new row are saved to RemoteRadars (the video port by the table's default); a row deleted in the grid is deleted by Save.</summary>
         [Fact]
         public void RemoteRadarRowsAreSavedAndDeleted()
         {
@@ -404,15 +404,28 @@ namespace StatsAnalyzer.Tests
                 ClickRibbon(dashboard, "barButtonItem2");
                 var setup = Application.OpenForms.OfType<RadarConnectionSetup>().Single();
                 var grid = All(setup).OfType<DataGridView>().Single();
-                var table = (System.Data.DataTable)grid.DataSource;
-                table.Rows.Add(DBNull.Value, "Dash yard", "127.0.0.1", 10001, 5, 8080);
+                foreach (var radar in new[] { new[] { "Dash yard", "127.0.0.1", "10001", "5" }, new[] { "Dash gate", "127.0.0.2", "10002", "6" } })
+                {
+                    int newRow = grid.NewRowIndex;
+                    for (int i = 0; i < radar.Length; i++)
+                    {
+                        // the cell clicked, a key that begins the edit, the text typed into the editing control; the next cell moves on
+                        grid.CurrentCell = grid.Rows[newRow].Cells[new[] { "LocationName", "IPaddr", "Port", "Timeout" }[i]];
+                        grid.BeginEdit(true);
+                        grid.EditingControl.Text = radar[i];
+                    }
+                    grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells["LocationName"];
+                }
                 Click(setup, "Save");
-                var saved = SQLiteDAL.Instance.RemoteRadars.Rows.Cast<System.Data.DataRow>().Single(r => (string)r["LocationName"] == "Dash yard");
-                Assert.Equal(10001, Convert.ToInt32(saved["Port"]));
+                setup.Close();
 
-                var row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["LocationName"].Value == "Dash yard");
+                ClickRibbon(dashboard, "barButtonItem2");
+                setup = Application.OpenForms.OfType<RadarConnectionSetup>().Single();
+                grid = All(setup).OfType<DataGridView>().Single();
+                var rows = grid.Rows.Cast<DataGridViewRow>().ToDictionary(r => string.Join(",", r.Cells.Cast<DataGridViewCell>().Skip(1).Select(c => c.Value)));
+                Assert.Contains("Dash gate,127.0.0.2,10002,6,8080", rows.Keys);
                 grid.ClearSelection();
-                row.Selected = true;
+                rows["Dash yard,127.0.0.1,10001,5,8080"].Selected = true;
                 typeof(DataGridView).GetMethod("ProcessDeleteKey", Any).Invoke(grid, new object[] { Keys.Delete });
                 Click(setup, "Save");
                 Assert.DoesNotContain(SQLiteDAL.Instance.RemoteRadars.Rows.Cast<System.Data.DataRow>(), r => (string)r["LocationName"] == "Dash yard");

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using BelsaRio.DAL;
 
@@ -8,7 +9,8 @@ namespace BelsaRio.StatsAnalyzer
 {
     /// <summary>
     /// Edits the remote (TCP) radars kept in the RemoteRadars table. Save writes every row and
-    /// deletes from the table the rows deleted in the grid.
+    /// deletes from the table the rows deleted in the grid. The grid holds the table's rows unbound:
+    /// Mono's DataGridView bound to a table loses the row a user starts typing into its new row.
     /// </summary>
     public class RadarConnectionSetup : Form
     {
@@ -34,33 +36,39 @@ namespace BelsaRio.StatsAnalyzer
         private void LoadRadars()
         {
             remoteRadars = SQLiteDAL.Instance.RemoteRadars;
-            radarsGrid.DataSource = remoteRadars;
+            radarsGrid.Columns.Clear();
+            foreach (DataColumn column in remoteRadars.Columns)
+                radarsGrid.Columns.Add(column.ColumnName, column.ColumnName);
+            foreach (DataRow row in remoteRadars.Rows)
+                radarsGrid.Rows.Add(row.ItemArray);
             radarsGrid.Columns["Id"].ReadOnly = true;
         }
 
         private void saveButton_Click(object sender, EventArgs e)
         {
             radarsGrid.EndEdit();
+            var kept = radarsGrid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Id"].Value).ToList();
             foreach (DataRow row in remoteRadars.Rows)
+                if (!kept.Contains(row["Id"]))
+                    SQLiteDAL.Instance.DeleteRemoteRadarRow(Convert.ToInt32(row["Id"]));
+            foreach (DataGridViewRow gridRow in radarsGrid.Rows)
             {
-                if (row.RowState == DataRowState.Deleted)
-                {
-                    SQLiteDAL.Instance.DeleteRemoteRadarRow(Convert.ToInt32(row["Id", DataRowVersion.Original]));
+                if (gridRow.IsNewRow)
                     continue;
-                }
-                int id = row["Id"] == DBNull.Value ? -1 : Convert.ToInt32(row["Id"]);
-                if (!SQLiteDAL.Instance.InsertOrUpdateRemoteRadars(row["LocationName"].ToString(), row["IPaddr"].ToString(), ToInt(row["Port"]), ToInt(row["Timeout"]), ToInt(row["VideoPort"]), id))
+                var row = gridRow.Cells;
+                // a row left without a video port takes the table's default
+                if (!SQLiteDAL.Instance.InsertOrUpdateRemoteRadars(Convert.ToString(row["LocationName"].Value), Convert.ToString(row["IPaddr"].Value), ToInt(row["Port"].Value, 0), ToInt(row["Timeout"].Value, 0), ToInt(row["VideoPort"].Value, 8080), ToInt(row["Id"].Value, -1)))
                 {
-                    MessageBox.Show("Could not save " + row["LocationName"], Text);
+                    MessageBox.Show("Could not save " + row["LocationName"].Value, Text);
                     return;
                 }
             }
             LoadRadars();
         }
 
-        private static int ToInt(object value)
+        private static int ToInt(object value, int empty)
         {
-            return value == DBNull.Value ? 0 : Convert.ToInt32(value);
+            return Convert.ToString(value) == "" ? empty : Convert.ToInt32(value);
         }
     }
 }
