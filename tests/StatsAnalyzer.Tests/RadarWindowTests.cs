@@ -189,5 +189,26 @@ namespace StatsAnalyzer.Tests
             }
             silent.Stop();
         }
+
+        // Issue 17: the radar gone (the stand-in stopped) and its link error shown, Sync Radar Clk To Computer says the
+        // time was not set, and the window stays.
+        [Fact]
+        public void SyncAfterTheRadarWentAwaySaysTheTimeWasNotSet()
+        {
+            int port = FreePort();
+            using (Process radar = StartSim("SS300 " + port))
+            {
+                OnSta(() =>
+                {
+                    SerialPortForm form = OpenWindow(port);
+                    Connect(form, port);
+                    radar.Kill();
+                    Assert.True(Pump(15000, () => shown.Any(m => m.Contains("Remote has shutdown the connection"))), "no link error");
+                    C<Button>(form, "syncRadarClkToComputerButton").PerformClick();
+                    Assert.True(Pump(15000, () => shown.Contains(": Unable to set the radar time.")), "no message");
+                    Assert.True(form.Visible);
+                });
+            }
+        }
     }
 }

@@ -37,14 +37,14 @@ namespace StatsAnalyzer.Tests
             return ImportFlash(Project(name), file);
         }
 
-        // The project's tab as the Dashboard opens it, on its "Manage imported data" page.
-        private static ProjectAnalysisTabs Tabs(ProjectModel project)
+        // The project's tab as the Dashboard opens it, on its "Manage imported data" page (or the page given).
+        internal static ProjectAnalysisTabs Tabs(ProjectModel project, string page = "tabPageManageImportedData")
         {
             var tabs = new ProjectAnalysisTabs(new ProjectManager(null), project, null) { Dock = DockStyle.Fill };
             var host = new Form { Size = new Size(1200, 800) };
             host.Controls.Add(tabs);
             host.Show();
-            C<XtraTabControl>(tabs, "xtraTabControl1").SelectedTabPage = C<XtraTabPage>(tabs, "tabPageManageImportedData");
+            C<XtraTabControl>(tabs, "xtraTabControl1").SelectedTabPage = C<XtraTabPage>(tabs, page);
             Application.DoEvents();
             return tabs;
         }

@@ -201,7 +201,7 @@ namespace BelsaRio.StatsAnalyzer
             }
             ReadDataButton.Enabled = true;
             // On a BIKETRACK radar, the erase button stays disabled.
-            if (connecteradar[0].radarType != radarTypeEnum.BIKETRACK)
+            if (connecteradar[0] != null && connecteradar[0].radarType != radarTypeEnum.BIKETRACK)
             {
                 EraseRadarButton.Enabled = true;
             }
@@ -432,7 +432,9 @@ namespace BelsaRio.StatsAnalyzer
                         {
                             MessageBox.Show(StringResources.STR_UnableToSetRadarTime);
                         }
-                        SetupRadarClockDisplay(true);
+                        // The link error's Disconnect may have dropped the radar meanwhile.
+                        if (connecteradar[0] != null)
+                            SetupRadarClockDisplay(true);
                         Cursor = Cursors.Default;
                     }));
                 }

@@ -293,6 +293,8 @@ namespace BelsaRio.StatsAnalyzer
                                             if (!IsDisposed)
                                                 Invoke(new MethodInvoker(() =>
                                                                               {
+                                                                                  // A disconnect while filldata ran has removed the page.
+                                                                                  if (connecteradar[(int)selectedRadarNum] == null) return;
                                                                                   Cursor = Cursors.WaitCursor;
                                                                                   tabControl.Controls["tabPageSS300UI"]
                                                                                             .Enabled = true;
