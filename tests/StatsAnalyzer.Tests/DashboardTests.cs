@@ -337,7 +337,7 @@ namespace StatsAnalyzer.Tests
             }) { IsBackground = true }.Start();
         }
 
-        /// <summary>Job 3: Configuration opens the settings; a new language rebuilds the Dashboard in it.</summary>
+        /// <summary>Job 3: Configuration opens the settings; a new language rebuilds the Dashboard with its captions in it.</summary>
         [Fact]
         public void SettingsAreSavedAndANewLanguageRebuildsTheDashboard()
         {
@@ -348,24 +348,25 @@ namespace StatsAnalyzer.Tests
             {
                 RunDashboard(dashboard =>
                 {
-                    When<SettingsDlg>(f =>
+                    foreach (var choice in new[] { new[] { "Swedish", "Konfiguration", "Inställningar" }, new[] { "English", "Configuration", "Settings" } })
                     {
-                        All(f).OfType<TextBox>().First().Text = dataDir;
-                        All(f).OfType<ComboBox>().First().SelectedItem = "Swedish";
-                        Click(f, "OK");
-                    });
-                    ClickRibbon(dashboard, "ConfigurationRibbonButton");
-                    Assert.Equal(dataDir, StatsAnalyzerConfig.DataDir);
-                    Assert.Equal("Swedish", StatsAnalyzerConfig.LanguageSelection);
-                    // the rebuild comes back to this thread through the container
-                    Dashboard rebuilt = null;
-                    for (int i = 0; i < 100 && (rebuilt = Application.OpenForms.OfType<Dashboard>().FirstOrDefault(d => d != dashboard && Field(d, "_viewManager") != null)) == null; i++)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(50);
+                        When<SettingsDlg>(f =>
+                        {
+                            All(f).OfType<TextBox>().First().Text = dataDir;
+                            All(f).OfType<ComboBox>().First().SelectedItem = choice[0];
+                            Click(f, "OK");
+                        });
+                        ClickRibbon(dashboard, "ConfigurationRibbonButton");
+                        Assert.Equal(dataDir, StatsAnalyzerConfig.DataDir);
+                        Assert.Equal(choice[0], StatsAnalyzerConfig.LanguageSelection);
+                        // the rebuild comes back to this thread through the container
+                        Dashboard rebuilt = null;
+                        Assert.True(TestSupport.Pump(30000, () => (rebuilt = Application.OpenForms.OfType<Dashboard>().FirstOrDefault(d => d != dashboard && Field(d, "_viewManager") != null)) != null));
+                        Assert.True(dashboard.IsDisposed);
+                        Assert.Equal(choice[1], ((BarItem)Field(rebuilt, "ConfigurationRibbonButton")).Caption);
+                        Assert.Equal(choice[2], ((DevExpress.XtraBars.Ribbon.RibbonPageGroup)Field(rebuilt, "SettingsRibbonPageGroup")).Text);
+                        dashboard = rebuilt;
                     }
-                    Assert.NotNull(rebuilt);
-                    Assert.True(dashboard.IsDisposed);
                 });
             }
             finally
