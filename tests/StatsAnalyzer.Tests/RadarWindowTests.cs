@@ -35,6 +35,9 @@ namespace StatsAnalyzer.Tests
                 // the tabs' strip shows below the menu
                 TabControl tabs = C<TabControl>(form, "tabControl");
                 Assert.True(form.PointToClient(tabs.PointToScreen(System.Drawing.Point.Empty)).Y >= C<MenuStrip>(form, "menuStripAdvanced").Bottom);
+                // the port list, Connect and Erase Radar lie inside the window as it opens
+                foreach (Control c in new[] { "SerialPortComboBox", "buttonThdConnect", "EraseRadarButton" }.Select(n => C<Control>(form, n)))
+                    Assert.True(form.ClientRectangle.Contains(form.RectangleToClient(c.RectangleToScreen(c.ClientRectangle))), c.Name + " outside the window");
                 string notConnected = C<Label>(form, "labelConnectionStatus").Text;
                 string[] items = C<ComboBox>(form, "SerialPortComboBox").Items.Cast<object>().Select(i => i.ToString()).ToArray();
                 Assert.Equal("Auto Detect Port", items[0]);
