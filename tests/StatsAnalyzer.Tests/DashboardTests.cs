@@ -631,6 +631,10 @@ namespace StatsAnalyzer.Tests
             RunDashboard(dashboard =>
             {
                 var classes = (ConfigureVehicleClassUserControl)OpenProjectPage(dashboard, "Dash Classes", "Vehicle Configuration");
+                // each class's end box on its name box's row, right of it; the rows in class order
+                var rows = Enumerable.Range(1, 8).Select(k => new[] { (Control)Field(classes, "tb_veh" + k), (Control)Field(classes, "n_vehEnd" + k) }).ToList();
+                Assert.All(rows, r => Assert.True(r[0].Top == r[1].Top && r[0].Right < r[1].Left, r[0].Name + " at " + r[0].Location + ", " + r[1].Name + " at " + r[1].Location));
+                Assert.All(rows.Skip(1), r => Assert.True(rows[rows.IndexOf(r) - 1][0].Bottom <= r[0].Top, r[0].Name + " is not below the class before it"));
                 ((TextBox)Field(classes, "tb_veh3")).Text = "Bus";
                 ((NumericUpDown)Field(classes, "n_vehEnd3")).Value = 60;
                 AnswerMessageBox("OK");

@@ -41,6 +41,12 @@ namespace StatsAnalyzer.Tests
             return Utility.RawSerialize(header).Concat(payload).ToArray();
         }
 
+        // The radar's position, in degrees times 10^7.
+        public static byte[] Location(DateTime time, int lat, int lon)
+        {
+            return Record(FLASH_STORAGE_RECORD.RECORD_LOCATION, time, BitConverter.GetBytes(lat).Concat(BitConverter.GetBytes(lon)).ToArray());
+        }
+
         public static byte[] Speed(FLASH_STORAGE_RECORD type, DateTime time, double mph)
         {
             return Record(type, time, BitConverter.GetBytes((ushort)Math.Round(mph * 100)));

@@ -26,15 +26,21 @@ namespace StatsAnalyzer.Tests
     {
         private static readonly DateTime Day = new DateTime(2024, 3, 4);   // a Monday
 
-        // The project's tab as the Dashboard opens it, the dates chosen on its calendar, its report items checked by
-        // their text, Run pressed.
-        internal static ProjectAnalysisTabs Run(ProjectModel project, DateTime from, DateTime to, params string[] items)
+        // The project's tab as the Dashboard opens it.
+        internal static ProjectAnalysisTabs Show(ProjectModel project)
         {
             var tabs = new ProjectAnalysisTabs(new ProjectManager(null), project, null) { Dock = DockStyle.Fill };
             var host = new Form { Size = new System.Drawing.Size(1200, 800) };
             host.Controls.Add(tabs);
             host.Show();
             Application.DoEvents();
+            return tabs;
+        }
+
+        // The tab shown, the dates chosen on its calendar, its report items checked by their text, Run pressed.
+        internal static ProjectAnalysisTabs Run(ProjectModel project, DateTime from, DateTime to, params string[] items)
+        {
+            var tabs = Show(project);
             var calendar = (MonthCalendar)F(F(tabs, "projectAnalysis1"), "monthCalendar1");
             calendar.SetSelectionRange(from, to);
             var list = (CheckedListBox)F(tabs, "reportsCheckedListBox");
@@ -113,7 +119,7 @@ namespace StatsAnalyzer.Tests
         private static ProjectModel DopplerWithStatus(string name)
         {
             Func<double, short, byte[]> status = (volts, degC) => Utility.RawSerialize(new FS_RECORD_STATUS { mV = (ushort)(volts * 1000), bl = 500, tmpC = degC });
-            byte[] location = Record(FLASH_STORAGE_RECORD.RECORD_LOCATION, Day, BitConverter.GetBytes(301234567).Concat(BitConverter.GetBytes(-957654321)).ToArray());
+            byte[] location = Location(Day, 301234567, -957654321);
             string file = Write(
                 Page(1, new[] { location, Record(FLASH_STORAGE_RECORD.RECORD_STATUS, Day.AddHours(1), status(12.5, 21)), Speed(FLASH_STORAGE_RECORD.RECORD_TGCENTILOG_MPH, Day.AddHours(1).AddMinutes(5), 30) }),
                 Page(2, new[] { Record(FLASH_STORAGE_RECORD.RECORD_STATUS, Day.AddHours(13), status(12.1, 30)), Speed(FLASH_STORAGE_RECORD.RECORD_TGCENTILOG_MPH, Day.AddHours(13).AddMinutes(5), 40) }));

@@ -40,10 +40,7 @@ namespace StatsAnalyzer.Tests
         // The project's tab as the Dashboard opens it, on its "Manage imported data" page.
         private static ProjectAnalysisTabs Tabs(ProjectModel project)
         {
-            var tabs = new ProjectAnalysisTabs(new ProjectManager(null), project, null) { Dock = DockStyle.Fill };
-            var host = new Form { Size = new Size(1200, 800) };
-            host.Controls.Add(tabs);
-            host.Show();
+            var tabs = LaneReportTests.Show(project);
             C<XtraTabControl>(tabs, "xtraTabControl1").SelectedTabPage = C<XtraTabPage>(tabs, "tabPageManageImportedData");
             Application.DoEvents();
             return tabs;
@@ -60,16 +57,6 @@ namespace StatsAnalyzer.Tests
             var report = Application.OpenForms.OfType<reportFormNew>().Last();
             Assert.True(Pump(60000, () => C<Button>(report, "exportButton").Enabled && C<RichTextBox>(report, "incomingRichTextBox").Text.Contains("by hour")), "no report");
             return report;
-        }
-
-        // Whether the printed page has ink inside the bounds (hundredths of an inch, one pixel each on the page).
-        private static bool Ink(Bitmap page, RectangleF bounds)
-        {
-            for (int x = (int)bounds.Left; x < (int)bounds.Right; x++)
-                for (int y = (int)bounds.Top; y < (int)bounds.Bottom; y++)
-                    if (page.GetPixel(x, y).GetBrightness() < 0.5)
-                        return true;
-            return false;
         }
 
         [Fact]
@@ -102,7 +89,8 @@ namespace StatsAnalyzer.Tests
             Assert.Equal("96", lines[lines.IndexOf("Total Vehicles") + 1]);   // 1 + 2 + 3 vehicles every three hours for two days
             for (int p = 0; p < pages.Length; p++)
                 foreach (var brick in summary.Pages[p].Bricks.Where(b => !string.IsNullOrWhiteSpace(b.Text) && b.Bounds.Right < pages[p].Image.Width && b.Bounds.Bottom < pages[p].Image.Height))
-                    Assert.True(Ink((Bitmap)pages[p].Image, brick.Bounds), brick.Text);
+                    // (the bounds in hundredths of an inch, one pixel each on the page)
+                    Assert.True(Ink((Bitmap)pages[p].Image, brick.Bounds) > 0, brick.Text);
         }
 
         [Fact]

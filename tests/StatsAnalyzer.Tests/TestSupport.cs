@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -34,6 +35,17 @@ namespace StatsAnalyzer.Tests
                     return true;
             }
             return false;
+        }
+
+        // The dark pixels of the picture inside the bounds.
+        internal static int Ink(Bitmap picture, RectangleF bounds)
+        {
+            int dark = 0;
+            for (int x = (int)bounds.Left; x < (int)bounds.Right; x++)
+                for (int y = (int)bounds.Top; y < (int)bounds.Bottom; y++)
+                    if (picture.GetPixel(x, y).GetBrightness() < 0.5)
+                        dark++;
+            return dark;
         }
 
         internal static IEnumerable<Control> All(Control c)
