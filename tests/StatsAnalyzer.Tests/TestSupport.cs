@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -47,6 +48,17 @@ namespace StatsAnalyzer.Tests
             var dialog = dlg.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dlg) as FileDialog;
             var worker = dialog == null ? null : (Thread)F(F(F(dialog, "mwfFileView"), "vfs"), "worker");
             return dialog != null && (worker == null || worker.IsAlive);
+        }
+
+        // The dark pixels of the picture inside the bounds.
+        internal static int Ink(Bitmap picture, RectangleF bounds)
+        {
+            int dark = 0;
+            for (int x = (int)bounds.Left; x < (int)bounds.Right; x++)
+                for (int y = (int)bounds.Top; y < (int)bounds.Bottom; y++)
+                    if (picture.GetPixel(x, y).GetBrightness() < 0.5)
+                        dark++;
+            return dark;
         }
 
         internal static IEnumerable<Control> All(Control c)
