@@ -143,11 +143,7 @@ namespace StatsAnalyzer.Tests
         {
             WithRadar("PD300", port =>
             {
-                SerialPortForm form = OpenWindow(port);
-                Connect(form, port, false);
-                TabControl tabs = C<TabControl>(form, "tabControl");
-                Assert.True(Pump(20000, () => tabs.TabPages.Contains(C<TabPage>(form, "tabPagePD300rt")) && F(form, "radarpd300") != null && C<TabPage>(form, "tabPagePD300setup").Enabled), "no PD300 plot tab");
-                ClickTab(form, "tabPagePD300rt");
+                SerialPortForm form = OpenLivePlot(port);
                 Click(form, "showInternalDataAsTextToolStripMenuItem");
                 Form text = C<Form>(form, "pd300text");
                 TextBox box = All(text).OfType<TextBox>().Single();

@@ -6,9 +6,9 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using BelsaRio.Core;
 using BelsaRio.DAL.Comm;
 using BelsaRio.Models.Comm;
 using BelsaRio.StatsAnalyzer;
@@ -19,14 +19,13 @@ using static StatsAnalyzer.Tests.TestSupport;
 namespace StatsAnalyzer.Tests
 {
     // Jobs 24 and 28 (issue 9) in the radar connection window (SerialPortForm): lanes edited on the live target plot
-    // reach the radar stand-in's variables; a recording made by the window's recording class plays back with its
-    // video (003_VLCVideoViewer MAIN_Form), peak-plot and RTG debug windows.
-    public class PlaybackTests
+    // reach the radar stand-in's variables; targets recorded from the live plot play back with their video
+    // (003_VLCVideoViewer MAIN_Form), peak-plot and RTG debug windows.
+    [Collection("StatsDB")]
+    public class PlaybackTests : RadarWindowTestBase
     {
-        private static string fileToOpen;
-
-        // Runs the test on an STA thread as the user would: message boxes get Yes (or OK), the file dialog
-        // fileToOpen, and any other dialog goes to onDialog.
+        // Runs the test on an STA thread as the user would: message boxes get Yes (or OK), and any other dialog goes
+        // to onDialog.
         private static void OnSta(Action<Form> onDialog, Action body)
         {
             Exception error = null;
@@ -40,11 +39,6 @@ namespace StatsAnalyzer.Tests
                         return;
                     if (dlg.GetType().Name == "MessageBoxForm")
                         All(dlg).OfType<Button>().OrderBy(b => b.Text.Replace("&", "") != "Yes").First().PerformClick();
-                    else if (dlg.GetType().FullName.Contains("DialogForm"))
-                    {
-                        All(dlg).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.")).Text = fileToOpen;
-                        All(dlg).OfType<Button>().First(b => b.Text == "Open").PerformClick();
-                    }
                     else
                         onDialog(dlg);
                 };
@@ -128,38 +122,50 @@ namespace StatsAnalyzer.Tests
                     byte[] text = System.Text.Encoding.ASCII.GetBytes("one target\n");
                     w.Write((byte)26); w.Write((ushort)(11 + text.Length)); w.Write(n); w.Write(text);
                 }
-            string rtg = null;
+            string rtg = null, fileToOpen = null;
             BelsaRio.Models.StatsAnalyzerConfig.LibVLCFolder = temp;   // the video viewer's library folder setting
-            OnSta(dlg => dlg.Close(), () =>
+            WithRadar("PD300", port =>
             {
-                var form = new SerialPortForm();
-                form.Show();
-                var rec = (RecAndPlaybackVideoClass)F(form, "recplayback");
-                // Recorded as the live plot records: the lanes and the video first, then each stream packet (two
-                // vehicles at 16 ft in 320 packets).
-                var lanes = new Lanes();
-                lanes.AddLane(new lanedef { num = 0, startDistY = 10, stopDistY = 22 });
-                rec.MediaFileName = video;
-                rec.CreateTargetsPlaybackSaveFile(tag);
-                rec.SaveConfigToFile(lanes, new[] { 0x160A }, radarTypeEnum.PD300, 100, 241, 0, 128);
+                SerialPortForm form = OpenLivePlot(port);
+                // The recording controls (code word pdrecord), the slow pump rate, then the video the recording names.
+                C<ToolStripMenuItem>(form, "runAdvancedDiagToolStripMenuItem").PerformClick();
+                C<TextBox>(form, "textBoxPacketPumpRateMS").Text = "100";
+                fileToOpen = video;
+                C<ToolStripMenuItem>(form, "loadVideoFileToolStripMenuItem").PerformClick();
+                var plot = C<RangePlotControl>(form, "chartTargetsRange");
+                var record = C<CheckBox>(form, "checkBoxStartStopTargetRecFile");
+                record.Checked = true;
+                var rec = C<RecAndPlaybackVideoClass>(form, "recplayback");
+                rtg = rec.saveFilename;
+                // No control names the peak and debug files: they go into the recording as config lines here.
                 rec.SaveConfigVarToFile("PEAKS0_FILENAME=" + Path.GetFileName(peaks));
                 rec.SaveConfigVarToFile("DEBUG0_FILENAME=" + Path.GetFileName(debug));
-                for (int n = 0; n < 320; n++)
-                {
-                    int age = n % 160;
-                    byte[] target = Utility.RawSerialize(new REMOTETARGET { id = n / 160 + 1, age = age + 1, range = 16 * 120, speed = 452, mag = 2000 });
-                    rec.SaveRemoteTargetToFile(age < 48 ? 1 : 0, target, age < 48 ? target.Length : 0, 0);
-                }
-                rtg = rec.saveFilename;
-                rec.CloseRecFile();
+                uint from = plot.LastStreamPacketCount;
+                Assert.True(Pump(20000, () => plot.LastStreamPacketCount > from + 100 && plot.LiveCompleteTargets[0].numtgts > 0), "streamed " + plot.LastStreamPacketCount);
+                // Stop: the file is closed, then shown in Explorer, which is not there under Mono.
+                try { record.Checked = false; }
+                catch (System.ComponentModel.Win32Exception) { }
+                // After the config lines (a space first), a record per packet: a byte with the number of targets, the targets.
+                byte[] bytes = File.ReadAllBytes(rtg);
+                int packets = 0, targets = 0;
+                for (int i = 0; i < bytes.Length; )
+                    if (bytes[i] == ' ')
+                        i = Array.IndexOf(bytes, (byte)'\n', i) + 1;
+                    else
+                    {
+                        packets++;
+                        targets += bytes[i] & 15;
+                        i += 1 + (bytes[i] & 15) * Marshal.SizeOf(typeof(REMOTETARGET));
+                    }
+                Assert.True(packets > 100 && targets > 0, packets + " packets, " + targets + " targets");
 
-                // Advanced > playback > Load target file, with the slow pump rate the user types first.
-                ((TextBox)F(form, "textBoxPacketPumpRateMS")).Text = "100";
+                // Disconnect (on the connection tab), then Advanced > playback > Load target file.
+                ClickTab(form, "tabConnection");
+                C<Button>(form, "buttonThdDisconnect").PerformClick();
                 fileToOpen = rtg;
-                ((ToolStripMenuItem)F(form, "loadTargetFileToolStripMenuItem")).PerformClick();
-                var plot = (RangePlotControl)F(form, "chartTargetsRange");
-                Assert.True(Pump(15000, () => plot.LastStreamPacketCount == 320), "played " + plot.LastStreamPacketCount);
-                Assert.Equal(2, plot.CompleteTargetsInFile[0].numtgts);
+                C<ToolStripMenuItem>(form, "loadTargetFileToolStripMenuItem").PerformClick();
+                Assert.True(Pump(60000, () => plot.LastStreamPacketCount == packets), "played " + plot.LastStreamPacketCount + " of " + packets);
+                Assert.True(plot.CompleteTargetsInFile[0].numtgts > 0);
                 Assert.True(((PlotPeaks)F(rec, "peaks0")).Visible);
                 var text = (TextBox)F(F(rec, "RTGDebug0"), "textboxRTGDebug");
                 Assert.True(Pump(2000, () => text.Text.Contains("Cycle: 10")), text.Text);
@@ -179,8 +185,17 @@ namespace StatsAnalyzer.Tests
                 Assert.True(mph > 0);
                 RecAndPlaybackVideoClass.videoRefData measured = rec.videoRefMPHList.Single();
                 Assert.Equal(new[] { 50, 150 }, new[] { measured.X1, measured.X2 });
-                form.Close();
-            });
+            }, dlg =>
+            {
+                if (!dlg.GetType().FullName.Contains("DialogForm"))
+                {
+                    All(dlg).OfType<TextBox>().Single().Text = "pdrecord";
+                    All(dlg).OfType<Button>().First(b => b.Name == "run").PerformClick();
+                    return;
+                }
+                All(dlg).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.")).Text = fileToOpen;
+                All(dlg).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            }, "", 120);
             foreach (string f in new[] { video, peaks, debug, rtg })
                 File.Delete(f);
         }

@@ -125,6 +125,17 @@ namespace StatsAnalyzer.Tests
             Assert.True(!setupRead || Pump(10000, () => (bool)F(form, "generalRadarGUIInitDone")), "the setup screen was not read");
         }
 
+        // Opens the window, connects to the PD300 stand-in and clicks the live plot's tab once its setup is read.
+        protected static SerialPortForm OpenLivePlot(int port)
+        {
+            SerialPortForm form = OpenWindow(port);
+            Connect(form, port, false);
+            TabControl tabs = C<TabControl>(form, "tabControl");
+            Assert.True(Pump(20000, () => tabs.TabPages.Contains(C<TabPage>(form, "tabPagePD300rt")) && F(form, "radarpd300") != null && C<TabPage>(form, "tabPagePD300setup").Enabled), "no PD300 plot tab");
+            ClickTab(form, "tabPagePD300rt");
+            return form;
+        }
+
         // Starts the stand-in for the model, runs the steps on the window's thread, and stops the stand-in.
         protected void WithRadar(string model, Action<int> steps, Action<Form> onDialog = null, string simOptions = "", int seconds = 25)
         {

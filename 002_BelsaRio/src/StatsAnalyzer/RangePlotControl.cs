@@ -350,6 +350,13 @@ namespace BelsaRio.StatsAnalyzer
 
         public void Start()
         {
+            // A Windows Forms timer started off the UI thread never ticks, so a start from a worker
+            // (the end of a debug-file download) runs on the control's thread.
+            if (InvokeRequired)
+            {
+                Invoke(new MethodInvoker(Start));
+                return;
+            }
 
             // This guard stops a second call from adding the Tick handler twice and opening a
             // second queue.
