@@ -1,6 +1,7 @@
 // Radar stand-in, SpeedLane setup: the variables a SpeedLane radar reports besides the ones the program's model class
 // (radar_speedlane) registers, which its setup screen (SpeedLaneSetupUI.InitGUI) reads: SB (speed bin width) and BN;
-// and RS as such a radar holds it out of the box (115200 baud, the value the setup screen writes back for that rate).
+// and RS as such a radar holds it out of the box (115200 baud, the value the setup screen writes back for that rate);
+// the two lanes its vehicles use, as a configured SpeedLane has them: L1, L2 = start | end << 8 in feet.
 using System.Collections.Generic;
 
 namespace RadarSim
@@ -13,6 +14,8 @@ namespace RadarSim
                 return;
             vars[VarIndex((byte)'R', (byte)'S')] = new KeyValuePair<string, short>("RS", 40);
             vars.Add(new KeyValuePair<string, short>("SB", 5));
+            vars[VarIndex((byte)'L', (byte)'1')] = new KeyValuePair<string, short>("L1", 10 | 22 << 8);
+            vars[VarIndex((byte)'L', (byte)'2')] = new KeyValuePair<string, short>("L2", 25 | 37 << 8);
             if (VarIndex((byte)'B', (byte)'N') < 0)
                 vars.Add(new KeyValuePair<string, short>("BN", 0));
         }

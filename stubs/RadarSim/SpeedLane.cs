@@ -41,6 +41,9 @@ namespace RadarSim
                 return;
             Exec("create table users (id integer primary key, username text, password text, priv integer)");
             Exec("create table config (id integer primary key, Time integer, name text, value text)");
+            // as a radar's schema has it: the program's current-settings query (group by name order by id DESC) then gives
+            // each name's latest row
+            Exec("create index config_name_id on config (name, id DESC)");
             Exec("create table targets (id integer primary key, Time integer, Speed integer, Lane integer, Direction integer, Length integer)");
             Exec("create table intervals (id integer primary key, IntervalNo integer, Time integer, Lane integer, Speed integer, Speed85 integer, Occupancy integer, Volume integer, GapMs integer)");
             Exec("create table classHistogram (id integer primary key, IntervalNo integer, Time integer, Lane integer, Bin integer, Count integer)");
@@ -62,12 +65,14 @@ namespace RadarSim
                     {
                         int count = 1 + rnd.Next(12);
                         for (int k = 0; k < count; k++)
-                            Exec("insert into targets (Time, Speed, Lane, Direction, Length) values (@p0, @p1, @p2, @p3, @p4)", t + rnd.Next(900), 25 + rnd.Next(30), lane, lane, 4 + rnd.Next(12));
+                            Exec("insert into targets (Time, Speed, Lane, Direction, Length) values (@p0, @p1, @p2, @p3, @p4)", t + (lane - 1) * 450 + (k * 450 + rnd.Next(450)) / count, 25 + rnd.Next(30), lane, lane, 4 + rnd.Next(12));
                         Exec("insert into intervals (IntervalNo, Time, Lane, Speed, Speed85, Occupancy, Volume, GapMs) values (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7)", n, t, lane, 35 + rnd.Next(5), 42 + rnd.Next(5), rnd.Next(20), count, 60000 / count);
                         for (int bin = 0; bin < 4; bin++)
                             Exec("insert into classHistogram (IntervalNo, Time, Lane, Bin, Count) values (@p0, @p1, @p2, @p3, @p4)", n, t, lane, bin, rnd.Next(count + 1));
                     }
                 }
+                // logged in time order, the settings before the first vehicle measured with them
+                Exec("update config set Time = (select min(Time) from targets)");
                 tr.Commit();
             }
         }

@@ -37,7 +37,7 @@ namespace StatsAnalyzer.Tests
         }
 
         /// <summary>The settings a user has once the licence is accepted, on the collection's database.</summary>
-        private static void UseAcceptedLicence()
+        internal static void UseAcceptedLicence()
         {
             StatsAnalyzerConfig.License = true;
             StatsAnalyzerConfig.DataDir = Path.GetTempPath();
@@ -47,7 +47,7 @@ namespace StatsAnalyzer.Tests
         /// Starts the Dashboard as Program.Main does, runs the steps on its UI thread once it has
         /// shown, then closes it; fails when this takes more than the given time.
         /// </summary>
-        private static void RunDashboard(Action<Dashboard> steps, List<string> files = null, bool moveDb = false, int seconds = 90, Action atStart = null)
+        internal static void RunDashboard(Action<Dashboard> steps, List<string> files = null, bool moveDb = false, int seconds = 90, Action atStart = null)
         {
             Exception error = null;
             dialogError = null;
@@ -137,7 +137,7 @@ namespace StatsAnalyzer.Tests
             }
         }
 
-        private static void ClickRibbon(Dashboard dashboard, string item)
+        internal static void ClickRibbon(Dashboard dashboard, string item)
         {
             ((BarItem)Field(dashboard, item)).PerformClick();
         }
@@ -171,7 +171,7 @@ namespace StatsAnalyzer.Tests
                 Click(overlay, button);
         }
 
-        private static void Raise(Control control, string method, EventArgs e)
+        internal static void Raise(Control control, string method, EventArgs e)
         {
             typeof(Control).GetMethod(method, Any).Invoke(control, new object[] { e });
         }
@@ -502,7 +502,7 @@ namespace StatsAnalyzer.Tests
         }
 
         /// <summary>A record set dragged from the list and dropped on a project of the tree.</summary>
-        private static void Drop(ListView list, ListViewItem item, TreeView tree, TreeNode project)
+        internal static void Drop(ListView list, ListViewItem item, TreeView tree, TreeNode project)
         {
             list.SelectedItems.Clear();
             item.Selected = true;
@@ -590,7 +590,7 @@ namespace StatsAnalyzer.Tests
         }
 
         /// <summary>Opens the project's tile and selects the tab page of that caption; returns the page's control.</summary>
-        private static Control OpenProjectPage(Dashboard dashboard, string project, string page)
+        internal static Control OpenProjectPage(Dashboard dashboard, string project, string page)
         {
             ClickTileOverlay(dashboard, project, "Open");
             var tabs = All((Control)Field(dashboard, "dashboardBackStage")).OfType<ProjectAnalysisTabs>().Single();

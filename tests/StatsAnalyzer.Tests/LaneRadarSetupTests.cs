@@ -1,9 +1,14 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BelsaRio;
+using BelsaRio.Controllers.Configuration;
+using BelsaRio.DAL;
 using BelsaRio.DAL.Comm;
+using BelsaRio.Models;
+using BelsaRio.Models.Configuration;
 using BelsaRio.Models.Comm;
 using BelsaRio.StatsAnalyzer;
 using Xunit;
@@ -53,7 +58,8 @@ namespace StatsAnalyzer.Tests
             return wiz;
         }
 
-        // The SpeedLane setup tab, read from the radar after the login, with ST changed and saved.
+        // The SpeedLane setup tab, read from the radar after the login, with ST and TC changed and saved; after a
+        // reconnect the tab shows the saved values (issue 19).
         [Fact]
         public void SpeedLaneSetupIsReadAndAChangedValueIsSavedToTheRadar()
         {
@@ -67,10 +73,74 @@ namespace StatsAnalyzer.Tests
                 Assert.True(C<TabControl>(setup, "tabControl1").SelectedTab.Visible);
                 NumericUpDown st = C<NumericUpDown>(setup, "numUpDnSpeedLaneST");
                 Assert.Equal(99, st.Value);
-                st.Value = 50;
+                st.Value = 60;
+                C<NumericUpDown>(setup, "numUpDnSpeedLaneCTCmin").Value = 2;
+                C<NumericUpDown>(setup, "numUpDnSpeedLaneCTCsec").Value = 30;
                 Written(form, "speedlane", () => C<Button>(setup, "buttonSave").PerformClick());
-                Assert.Equal(50, RadarVar(form, "ST"));
+                Assert.Equal(60, RadarVar(form, "ST"));
+
+                object first = F(setup, "_speedlane");
+                ClickTab(form, "tabConnection");
+                C<Button>(form, "buttonThdDisconnect").PerformClick();
+                Connect(form, port, false);
+                Assert.True(Pump(10000, () => F(setup, "_speedlane") != first), "the setup tab was not read again");
+                Assert.Equal(new decimal[] { 60, 2, 30 }, new[] { "numUpDnSpeedLaneST", "numUpDnSpeedLaneCTCmin", "numUpDnSpeedLaneCTCsec" }.Select(n => C<NumericUpDown>(setup, n).Value));
             }, dlg => { if (!LogIn(dlg)) dlg.Close(); });
+        }
+
+        // Issue 19: a SpeedLane read from the Dashboard as its user does it: Connect To Radar, Read Data with the dates
+        // the read window offers, the import's record set dropped on a project; the project holds the vehicles of those
+        // dates and its Lane Configuration tab groups the radar's two lanes.
+        [Fact]
+        public void SpeedLaneIsReadWithTheOfferedDatesImportedAndItsLanesGrouped()
+        {
+            DashboardTests.UseAcceptedLicence();
+            StatsAnalyzerConfig.DataDir = Path.Combine(Path.GetTempPath(), "speedlaneread-" + Guid.NewGuid().ToString("N"));
+            new ProjectApi().AddProject("SpeedLane read", "");
+            Dashboard dashboard = null;
+            DateTime[] offered = null;
+            WithRadar("SPEEDLANE", port =>
+            {
+                SerialPortForm form = OpenWindow(port, () => DashboardTests.ClickRibbon(dashboard, "connectToRadarBarButtonItem"));
+                Connect(form, port, false);
+                Assert.True(Pump(20000, () => C<TabPage>(form, "tabPageSpeedLaneUI").Enabled), "no SpeedLane setup");
+                C<Button>(form, "ReadDataButton").PerformClick();
+                Assert.Contains(shown, m => m.StartsWith("Import completed successfully"));
+                C<Button>(form, "OkButton").PerformClick();
+
+                StatsInfo info = SQLiteDAL.Instance.StatsSpeedLane(SQLiteDAL.Instance.GetAllProjects(out _).Single(p => p.Name == "SpeedLane read").Id, out _).Single();
+                Assert.Equal(offered, new[] { info.DataStartTime, info.DataEndTime });
+                Assert.Equal(new[] { 1, 2 }, SQLiteDAL.Instance.GetSpeedLaneDataForImport(info.DataId).Rows.Cast<System.Data.DataRow>().Select(r => Convert.ToInt32(r["Lane"])).Distinct().OrderBy(l => l));
+                var lanes = (LaneMapUserControl)DashboardTests.OpenProjectPage(dashboard, "SpeedLane read", "Lane Configuration");
+                Assert.Equal(new[] { "1", "2" }, C<DataGridView>(lanes, "dgvGroups").Columns.OfType<DataGridViewCheckBoxColumn>().Select(c => c.HeaderText));
+            }, run: steps => DashboardTests.RunDashboard(d =>
+            {
+                dashboard = d;
+                System.Windows.Forms.Timer answer = AnswerDialogs(dlg =>
+                {
+                    if (LogIn(dlg))
+                        return;
+                    if (dlg is SpeedLaneManualSQLQueryForm)
+                    {
+                        DateTimePicker[] dates = { C<DateTimePicker>(dlg, "pickerStart"), C<DateTimePicker>(dlg, "pickerEnd") };
+                        Assert.True(Pump(10000, () => dates[0].Value < DateTime.Today), "no dates offered");
+                        offered = dates.Select(p => p.Value).ToArray();
+                        C<Button>(dlg, "buttonRun").PerformClick();
+                    }
+                    else if (dlg is BulkImportDlg)
+                    {
+                        TreeView tree = C<TreeView>(dlg, "tvProjects");
+                        ListView list = C<ListView>(dlg, "lvRecordSets");
+                        DashboardTests.Drop(list, list.Items[0], tree, tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "SpeedLane read"));
+                        DashboardTests.Raise(C<Control>(dlg, "bnImport"), "OnClick", EventArgs.Empty);
+                    }
+                    else // the save dialog, with the name the window proposes
+                        All(dlg).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                });
+                try { steps(); }
+                finally { answer.Stop(); }
+            }));
+            Directory.Delete(StatsAnalyzerConfig.DataDir, true);
         }
 
         // The SpeedLane Pro installation wizard walked to its end: the clock set, clock and units confirmed, the

@@ -63,33 +63,40 @@ namespace StatsAnalyzer.Tests
         // What the window showed in message boxes, in order.
         protected readonly List<string> shown = new List<string>();
 
-        // Runs body on an STA thread as the user would: message boxes are read and answered OK (or Yes), any
-        // other dialog goes to onDialog (when given, else it is closed); the thread's forms are closed at the end.
+        // Answers dialogs on this thread while it pumps messages, as the user would: message boxes are read and
+        // answered OK (or Yes), any other dialog goes to onDialog (when given, else it is closed).
+        protected System.Windows.Forms.Timer AnswerDialogs(Action<Form> onDialog)
+        {
+            var answer = new System.Windows.Forms.Timer { Interval = 100 };
+            var answered = new HashSet<Form>();
+            answer.Tick += (s, e) =>
+            {
+                foreach (Form dlg in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.IsHandleCreated).ToList())
+                {
+                    bool first = answered.Add(dlg);
+                    bool box = dlg.GetType().Name == "MessageBoxForm";
+                    if (first && box)
+                        lock (shown)
+                            shown.Add(dlg.Text + ": " + F(dlg, "msgbox_text"));
+                    // on the dialog's own thread (a message box may come from a worker), after this tick; a message
+                    // box again on each tick until it has gone
+                    if (box)
+                        dlg.BeginInvoke(new Action(() => All(dlg).OfType<Button>().OrderBy(b => -Array.IndexOf(new[] { "OK", "Yes" }, b.Text.Replace("&", ""))).First().PerformClick()));
+                    else if (first)
+                        dlg.BeginInvoke(new Action(() => { if (onDialog != null) onDialog(dlg); else dlg.Close(); }));
+                }
+            };
+            answer.Start();
+            return answer;
+        }
+
+        // Runs body on an STA thread with its dialogs answered (AnswerDialogs); the thread's forms are closed at the end.
         protected void OnSta(Action body, Action<Form> onDialog = null, int seconds = 25)
         {
             Exception error = null;
             var thread = new Thread(() =>
             {
-                var answer = new System.Windows.Forms.Timer { Interval = 100 };
-                var answered = new HashSet<Form>();
-                answer.Tick += (s, e) =>
-                {
-                    foreach (Form dlg in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.IsHandleCreated).ToList())
-                    {
-                        bool first = answered.Add(dlg);
-                        bool box = dlg.GetType().Name == "MessageBoxForm";
-                        if (first && box)
-                            lock (shown)
-                                shown.Add(dlg.Text + ": " + F(dlg, "msgbox_text"));
-                        // on the dialog's own thread (a message box may come from a worker), after this tick; a message
-                        // box again on each tick until it has gone
-                        if (box)
-                            dlg.BeginInvoke(new Action(() => All(dlg).OfType<Button>().OrderBy(b => -Array.IndexOf(new[] { "OK", "Yes" }, b.Text.Replace("&", ""))).First().PerformClick()));
-                        else if (first)
-                            dlg.BeginInvoke(new Action(() => { if (onDialog != null) onDialog(dlg); else dlg.Close(); }));
-                    }
-                };
-                answer.Start();
+                var answer = AnswerDialogs(onDialog);
                 try { body(); }
                 catch (Exception ex) { error = ex; }
                 answer.Stop();
@@ -105,11 +112,11 @@ namespace StatsAnalyzer.Tests
         }
 
         // Adds the stand-in as a remote radar (as the remote radar setup does), then opens the window as the
-        // Dashboard's Connect to Radar does, with no project.
-        protected static SerialPortForm OpenWindow(int port)
+        // Dashboard's Connect to Radar does, with no project (or as open does).
+        protected static SerialPortForm OpenWindow(int port, Action open = null)
         {
             Assert.True(SQLiteDAL.Instance.InsertRemoteRadars("Sim" + port, "127.0.0.1", port, 1000, 8080));
-            new RadarConnectionManager(null, null).ConnectToRadar(null);
+            (open ?? (() => new RadarConnectionManager(null, null).ConnectToRadar(null)))();
             return Application.OpenForms.OfType<SerialPortForm>().Last();
         }
 
@@ -125,15 +132,15 @@ namespace StatsAnalyzer.Tests
             Assert.True(!setupRead || Pump(10000, () => (bool)F(form, "generalRadarGUIInitDone")), "the setup screen was not read");
         }
 
-        // Starts the stand-in for the model, runs the steps on the window's thread, and stops the stand-in.
-        protected void WithRadar(string model, Action<int> steps, Action<Form> onDialog = null, string simOptions = "", int seconds = 25)
+        // Starts the stand-in for the model, runs the steps on the window's thread (or through run), and stops the stand-in.
+        protected void WithRadar(string model, Action<int> steps, Action<Form> onDialog = null, string simOptions = "", int seconds = 25, Action<Action> run = null)
         {
             int port = FreePort();
             using (Process radar = StartSim(model + " " + port + simOptions))
             {
                 try
                 {
-                    OnSta(() => steps(port), onDialog, seconds);
+                    (run ?? (body => OnSta(body, onDialog, seconds)))(() => steps(port));
                 }
                 finally
                 {
