@@ -27,7 +27,7 @@ namespace StatsAnalyzer.Tests
 
         // The limits the tests give are what an idle machine needs; a busy one with two cores (another run of the tests
         // beside this one) takes several times as long. A wait ends as soon as its condition holds.
-        internal const int Slack = 6;
+        internal const int Slack = 4;
 
         // Pumps the window's messages until the condition holds or the time (times Slack) is up.
         internal static bool Pump(int ms, Func<bool> until)
