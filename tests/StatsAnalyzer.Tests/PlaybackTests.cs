@@ -24,85 +24,28 @@ namespace StatsAnalyzer.Tests
     [Collection("StatsDB")]
     public class PlaybackTests : RadarWindowTestBase
     {
-        // Runs the test on an STA thread as the user would: message boxes get Yes (or OK), and any other dialog goes
-        // to onDialog.
-        private static void OnSta(Action<Form> onDialog, Action body)
-        {
-            Exception error = null;
-            var thread = new Thread(() =>
-            {
-                var answer = new System.Windows.Forms.Timer { Interval = 200 };
-                answer.Tick += (s, e) =>
-                {
-                    Form dlg = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                    if (dlg == null)
-                        return;
-                    if (dlg.GetType().Name == "MessageBoxForm")
-                        All(dlg).OfType<Button>().OrderBy(b => b.Text.Replace("&", "") != "Yes").First().PerformClick();
-                    else
-                        onDialog(dlg);
-                };
-                answer.Start();
-                try { body(); }
-                catch (Exception ex) { error = ex; }
-                answer.Stop();
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(60000), "the window test did not end");
-            if (error != null)
-                throw new Exception("on the window's thread", error);
-        }
-
         [Fact]
         public void LanesEditedOnTheLivePlotAreWrittenToTheRadar()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            string sim = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RadarSim.path")).Trim();
-            using (Process radar = Process.Start(new ProcessStartInfo("mono", "\"" + sim + "\" PD300 " + port) { UseShellExecute = false, RedirectStandardOutput = true }))
+            WithRadar("PD300", port =>
             {
-                try
-                {
-                    Assert.Contains("listening", radar.StandardOutput.ReadLine() + radar.StandardOutput.ReadLine());
-                    OnSta(dlg =>
-                    {
-                        // Edit Lane(s): lane 1 from 10 to 22 ft, lane 2 from 25 to 37 ft, then Save.
-                        NumericUpDown[] range = All(dlg).OfType<NumericUpDown>().ToArray();
-                        if (range.Length < 4)
-                            return;
-                        range[1].Value = 22; range[0].Value = 10; range[3].Value = 37; range[2].Value = 25;
-                        All(dlg).OfType<Button>().First(b => b.Text == "Save").PerformClick();
-                    }, () =>
-                    {
-                        var form = new SerialPortForm();
-                        form.Show();
-                        form.RequestConnectionToRadar(new SerialPortForm.radarConnectionInfo("REMOTE:sim", 0, "127.0.0.1", port, 1000));
-                        var tabs = (TabControl)F(form, "tabControl");
-                        var plotTab = (TabPage)F(form, "tabPagePD300rt");
-                        // The plot tab, and the PD300 setup tab enabled once the radar's variables are read.
-                        Assert.True(Pump(20000, () => tabs.TabPages.Contains(plotTab) && F(form, "radarpd300") != null && ((TabPage)F(form, "tabPagePD300setup")).Enabled), "no PD300 plot tab");
-                        tabs.SelectedTab = plotTab;
-                        ChartRec chart = ((RangePlotControl)F(form, "chartTargetsRange")).ChartRange;
-                        Assert.True(Pump(5000, () => chart.GetLanes().Count == 6), "the plot shows no lanes");
-                        ((ToolStripMenuItem)F(chart, "mnuLaneEditLanes")).PerformClick();
+                SerialPortForm form = OpenLivePlot(port);
+                ChartRec chart = ((RangePlotControl)F(form, "chartTargetsRange")).ChartRange;
+                Assert.True(Pump(5000, () => chart.GetLanes().Count == 6), "the plot shows no lanes");
+                ((ToolStripMenuItem)F(chart, "mnuLaneEditLanes")).PerformClick();
 
-                        radarCommClassThd link = ((radarCommClassThd[])F(form, "connecteradar"))[0];
-                        short l1 = 0, l2 = 0;
-                        Assert.True(Pump(5000, () => link.getVar("L1", ref l1) == RadarCommReqResult.ACK && l1 == 0x160A), "L1 = " + l1.ToString("X4"));
-                        link.getVar("L2", ref l2);
-                        Assert.Equal(0x2519, l2);
-                        form.RequestDisconnect();
-                        form.Close();
-                    });
-                }
-                finally
-                {
-                    radar.Kill();
-                }
-            }
+                radarCommClassThd link = ((radarCommClassThd[])F(form, "connecteradar"))[0];
+                short l1 = 0, l2 = 0;
+                Assert.True(Pump(5000, () => link.getVar("L1", ref l1) == RadarCommReqResult.ACK && l1 == 0x160A), "L1 = " + l1.ToString("X4"));
+                link.getVar("L2", ref l2);
+                Assert.Equal(0x2519, l2);
+            }, dlg =>
+            {
+                // Edit Lane(s): lane 1 from 10 to 22 ft, lane 2 from 25 to 37 ft, then Save.
+                NumericUpDown[] range = All(dlg).OfType<NumericUpDown>().ToArray();
+                range[1].Value = 22; range[0].Value = 10; range[3].Value = 37; range[2].Value = 25;
+                All(dlg).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            });
         }
 
         [Fact]

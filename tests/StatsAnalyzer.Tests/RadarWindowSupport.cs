@@ -38,10 +38,12 @@ namespace StatsAnalyzer.Tests
             return (T)F(o, name);
         }
 
-        // Clicks the tab's header, as the user selects a tab.
+        // Clicks the tab's header, as the user selects a tab, once the window has added it (it adds a radar's tabs as it
+        // reads the radar).
         protected static void ClickTab(SerialPortForm form, string page)
         {
             TabControl tabs = C<TabControl>(form, "tabControl");
+            Assert.True(Pump(10000, () => tabs.TabPages.Contains(C<TabPage>(form, page))), "no tab " + page);
             System.Drawing.Rectangle at = tabs.GetTabRect(tabs.TabPages.IndexOf(C<TabPage>(form, page)));
             typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X + 5, at.Y + 5, 0) });
         }

@@ -64,7 +64,7 @@ namespace StatsAnalyzer.Tests
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
-            Assert.True(thread.Join(120000), "the report did not finish in time");
+            Assert.True(thread.Join(30000 * TestSupport.Slack), "the report did not finish in time");
             if (error != null)
                 throw new Exception("on the report", error);
         }
@@ -72,13 +72,7 @@ namespace StatsAnalyzer.Tests
         /// <summary>Pumps messages until the condition holds (the report is written on a pool thread).</summary>
         private static void WaitFor(Func<bool> done)
         {
-            DateTime until = DateTime.Now.AddSeconds(60);
-            while (!done() && DateTime.Now < until)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            Assert.True(done(), "timed out");
+            Assert.True(TestSupport.Pump(15000, done), "timed out");
         }
 
         private static T Find<T>(Control root, string name) where T : Control
