@@ -18,15 +18,16 @@ set +e
 # Each runs in a network namespace of its own (only its loopback up), so the radar stand-in's ports (port 80
 # for the files the program fetches) are not shared with another run going on at the same time, and with an
 # empty folder of its own for the program's common application data (/usr/share under Mono), as on a new machine.
-# A process that has not ended 20 minutes after it started is stopped, and so is one that has printed its summary
-# and not ended 30 s later (Mono, unloading the tests' domain, can hang on a thread of the program or its own
-# timer thread); a class whose process printed no summary line counts as failed.
+# The tests run in the runner's own domain (Mono, unloading a domain of their own at the end, can hang on a thread
+# of the program or on its own timer thread). A process that has not ended 20 minutes after it started is stopped,
+# and so is one that has printed its summary and not ended 30 s later (a thread of the program still running); a
+# class whose process printed no summary line counts as failed.
 rc=0
 missing=0
 mkdir -p /usr/share/BelsaRio
 for class in $(grep -ho "public class [A-Za-z]*Tests\b" tests/StatsAnalyzer.Tests/*.cs | awk '{ print $3 }' | sort); do
     MONO_REGISTRY_PATH=$(mktemp -d) HOME=$(mktemp -d) unshare -n -m sh -c 'ip link set lo up && mount -t tmpfs tmpfs /usr/share/BelsaRio && exec "$@"' sh \
-        xvfb-run -a timeout 1200 mono "$bin/xunit.console.exe" "$bin/StatsAnalyzer.Tests.dll" -noshadow -parallel none -class "StatsAnalyzer.Tests.$class" > "$out/$class.txt" 2>&1 &
+        xvfb-run -a timeout 1200 mono "$bin/xunit.console.exe" "$bin/StatsAnalyzer.Tests.dll" -noshadow -appdomains denied -parallel none -class "StatsAnalyzer.Tests.$class" > "$out/$class.txt" 2>&1 &
     run=$!
     ended=0
     while kill -0 $run 2>/dev/null; do
