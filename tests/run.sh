@@ -8,8 +8,8 @@ dotnet build StatsAnalyzer.sln -c Release -v q -nologo
 bin=tests/StatsAnalyzer.Tests/bin/Release/net48
 cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/* "$bin/"
 export MONO_IOMAP=all
-# The program keeps its settings in the registry (under HOME/.mono for the current user): the tests
-# use a registry and a home of their own.
+# The program keeps its settings in the registry (under HOME/.mono for the current user) and writes recordings to
+# the temporary folder: each test class has a registry, a home and a temporary folder of its own.
 
 out=$(mktemp -d)
 set +e
@@ -26,7 +26,7 @@ rc=0
 missing=0
 mkdir -p /usr/share/BelsaRio
 for class in $(grep -ho "public class [A-Za-z]*Tests\b" tests/StatsAnalyzer.Tests/*.cs | awk '{ print $3 }' | sort); do
-    MONO_REGISTRY_PATH=$(mktemp -d) HOME=$(mktemp -d) unshare -n -m sh -c 'ip link set lo up && mount -t tmpfs tmpfs /usr/share/BelsaRio && exec "$@"' sh \
+    MONO_REGISTRY_PATH=$(mktemp -d) HOME=$(mktemp -d) TMPDIR=$(mktemp -d) unshare -n -m sh -c 'ip link set lo up && mount -t tmpfs tmpfs /usr/share/BelsaRio && exec "$@"' sh \
         xvfb-run -a timeout 1200 mono "$bin/xunit.console.exe" "$bin/StatsAnalyzer.Tests.dll" -noshadow -appdomains denied -parallel none -class "StatsAnalyzer.Tests.$class" > "$out/$class.txt" 2>&1 &
     run=$!
     ended=0
