@@ -37,8 +37,7 @@ namespace StatsAnalyzer.Tests
                 radarCommClassThd link = ((radarCommClassThd[])F(form, "connecteradar"))[0];
                 short l1 = 0, l2 = 0;
                 Assert.True(Pump(5000, () => link.getVar("L1", ref l1) == RadarCommReqResult.ACK && l1 == 0x160A), "L1 = " + l1.ToString("X4"));
-                link.getVar("L2", ref l2);
-                Assert.Equal(0x2519, l2);
+                Assert.True(Pump(5000, () => link.getVar("L2", ref l2) == RadarCommReqResult.ACK && l2 == 0x2519), "L2 = " + l2.ToString("X4"));
             }, dlg =>
             {
                 // Edit Lane(s): lane 1 from 10 to 22 ft, lane 2 from 25 to 37 ft, then Save.
