@@ -20,7 +20,6 @@ namespace StatsAnalyzer.Tests
         [Fact]
         public void TestConnectionThenConnectNowReadsTheStatsIntoTheProjectFolderAndRefreshesTheProject()
         {
-            StatsAnalyzerConfig.DataDir = Path.Combine(Path.GetTempPath(), "associated-" + Guid.NewGuid().ToString("N"));
             ProjectModel project = Project("Associated Road");
             int refreshed = 0;
             WithRadar("SS300", port =>

@@ -66,7 +66,6 @@ namespace StatsAnalyzer.Tests
         [Fact]
         public void PhotoIsTakenSavedAndShown()
         {
-            StatsAnalyzerConfig.DataDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "camera-" + Guid.NewGuid().ToString("N"))).FullName;
             WithRadar("PD300", port =>
             {
                 SerialPortForm form = OpenWindow(port);

@@ -58,7 +58,6 @@ namespace StatsAnalyzer.Tests
         [Fact]
         public void StatsAreReadToADatFileAndOfferedForImport()
         {
-            StatsAnalyzerConfig.DataDir = Path.Combine(Path.GetTempPath(), "radarwindow-" + Guid.NewGuid().ToString("N"));
             string dat = null;
             int listed = -1;
             WithRadar("SS300", port =>
