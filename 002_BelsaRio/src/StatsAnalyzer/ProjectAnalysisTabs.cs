@@ -1397,6 +1397,8 @@ namespace BelsaRio.StatsAnalyzer
                         textBoxConMsg.SelectionColor = Color.SlateGray;
                         textBoxConMsg.SelectedText = "Starting stats import into database.\n";
                         textBoxConMsg.ScrollToCaret();
+                        var statusScreen = new StatusScreen(true);
+                        BulkImportDlgHelper.ShowBulkImportDlgAndImport(statusScreen, statusScreen.SetStatus, _project, statsSaveFilename);
 
                         // The .csv conversion result is only logged. Erase, clock sync and the
                         // project refresh go ahead whether it succeeds or not.
