@@ -33,11 +33,12 @@ namespace BelsaRio.StatsAnalyzer
         /// <summary>Bytes of image received so far in the current capture.</summary>
         public int RxBytes { get; private set; }
 
-        /// <summary>Draws an X on the centre of the picture (the radar's aim point).</summary>
+        /// <summary>Draws an X on the centre of the picture (the radar's aim point). May be set from the capture thread
+        /// (a photoCapturedEvent handler): the picture is then redrawn on the control's thread.</summary>
         public bool showTargetX
         {
             get { return _showTargetX; }
-            set { _showTargetX = value; Invalidate(); }
+            set { _showTargetX = value; if (InvokeRequired) BeginInvoke(new MethodInvoker(Invalidate)); else Invalidate(); }
         }
 
         /// <summary>Draws a crosshair across the whole picture.</summary>
