@@ -290,6 +290,11 @@ namespace RadarSim
                     reply = Pages(rq[1] | rq[2] << 8, rq[3]);
                 else if (id == RadarPacketClass.MSG_RESET)
                     reply = Status(0);
+                else if (id == RadarPacketClass.MSG_PD300_BGC)                  /* background clutter compensation */
+                {
+                    Log("background clutter compensated");
+                    reply = Status(0);
+                }
                 else if (id == 29)                                              /* running histogram */
                     reply = RTHistogram(rq);
                 else if (id == RadarPacketClass.MSG_TEMP_GET)
