@@ -26,22 +26,38 @@ namespace StatsAnalyzer.Tests
             return DateTime.ParseExact(time.Text, "ddd MMM d HH:mm:ss yyyy", CultureInfo.InvariantCulture);
         }
 
+        // Clicks the wizard's own Next (Finish) button, as the user does; it lies inside the wizard's tab page.
+        static void ClickNext(Control wizard)
+        {
+            Button next = C<Button>(C<Gui.Wizard.Wizard>(wizard, "wiz"), "btnNext");
+            Assert.True(wizard.Parent.RectangleToScreen(wizard.Parent.ClientRectangle).Contains(next.RectangleToScreen(next.ClientRectangle)), "Next is outside the tab page");
+            next.PerformClick();
+        }
+
         // Opens the wizard's tab once the wizard has read the radar and passes its start page; on the pre-check page
         // sets the radar's clock (read back within 5 s of the computer's) and confirms clock and units.
-        static Gui.Wizard.Wizard PassPreCheck(SerialPortForm form, Control wizard, string tab, string radar)
+        static void PassPreCheck(SerialPortForm form, Control wizard, string tab, string radar)
         {
             Assert.True(Pump(10000, () => F(wizard, "_rdr") != null), "the wizard was not read");
             ClickTab(form, tab);
             Gui.Wizard.Wizard wiz = C<Gui.Wizard.Wizard>(wizard, "wiz");
             Assert.True(wiz.Page.Visible);
-            Written(form, radar, wiz.Next);
+            Written(form, radar, () => ClickNext(wizard));
             Assert.Equal("wizPgPreCheck", wiz.Page.Name);
             C<Button>(wizard, "btnSetClk").PerformClick();
             Assert.InRange((DateTime.Now - Shown(C<Label>(wizard, "labelTime"))).TotalSeconds, -5, 5);
             C<CheckBox>(wizard, "cbClkOk").Checked = true;
             C<CheckBox>(wizard, "cbUnitsOK").Checked = true;
-            wiz.Next();
-            return wiz;
+            ClickNext(wizard);
+        }
+
+        // On the clutter page, background clutter compensation runs to its end with no error shown.
+        void PassBGC(Control wizard)
+        {
+            Assert.Equal("wizPgBGC", C<Gui.Wizard.Wizard>(wizard, "wiz").Page.Name);
+            Assert.True(Pump(20000, () => C<Label>(wizard, "labelBGCMessage").Text == "BGC Complete. Click Next."), "no BGC; shown: " + string.Join(" | ", shown));
+            Assert.DoesNotContain(shown, m => m.IndexOf("error", StringComparison.OrdinalIgnoreCase) >= 0);
+            ClickNext(wizard);
         }
 
         // The SpeedLane setup tab, read from the radar after the login, with ST and TC changed and saved; after a
@@ -129,9 +145,9 @@ namespace StatsAnalyzer.Tests
             Directory.Delete(StatsAnalyzerConfig.DataDir, true);
         }
 
-        // The SpeedLane Pro installation wizard walked to its end: the clock set, clock and units confirmed, the
-        // video page skipped, the photo and clutter pages passed, a lane drawn. Its checks set TC; Finalize writes
-        // the multipath rejections.
+        // The SpeedLane Pro installation wizard walked to its end with its own buttons (issue 24): the clock set, clock
+        // and units confirmed, the video page skipped, the photo page with its aim point and the radar's pitch and roll,
+        // the clutter page passed, a lane drawn. Its checks set TC; Finalize writes the multipath rejections.
         [Fact]
         public void SpeedLaneWizardIsWalkedToTheEndAndItsValuesReachTheRadar()
         {
@@ -140,20 +156,27 @@ namespace StatsAnalyzer.Tests
                 SerialPortForm form = OpenWindow(port);
                 Connect(form, port, false);
                 SpeedLaneWizard wizard = C<SpeedLaneWizard>(form, "speedLaneWiz");
-                Gui.Wizard.Wizard wiz = PassPreCheck(form, wizard, "tabPageSpeedLaneWiz", "speedlane");
+                // the photo is redrawn on the window's thread only (Mono's invalid areas are not shared between threads)
+                PhotoControl photo = C<PhotoControl>(wizard, "photoCtrl");
+                bool offThread = false;
+                photo.Invalidated += (s, e) => offThread |= photo.InvokeRequired;
+                PassPreCheck(form, wizard, "tabPageSpeedLaneWiz", "speedlane");
                 Assert.Equal("wizPgAlign", wizard.CurrentWizardPage.Name);
-                wiz.Next();
-                wiz.Next();
-                Assert.Equal("wizPgBGC", wizard.CurrentWizardPage.Name);
-                wiz.Next();
+                Assert.True(Pump(10000, () => photo.showTargetX), "no photo");
+                Control gyro = C<Control>(wizard, "gyroAlignCtrlPhotoPg");
+                Assert.True(Pump(10000, () => C<Label>(gyro, "labelPitch").Text.EndsWith(" deg") && C<Label>(gyro, "labelRoll").Text.EndsWith(" deg")), "no pitch and roll");
+                Assert.False(offThread, "the photo was redrawn from its capture thread");
+                ClickNext(wizard);
+                ClickNext(wizard);
+                PassBGC(wizard);
                 C<RangePlotControl>(wizard, "rangePlotCtrl").InitLanes(0, 20, 32, 1, 14);
-                wiz.Next();
+                ClickNext(wizard);
                 Assert.Equal("wizPgFinalize", wizard.CurrentWizardPage.Name);
-                Written(form, "speedlane", wiz.Next);
+                Written(form, "speedlane", () => ClickNext(wizard));
                 Assert.Equal("wizPgFinish", wizard.CurrentWizardPage.Name);
                 Assert.Equal(0x700, RadarVar(form, "MD") & 0x700);
                 Assert.Equal(900, RadarVar(form, "TC"));
-                wiz.Next();
+                ClickNext(wizard);
                 Assert.Same(C<TabPage>(form, "tabPageSpeedLaneUI"), C<TabControl>(form, "tabControl").SelectedTab);
             }, dlg => { if (!LogIn(dlg)) dlg.Close(); }, " clock=-7200");
         }
@@ -178,8 +201,9 @@ namespace StatsAnalyzer.Tests
             });
         }
 
-        // The BikeTrack installation wizard walked to its end: the clock set, clock and units confirmed, the incoming
-        // direction turned and the preparations confirmed, clutter passed, a lane drawn. Its checks set TC.
+        // The BikeTrack installation wizard walked to its end with its own buttons (issue 24): the clock set, clock and
+        // units confirmed, the incoming direction turned and the preparations confirmed, clutter compensated by the
+        // radar, a lane drawn. Its checks set TC.
         [Fact]
         public void BikeTrackWizardIsWalkedToTheEndAndItsValuesReachTheRadar()
         {
@@ -188,18 +212,17 @@ namespace StatsAnalyzer.Tests
                 SerialPortForm form = OpenWindow(port);
                 Connect(form, port, false);
                 BikeTrackWizard wizard = C<BikeTrackWizard>(form, "bikeTrackWizard");
-                Gui.Wizard.Wizard wiz = PassPreCheck(form, wizard, "tabPageBikeTrackWizard", "bikeTrackRdr");
+                PassPreCheck(form, wizard, "tabPageBikeTrackWizard", "bikeTrackRdr");
                 Assert.Equal("wizPgPrepBGC", wizard.CurrentWizardPage.Name);
                 Written(form, "bikeTrackRdr", () => C<RadioButton>(wizard, "radioButtonRightToLeft").Checked = true);
                 foreach (string box in new[] { "checkBoxRadarAlignment", "cbRadarSecure", "cbClearInFrontOfRadar" })
                     C<CheckBox>(wizard, box).Checked = true;
-                wiz.Next();
-                Assert.Equal("wizPgBGC", wizard.CurrentWizardPage.Name);
-                wiz.Next();
+                ClickNext(wizard);
+                PassBGC(wizard);
                 C<RangePlotControl>(wizard, "rangePlotCtrl").InitLanes(0, 5, 15, 1, 14);
-                wiz.Next();
+                ClickNext(wizard);
                 Assert.Equal("wizPgFinish", wizard.CurrentWizardPage.Name);
-                wiz.Next();
+                ClickNext(wizard);
                 Assert.Equal("wizPgStart", wizard.CurrentWizardPage.Name);
                 Assert.Equal(900, RadarVar(form, "TC"));
                 Assert.Equal(1, RadarVar(form, "UR") & 1);
