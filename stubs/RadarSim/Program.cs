@@ -141,7 +141,7 @@ namespace RadarSim
     {
         /// <summary>Model -> hardware rev, REV, CAP (hex), extra info lines. CAP bits as GenericRadarClass.ParseSysInfo
         /// and the radar_*.cs classes read them (0x1 multi-page read, 0x40/0x100 bootloader upgrade, 0x400 boot params,
-        /// 0x4 V12TEMP, 0x10 stats on the PD family, 0x200/0x800 ASCII and detector outputs, 0x40000 SpeedLane login, 0x20000000 DC310 cell modem, 0x1000 camera on the PD300).</summary>
+        /// 0x4 V12TEMP, 0x10 stats on the PD family, 0x200/0x800 ASCII and detector outputs, 0x40000 SpeedLane login, 0x20000000 DC310 cell modem, 0x20000 its target-info stream, 0x1000 camera on the PD300).</summary>
         public static readonly Dictionary<string, string[]> Models = new Dictionary<string, string[]>
         {
             { "DR500", new[] { "2", "430", "445", "" } },
@@ -152,7 +152,7 @@ namespace RadarSim
             { "SS300U", new[] { "1", "1.0.130", "441", "" } },
             { "SS400", new[] { "1", "1.0.130", "445", "" } },
             { "SS400U", new[] { "1", "1.0.130", "445", "" } },
-            { "DC310", new[] { "1", "1.0.130", "20000445", "" } },
+            { "DC310", new[] { "1", "1.0.130", "20020445", "" } },
             { "PD300", new[] { "1", "1.0.120", "1A11", "RNGRES=100\nMPH16=241\n" } },
             { "PD310", new[] { "1", "1.0.120", "A11", "RNGRES=100\nMPH16=241\n" } },
             { "PD420", new[] { "1", "1.0.120", "A11", "RNGRES=100\nMPH16=241\n" } },
@@ -195,6 +195,7 @@ namespace RadarSim
             if (m.isStatsEnabled && VarIndex((byte)'B', (byte)'N') < 0)
                 vars.Add(new KeyValuePair<string, short>("BN", 0));
             AddDopplerVars(m);
+            InitStreams(m);
             Console.WriteLine("variables: " + string.Join(" ", vars.Select(v => v.Key).Concat(StrVars.Keys)));
             InitFlash();
             InitLaneSetupVars();

@@ -189,69 +189,73 @@ namespace StatsAnalyzer.Tests
                 LogIn(dlg);
             });
         }
+
+        // The radar-internals tab (code word targetinternals) on the DC310, which reports the target-info stream: the
+        // stand-in's vehicle (30 mph, tracked 0.6 s, peak magnitude 2000, logged), sent as track 13 (2 ft units) and
+        // magnitude 500 (4s), in the tab's list.
+        [Fact]
+        public void TargetInternalsListTheRadarsTargetInfo()
+        {
+            WithRadar("DC310", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port, false);
+                Assert.True(Pump(10000, () => F(form, "dc300") != null), "the DC310 was not read");
+                C<TabControl>(form, "tabControl").Focus();
+                Click(form, "runAdvancedDiagToolStripMenuItem");
+                DataGridView grid = C<DataGridView>(C<TargetInfoHistogramControl>(form, "targetInfoHistCtrl"), "grid");
+                Assert.True(Pump(10000, () => grid.Rows.Count > 0), "no target info; shown: " + string.Join(" | ", shown));
+                Assert.Equal(new object[] { 30, 90, 26, 2000, 95, "0x0001", true }, grid.Rows[0].Cells.Cast<DataGridViewCell>().Skip(1).Select(c => c.Value));
+            }, dlg =>
+            {
+                All(dlg).OfType<TextBox>().Single().Text = "targetinternals";
+                All(dlg).OfType<Button>().First(b => b.Name == "run").PerformClick();
+            });
+        }
+
+        // The delay-estimation comparison (PD300 page, code word playback) on the first vehicle of the SpeedLane's paired
+        // stream, both radars' views of it shown by the page's first-target button: its chart, and the speed from the time
+        // of flight over the separation typed, the stand-in's lag in 2.2 ms packets.
         [Fact]
         public void DelayEstimationFindsTheLagBetweenTheTwoRadarsViewsOfAVehicle()
         {
-            string rtg = null;
-            OnSta(() =>
+            WithRadar("SPEEDLANE", port =>
             {
-                var form = new SerialPortForm();
-                form.Show();
-                // A recording of two radars 20 ft apart: radar 1 sees radar 0's vehicle (range and magnitude varying
-                // along its pass) 8 packets later; then no targets, so both complete.
-                var rec = (RecAndPlaybackVideoClass)F(form, "recplayback");
-                rec.CreateTargetsPlaybackSaveFile(Guid.NewGuid().ToString("N"));
-                rec.SaveConfigToFile(new ChartRecorder.Lanes(), new int[0], BelsaRio.Models.Comm.radarTypeEnum.PD300, 100, 241, 0, 128);
-                Func<int, byte[]> seen = k => BelsaRio.Core.Utility.RawSerialize(new BelsaRio.Models.Comm.REMOTETARGET
-                {
-                    id = 1, age = k + 1, range = (int)((20 + 8 * Math.Sin(k / 6.0)) * 120), speed = 452, mag = (short)(2000 + 800 * Math.Sin(k / 4.0))
-                });
-                for (int n = 0; n < 200; n++)
-                    for (int radar = 0; radar < 2; radar++)
-                    {
-                        int k = n - 8 * radar;
-                        byte[] target = k >= 0 && k < 120 ? seen(k) : new byte[0];
-                        rec.SaveRemoteTargetToFile(target.Length > 0 ? 1 : 0, target, target.Length, radar);
-                    }
-                rtg = rec.saveFilename;
-                rec.CloseRecFile();
-                Click(form, "loadTargetFileToolStripMenuItem");
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port, false);
+                Assert.True(Pump(20000, () => F(form, "speedlane") != null && C<TabPage>(form, "tabPageSpeedLaneUI").Enabled), "no SpeedLane setup");
+                ClickTab(form, "tabPagePD300rt");
                 var plot = (RangePlotControl)F(form, "chartTargetsRange");
-                Assert.True(Pump(15000, () => plot.CompleteTargetsInFile[0] != null && plot.CompleteTargetsInFile[1] != null
-                    && plot.CompleteTargetsInFile[0].numtgts == 1 && plot.CompleteTargetsInFile[1].numtgts == 1), "the targets did not complete");
+                Assert.True(Pump(20000, () => plot.LiveCompleteTargets[0].numtgts > 0 && plot.LiveCompleteTargets[1].numtgts > 0), "no vehicle seen by both radars");
 
-                // The PD300 page, shown by the playback code word; the user's entries there: the units' separation and
-                // delay, and each target's split where it was clicked.
                 Click(form, "runAdvancedDiagToolStripMenuItem");
-                C<TabControl>(form, "tabControl").SelectedTab = C<TabPage>(form, "tabPagePD300");
-                C<TextBox>(form, "textBoxRdr0Rdr1SepFt").Text = "20";
+                ClickTab(form, "tabPagePD300");
+                C<TextBox>(form, "textBoxRdr0Rdr1SepFt").Text = "2";
                 C<TextBox>(form, "textBoxRdr0Rdr1DelayMS").Text = "0";
-                for (int radar = 0; radar < 2; radar++)
-                {
-                    BelsaRio.StatsAnalyzer.TARGETHISTORY t = plot.CompleteTargetsInFile[radar].GetClonedTargetByIndex(0);
-                    C<NumericUpDown>(form, "numUpDnTgt" + radar + "SplitTS").Value = t.startts + t.age / 2;
-                }
+                C<Button>(form, "buttonRdr0LoggedTargetStart").PerformClick();
                 C<Button>(form, "buttonDelayEstComps").PerformClick();
-                Assert.Contains(shown, m => m.StartsWith(": MPH (from TOF)="));
+                string said;
+                lock (simSaid)
+                    said = string.Join("\n", simSaid);
+                int lag = int.Parse(System.Text.RegularExpressions.Regex.Match(said, @"radar 0 sees each vehicle (\d+) packets").Groups[1].Value);
+                Assert.Contains(": MPH (from TOF)=" + (2 / (lag * 0.0022) * 3600 / 5280).ToString("0.0"), shown);
                 Form comps = Application.OpenForms.OfType<DelayEstimationComps.DelayEstCompsForm>().Single();
                 object chart = All(comps).Single(c => c.GetType().Name == "Chart");
                 string[] lines = ((IEnumerable)chart.GetType().GetProperty("SeriesCollection").GetValue(chart)).Cast<object>()
                     .Select(x => (string)x.GetType().GetProperty("Name").GetValue(x)).ToArray();
-                Assert.Contains(lines, l => l.StartsWith("Range: lag 8,"));
+                Assert.Contains(lines, l => l.StartsWith("Mag (!0DC): lag " + -lag + ","));
                 Assert.Equal(2, Application.OpenForms.OfType<BelsaRio.TargetRangeMagSpeedPlotsForm>().Count());
             }, dlg =>
             {
                 Button run = All(dlg).OfType<Button>().FirstOrDefault(b => b.Name == "run");
-                if (run != null)
+                if (run == null)
                 {
-                    All(dlg).OfType<TextBox>().Single().Text = "playback";
-                    run.PerformClick();
+                    LogIn(dlg);
                     return;
                 }
-                All(dlg).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.")).Text = rtg;
-                All(dlg).OfType<Button>().First(b => b.Text == "Open").PerformClick();
-            }, 40);
-            System.IO.File.Delete(rtg);
+                All(dlg).OfType<TextBox>().Single().Text = "playback";
+                run.PerformClick();
+            }, "", 60);
         }
     }
 }
