@@ -294,6 +294,7 @@ namespace RadarSim
                 else if (id == RadarPacketClass.MSG_PD300_BGC)                  /* background clutter compensation */
                 {
                     Log("background clutter compensated");
+                    clutter = false;
                     reply = Status(0);
                 }
                 else if (id == 29)                                              /* running histogram */

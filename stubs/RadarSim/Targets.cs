@@ -9,7 +9,8 @@
 //   it takes to cross the separation later. On STREAM_TG_SUMM, once both have lost it, a summary [76, 28 bytes] laid out
 //   as RangePlotControl.ProcessTargetSummary hands it to TargetSummaryData: ids u16 at 0 and 2, first packets u32 at 4
 //   and 8, ages at 12 and 14, peak magnitudes at 16 and 18, lane (from 1) at 20, direction at 21, length and speed in
-//   hundredths at 22 and 24.
+//   hundredths at 22 and 24. Both radars also see a standing reflector (background clutter, at 45 ft) until the
+//   program has the clutter compensated (message 57).
 // - where the model reports CAP_TGINFOSTREAM (the DC310), on its mask_sm_tginfostream bit: as each vehicle is lost,
 //   [74, TARGETINFO (confidence, mph, track in 2 ft, magnitude in 4s, track consistency, flags: bit 0 logged)].
 // Radar.Handle calls StreamRequest first.
@@ -28,6 +29,7 @@ namespace RadarSim
         Thread streamer;
         double packetSec;
         int perVehicle, seen, pairLag = -1;
+        bool clutter = true;
         ushort tgInfoMask;
         short speedBits;
 
@@ -95,7 +97,8 @@ namespace RadarSim
                         link.Send(Cat(RadarPacketClass.MSG_TGSTREAM, Seen(vehicle, t)));
                     else if (tg)
                     {
-                        byte[] r0 = Seen(vehicle, t - pairLag), r1 = Seen(vehicle, t);
+                        byte[] bg = clutter ? Cat(1000, n + 1, 45 * 120, (short)0, (short)1500, 0) : new byte[0];
+                        byte[] r0 = Cat(Seen(vehicle, t - pairLag), bg), r1 = Cat(Seen(vehicle, t), bg);
                         link.Send(Cat(RadarPacketClass.MSG_TGSTREAM_PAIR, (short)(r0.Length / 20), (short)(r1.Length / 20), (byte)0, r0, r1));
                         if (t == seen + pairLag && (streamMask & radar_pd300.STREAM_TG_SUMM) != 0)
                             link.Send(Cat(RadarPacketClass.MSG_TGSTREAM_SUMM, (short)(vehicle + 1), (short)(vehicle + 1), n - seen, n - seen - pairLag,

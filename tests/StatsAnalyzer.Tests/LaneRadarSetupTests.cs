@@ -51,11 +51,13 @@ namespace StatsAnalyzer.Tests
             ClickNext(wizard);
         }
 
-        // On the clutter page, background clutter compensation runs to its end with no error shown.
+        // On the clutter page, background clutter compensation is asked of the radar and runs to its end with no error shown.
         void PassBGC(Control wizard)
         {
             Assert.Equal("wizPgBGC", C<Gui.Wizard.Wizard>(wizard, "wiz").Page.Name);
             Assert.True(Pump(20000, () => C<Label>(wizard, "labelBGCMessage").Text == "BGC Complete. Click Next."), "no BGC; shown: " + string.Join(" | ", shown));
+            lock (simSaid)
+                Assert.Contains(simSaid, l => l.Contains("background clutter compensated"));
             Assert.DoesNotContain(shown, m => m.IndexOf("error", StringComparison.OrdinalIgnoreCase) >= 0);
             ClickNext(wizard);
         }
