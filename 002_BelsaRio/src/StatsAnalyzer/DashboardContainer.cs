@@ -66,13 +66,16 @@ namespace BelsaRio.StatsAnalyzer
 
         /// <summary>
         /// Keeps this host form from ever appearing: the first time it is shown, the handle is
-        /// created so Invoke works from other threads, and the request is forced to invisible.
+        /// created so Invoke works from other threads, the form is loaded without showing (Mono
+        /// ticks no Windows Forms timer while the main form is unloaded), and the request is
+        /// forced to invisible.
         /// </summary>
         protected override void SetVisibleCore(bool value)
         {
             if (!IsHandleCreated)
             {
                 CreateHandle();
+                OnCreateControl();
                 value = false;
             }
 
