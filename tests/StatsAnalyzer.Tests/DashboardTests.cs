@@ -270,15 +270,18 @@ namespace StatsAnalyzer.Tests
         /// <summary>
         /// Job 1: Program.Main run as the user starts it, in a domain of its own (fresh statics,
         /// StatsAnalyzer.exe as the entry assembly), with no licence accepted yet; inside that
-        /// domain the licence dialog is answered, then the Dashboard, if any, is closed.
+        /// domain the licence dialog is answered, then the Dashboard, if any, is closed (after the
+        /// given steps, run there on a thread of the test's with the port in the domain's data).
         /// </summary>
-        private static void RunProgramMain(bool accept)
+        internal static void RunProgramMain(bool accept, CrossAppDomainDelegate steps = null, int port = 0)
         {
             StatsAnalyzerConfig.License = false;
             StatsAnalyzerConfig.DataDir = "";
             string bin = Path.GetDirectoryName(typeof(Dashboard).Assembly.Location);
             AppDomain domain = AppDomain.CreateDomain("first start", null, new AppDomainSetup { ApplicationBase = bin });
             domain.SetData("accept", accept);
+            domain.SetData("steps", steps);
+            domain.SetData("port", port);
             domain.DoCallBack(AnswerLicenceThenCloseDashboard);
             Exception error = null;
             var main = new Thread(() =>
@@ -290,6 +293,7 @@ namespace StatsAnalyzer.Tests
             // a Program.Main that has not ended keeps its domain: unloaded under it, its thread would end the tests' process
             Assert.True(main.Join(60000 * TestSupport.Slack), "Program.Main did not end");
             Assert.Equal(accept ? "Projects" : null, domain.GetData("shown"));
+            Assert.True(domain.GetData("error") == null, domain.GetData("error") as string);
             AppDomain.Unload(domain);
             Assert.Null(error);
         }
@@ -339,11 +343,10 @@ namespace StatsAnalyzer.Tests
                 }
                 while ((form = Application.OpenForms.OfType<Dashboard>().FirstOrDefault()) == null || Field(form, "_viewManager") == null)
                     Thread.Sleep(100);
-                form.Invoke(new Action(() =>
-                {
-                    AppDomain.CurrentDomain.SetData("shown", ((DevExpress.XtraBars.Ribbon.BackstageViewControl)Field(form, "dashboardBackStage")).SelectedTab.Caption);
-                    form.Close();
-                }));
+                form.Invoke(new Action(() => AppDomain.CurrentDomain.SetData("shown", ((DevExpress.XtraBars.Ribbon.BackstageViewControl)Field(form, "dashboardBackStage")).SelectedTab.Caption)));
+                try { ((CrossAppDomainDelegate)AppDomain.CurrentDomain.GetData("steps"))?.Invoke(); }
+                catch (Exception ex) { AppDomain.CurrentDomain.SetData("error", ex.ToString()); }
+                form.Invoke(new Action(form.Close));
             }) { IsBackground = true }.Start();
         }
 

@@ -122,7 +122,7 @@ namespace StatsAnalyzer.Tests
                     }
                     else // the save dialog, with the name the window proposes
                         All(dlg).OfType<Button>().First(b => b.Text == "Save").PerformClick();
-                });
+                }, shown);
                 try { steps(); }
                 finally { answer.Stop(); }
             }));

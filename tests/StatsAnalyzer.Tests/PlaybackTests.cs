@@ -10,6 +10,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using BelsaRio.DAL.Comm;
+using BelsaRio.Models;
 using BelsaRio.Models.Comm;
 using BelsaRio.StatsAnalyzer;
 using ChartRecorder;
@@ -75,31 +76,13 @@ namespace StatsAnalyzer.Tests
                 fileToOpen = video;
                 C<ToolStripMenuItem>(form, "loadVideoFileToolStripMenuItem").PerformClick();
                 var plot = C<RangePlotControl>(form, "chartTargetsRange");
-                var record = C<CheckBox>(form, "checkBoxStartStopTargetRecFile");
-                record.Checked = true;
                 var rec = C<RecAndPlaybackVideoClass>(form, "recplayback");
-                rtg = rec.saveFilename;
                 // No control names the peak and debug files: they go into the recording as config lines here.
-                rec.SaveConfigVarToFile("PEAKS0_FILENAME=" + Path.GetFileName(peaks));
-                rec.SaveConfigVarToFile("DEBUG0_FILENAME=" + Path.GetFileName(debug));
-                uint from = plot.LastStreamPacketCount;
-                Assert.True(Pump(20000, () => plot.LastStreamPacketCount > from + 100 && plot.LiveCompleteTargets[0].numtgts > 0), "streamed " + plot.LastStreamPacketCount);
-                // Stop: the file is closed, then shown in Explorer, which is not there under Mono.
-                try { record.Checked = false; }
-                catch (System.ComponentModel.Win32Exception) { }
-                // After the config lines (a space first), a record per packet: a byte with the number of targets, the targets.
-                byte[] bytes = File.ReadAllBytes(rtg);
-                int packets = 0, targets = 0;
-                for (int i = 0; i < bytes.Length; )
-                    if (bytes[i] == ' ')
-                        i = Array.IndexOf(bytes, (byte)'\n', i) + 1;
-                    else
-                    {
-                        packets++;
-                        targets += bytes[i] & 15;
-                        i += 1 + (bytes[i] & 15) * Marshal.SizeOf(typeof(REMOTETARGET));
-                    }
-                Assert.True(packets > 100 && targets > 0, packets + " packets, " + targets + " targets");
+                rtg = RecordLive(form, Pump, out int packets, () =>
+                {
+                    rec.SaveConfigVarToFile("PEAKS0_FILENAME=" + Path.GetFileName(peaks));
+                    rec.SaveConfigVarToFile("DEBUG0_FILENAME=" + Path.GetFileName(debug));
+                });
 
                 // Disconnect (on the connection tab), then Advanced > playback > Load target file.
                 ClickTab(form, "tabConnection");
@@ -131,8 +114,7 @@ namespace StatsAnalyzer.Tests
             {
                 if (!dlg.GetType().FullName.Contains("DialogForm"))
                 {
-                    All(dlg).OfType<TextBox>().Single().Text = "pdrecord";
-                    All(dlg).OfType<Button>().First(b => b.Name == "run").PerformClick();
+                    EnterCodeWord(dlg);
                     return;
                 }
                 All(dlg).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.")).Text = fileToOpen;
@@ -140,6 +122,69 @@ namespace StatsAnalyzer.Tests
             }, "", 120);
             foreach (string f in new[] { video, peaks, debug, rtg })
                 File.Delete(f);
+        }
+
+        // Job 28 with the program as the user starts it (issue 23): Program.Main's own loop ticks the timers of the
+        // live plot and its recording. The test clicks on the program's thread as the user would, and only waits and reads.
+        [Fact]
+        public void TheProgramAsStartedPlotsAndRecordsTheLiveTargets()
+        {
+            string oldDbFolder = StatsAnalyzerConfig.DBFolder;
+            WithRadar("PD300", port => DashboardTests.RunProgramMain(true, PlotAndRecordFromTheDashboard, port), run: steps => steps());
+            StatsAnalyzerConfig.DBFolder = oldDbFolder;
+        }
+
+        // In the program's domain once its Dashboard shows: Connect To Radar, the stand-in's row, the live plot, then the
+        // recording controls (code word pdrecord) record.
+        private static void PlotAndRecordFromTheDashboard()
+        {
+            int port = (int)AppDomain.CurrentDomain.GetData("port");
+            Dashboard dashboard = Application.OpenForms.OfType<Dashboard>().Single();
+            dashboard.Invoke(new Action(() => AnswerDialogs(EnterCodeWord, new List<string>())));
+            SerialPortForm form = OpenLivePlot(port, () => dashboard.Invoke(new Action(() => DashboardTests.ClickRibbon(dashboard, "connectToRadarBarButtonItem"))), Wait);
+            form.Invoke(new Action(C<ToolStripMenuItem>(form, "runAdvancedDiagToolStripMenuItem").PerformClick));
+            File.Delete(RecordLive(form, Wait, out _));
+            form.Invoke(new Action(form.Close));
+        }
+
+        // The recording controls' code word typed into the Advanced menu's dialog, then Run Diag.
+        private static void EnterCodeWord(Form dlg)
+        {
+            All(dlg).OfType<TextBox>().Single().Text = "pdrecord";
+            All(dlg).OfType<Button>().First(b => b.Name == "run").PerformClick();
+        }
+
+        // Start Recording on the live plot's tab (then the steps given), Stop once the plot has streamed 100 packets more
+        // and completed a target; the recording, which holds targets, and its packets.
+        private static string RecordLive(SerialPortForm form, Func<int, Func<bool>, bool> wait, out int packets, Action recording = null)
+        {
+            var plot = C<RangePlotControl>(form, "chartTargetsRange");
+            var record = C<CheckBox>(form, "checkBoxStartStopTargetRecFile");
+            string rtg = null;
+            form.Invoke(new Action(() => { record.Checked = true; rtg = C<RecAndPlaybackVideoClass>(form, "recplayback").saveFilename; recording?.Invoke(); }));
+            uint from = plot.LastStreamPacketCount;
+            Assert.True(wait(20000, () => plot.LastStreamPacketCount > from + 100 && plot.LiveCompleteTargets[0].numtgts > 0), "streamed " + plot.LastStreamPacketCount);
+            // Stop: the file is closed, then shown in Explorer, which is not there under Mono.
+            form.Invoke(new Action(() =>
+            {
+                try { record.Checked = false; }
+                catch (System.ComponentModel.Win32Exception) { }
+            }));
+            // After the config lines (a space first), a record per packet: a byte with the number of targets, the targets.
+            byte[] bytes = File.ReadAllBytes(rtg);
+            int targets = 0;
+            packets = 0;
+            for (int i = 0; i < bytes.Length; )
+                if (bytes[i] == ' ')
+                    i = Array.IndexOf(bytes, (byte)'\n', i) + 1;
+                else
+                {
+                    packets++;
+                    targets += bytes[i] & 15;
+                    i += 1 + (bytes[i] & 15) * Marshal.SizeOf(typeof(REMOTETARGET));
+                }
+            Assert.True(packets > 100 && targets > 0, packets + " packets, " + targets + " targets");
+            return rtg;
         }
     }
 }

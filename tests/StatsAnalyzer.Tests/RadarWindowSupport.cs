@@ -39,13 +39,14 @@ namespace StatsAnalyzer.Tests
         }
 
         // Clicks the tab's header, as the user selects a tab, once the window has added it (it adds a radar's tabs as it
-        // reads the radar).
-        protected static void ClickTab(SerialPortForm form, string page)
+        // reads the radar). The steps here and below click on the window's thread and wait with Pump, or with the given
+        // wait from another thread.
+        protected static void ClickTab(SerialPortForm form, string page, Func<int, Func<bool>, bool> wait = null)
         {
             TabControl tabs = C<TabControl>(form, "tabControl");
-            Assert.True(Pump(10000, () => tabs.TabPages.Contains(C<TabPage>(form, page))), "no tab " + page);
+            Assert.True((wait ?? Pump)(10000, () => tabs.TabPages.Contains(C<TabPage>(form, page))), "no tab " + page);
             System.Drawing.Rectangle at = tabs.GetTabRect(tabs.TabPages.IndexOf(C<TabPage>(form, page)));
-            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X + 5, at.Y + 5, 0) });
+            form.Invoke(new Action(() => typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X + 5, at.Y + 5, 0) })));
         }
 
         // What the stand-in printed, in order.
@@ -73,9 +74,9 @@ namespace StatsAnalyzer.Tests
         // What the window showed in message boxes, in order.
         protected readonly List<string> shown = new List<string>();
 
-        // Answers dialogs on this thread while it pumps messages, as the user would: message boxes are read and
-        // answered OK (or Yes), any other dialog goes to onDialog (when given, else it is closed).
-        protected System.Windows.Forms.Timer AnswerDialogs(Action<Form> onDialog)
+        // Answers dialogs on this thread while it pumps messages, as the user would: message boxes are read (into shown)
+        // and answered OK (or Yes), any other dialog goes to onDialog (when given, else it is closed).
+        protected static System.Windows.Forms.Timer AnswerDialogs(Action<Form> onDialog, List<string> shown)
         {
             var answer = new System.Windows.Forms.Timer { Interval = 100 };
             var answered = new HashSet<Form>();
@@ -106,7 +107,7 @@ namespace StatsAnalyzer.Tests
             Exception error = null;
             var thread = new Thread(() =>
             {
-                var answer = AnswerDialogs(onDialog);
+                var answer = AnswerDialogs(onDialog, shown);
                 try { body(); }
                 catch (Exception ex) { error = ex; }
                 answer.Stop();
@@ -132,24 +133,29 @@ namespace StatsAnalyzer.Tests
 
         // Picks the stand-in's REMOTE row in the port list and presses Connect; waits for the radar's information and
         // (when the model reads it on connecting) for the model's setup screen to be read.
-        protected static void Connect(SerialPortForm form, int port, bool setupRead = true)
+        protected static void Connect(SerialPortForm form, int port, bool setupRead = true, Func<int, Func<bool>, bool> wait = null)
         {
             string name = "Sim" + port;
             var ports = C<ComboBox>(form, "SerialPortComboBox");
-            ports.SelectedItem = ports.Items.Cast<object>().First(i => i.ToString() == "REMOTE:" + name + "(127.0.0.1)");
-            C<Button>(form, "buttonThdConnect").PerformClick();
-            Assert.True(Pump(10000, () => ((radarCommClassThd[])F(form, "connecteradar"))[0] != null), "no radar information");
-            Assert.True(!setupRead || Pump(10000, () => (bool)F(form, "generalRadarGUIInitDone")), "the setup screen was not read");
+            form.Invoke(new Action(() =>
+            {
+                ports.SelectedItem = ports.Items.Cast<object>().First(i => i.ToString() == "REMOTE:" + name + "(127.0.0.1)");
+                C<Button>(form, "buttonThdConnect").PerformClick();
+            }));
+            wait = wait ?? Pump;
+            Assert.True(wait(10000, () => ((radarCommClassThd[])F(form, "connecteradar"))[0] != null), "no radar information");
+            Assert.True(!setupRead || wait(10000, () => (bool)F(form, "generalRadarGUIInitDone")), "the setup screen was not read");
         }
 
-        // Opens the window, connects to the PD300 stand-in and clicks the live plot's tab once its setup is read.
-        protected static SerialPortForm OpenLivePlot(int port)
+        // Opens the window (or as open does), connects to the PD300 stand-in and clicks the live plot's tab once its setup
+        // is read.
+        protected static SerialPortForm OpenLivePlot(int port, Action open = null, Func<int, Func<bool>, bool> wait = null)
         {
-            SerialPortForm form = OpenWindow(port);
-            Connect(form, port, false);
+            SerialPortForm form = OpenWindow(port, open);
+            Connect(form, port, false, wait);
             TabControl tabs = C<TabControl>(form, "tabControl");
-            Assert.True(Pump(20000, () => tabs.TabPages.Contains(C<TabPage>(form, "tabPagePD300rt")) && F(form, "radarpd300") != null && C<TabPage>(form, "tabPagePD300setup").Enabled), "no PD300 plot tab");
-            ClickTab(form, "tabPagePD300rt");
+            Assert.True((wait ?? Pump)(20000, () => tabs.TabPages.Contains(C<TabPage>(form, "tabPagePD300rt")) && F(form, "radarpd300") != null && C<TabPage>(form, "tabPagePD300setup").Enabled), "no PD300 plot tab");
+            ClickTab(form, "tabPagePD300rt", wait);
             return form;
         }
 

@@ -32,12 +32,16 @@ namespace StatsAnalyzer.Tests
         // Pumps the window's messages until the condition holds or the time (times Slack) is up.
         internal static bool Pump(int ms, Func<bool> until)
         {
+            return Wait(ms, () => { Application.DoEvents(); return until(); });
+        }
+
+        // Waits until the condition holds or the time (times Slack) is up, pumping nothing: for a program that runs its
+        // own message loop.
+        internal static bool Wait(int ms, Func<bool> until)
+        {
             for (DateTime end = DateTime.Now.AddMilliseconds(ms * Slack); DateTime.Now < end; Thread.Sleep(20))
-            {
-                Application.DoEvents();
                 if (until())
                     return true;
-            }
             return false;
         }
 
