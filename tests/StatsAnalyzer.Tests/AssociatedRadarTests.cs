@@ -59,7 +59,7 @@ namespace StatsAnalyzer.Tests
                     while (list.Items.Count > 0)
                         DashboardTests.Drop(list, list.Items[0], tree, tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Associated Road"));
                     DashboardTests.Raise(C<Control>(dlg, "bnImport"), "OnClick", EventArgs.Empty);
-                });
+                }, shown);
                 try { steps(); }
                 finally { answer.Stop(); }
             }));
