@@ -164,12 +164,8 @@ namespace StatsAnalyzer.Tests
             form.Invoke(new Action(() => { record.Checked = true; rtg = C<RecAndPlaybackVideoClass>(form, "recplayback").saveFilename; recording?.Invoke(); }));
             uint from = plot.LastStreamPacketCount;
             Assert.True(wait(20000, () => plot.LastStreamPacketCount > from + 100 && plot.LiveCompleteTargets[0].numtgts > 0), "streamed " + plot.LastStreamPacketCount);
-            // Stop: the file is closed, then shown in Explorer, which is not there under Mono.
-            form.Invoke(new Action(() =>
-            {
-                try { record.Checked = false; }
-                catch (System.ComponentModel.Win32Exception) { }
-            }));
+            // Stop: the file is closed, then shown in Explorer (the stand-in beside the program).
+            form.Invoke(new Action(() => record.Checked = false));
             // After the config lines (a space first), a record per packet: a byte with the number of targets, the targets.
             byte[] bytes = File.ReadAllBytes(rtg);
             int targets = 0;
