@@ -25,6 +25,7 @@ namespace RadarSim
     partial class Radar
     {
         const int Mph = 30;
+        const double FeetPerSec = Mph * 5280 / 3600.0;
         short streamMask;
         Thread streamer;
         double packetSec;
@@ -43,7 +44,7 @@ namespace RadarSim
                 speedBits = (short)Math.Round(Mph * ((radar_pd300)m).mph16 / 16.0);
             if (m is radar_speedlane)
             {
-                pairLag = (int)Math.Round(((radar_speedlane)m).radarSeparationFeet / (Mph * 5280 / 3600.0) / packetSec);
+                pairLag = (int)Math.Round(((radar_speedlane)m).radarSeparationFeet / FeetPerSec / packetSec);
                 Console.WriteLine("paired targets: radar 0 sees each vehicle {0} packets after radar 1", pairLag);
                 // SD, the delay between the two radars' packets (microseconds) as the program reads it: they sample together.
                 vars.Add(new KeyValuePair<string, short>("SD", 0));
@@ -105,7 +106,7 @@ namespace RadarSim
                                 (short)seen, (short)seen, (short)2000, (short)2000, (byte)(vehicle % 2 + 1), (byte)1, (short)1500, (short)(Mph * 100), (short)0));
                     }
                     if ((streamMask & tgInfoMask) != 0 && t == seen)
-                        link.Send(Cat(RadarPacketClass.MSG_TGINFOSTREAM, (byte)90, (short)Mph, (short)Math.Round(Mph * 5280 / 3600.0 * 0.6 / 2), (short)(2000 / 4), (byte)95, (short)1));
+                        link.Send(Cat(RadarPacketClass.MSG_TGINFOSTREAM, (byte)90, (short)Mph, (short)Math.Round(FeetPerSec * 0.6 / 2), (short)(2000 / 4), (byte)95, (short)1));
                 }
             }
             catch (Exception ex)

@@ -132,11 +132,7 @@ namespace StatsAnalyzer.Tests
 
                 run("HRHIST");
                 Assert.Single(shown);
-            }, dlg =>
-            {
-                All(dlg).OfType<TextBox>().Single().Text = word;
-                All(dlg).OfType<Button>().First(b => b.Name == "run").PerformClick();
-            });
+            }, dlg => EnterCodeWord(dlg, word));
         }
         [Fact]
         public void InternalDataAsTextListsTheStreamedTargets()
@@ -178,15 +174,8 @@ namespace StatsAnalyzer.Tests
                 Assert.Equal(": Data scaling not supported by this firmware", shown.Last());
             }, dlg =>
             {
-                Button run = All(dlg).OfType<Button>().FirstOrDefault(b => b.Name == "run");
-                TextBox[] boxes = All(dlg).OfType<TextBox>().ToArray();
-                if (run != null)
-                {
-                    boxes[0].Text = "datascale";
-                    run.PerformClick();
-                    return;
-                }
-                LogIn(dlg);
+                if (!LogIn(dlg))
+                    EnterCodeWord(dlg, "datascale");
             });
         }
 
@@ -206,11 +195,7 @@ namespace StatsAnalyzer.Tests
                 DataGridView grid = C<DataGridView>(C<TargetInfoHistogramControl>(form, "targetInfoHistCtrl"), "grid");
                 Assert.True(Pump(10000, () => grid.Rows.Count > 0), "no target info; shown: " + string.Join(" | ", shown));
                 Assert.Equal(new object[] { 30, 90, 26, 2000, 95, "0x0001", true }, grid.Rows[0].Cells.Cast<DataGridViewCell>().Skip(1).Select(c => c.Value));
-            }, dlg =>
-            {
-                All(dlg).OfType<TextBox>().Single().Text = "targetinternals";
-                All(dlg).OfType<Button>().First(b => b.Name == "run").PerformClick();
-            });
+            }, dlg => EnterCodeWord(dlg, "targetinternals"));
         }
 
         // The delay-estimation comparison (PD300 page, code word playback) on the first vehicle of the SpeedLane's paired
@@ -247,14 +232,8 @@ namespace StatsAnalyzer.Tests
                 Assert.Equal(2, Application.OpenForms.OfType<BelsaRio.TargetRangeMagSpeedPlotsForm>().Count());
             }, dlg =>
             {
-                Button run = All(dlg).OfType<Button>().FirstOrDefault(b => b.Name == "run");
-                if (run == null)
-                {
-                    LogIn(dlg);
-                    return;
-                }
-                All(dlg).OfType<TextBox>().Single().Text = "playback";
-                run.PerformClick();
+                if (!LogIn(dlg))
+                    EnterCodeWord(dlg, "playback");
             }, "", 60);
         }
     }

@@ -34,10 +34,7 @@ namespace StatsAnalyzer.Tests
             if (LogIn(dlg))
                 logins++;
             else if (All(dlg).Any(c => c.Name == "Diag"))
-            {
-                All(dlg).OfType<TextBox>().Single().Text = word;
-                All(dlg).OfType<Button>().First(b => b.Name == "run").PerformClick();
-            }
+                EnterCodeWord(dlg, word);
             else
             {
                 ((FolderBrowserDialog)dlg.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg)).SelectedPath = folder;

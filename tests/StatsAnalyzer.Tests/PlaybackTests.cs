@@ -114,7 +114,7 @@ namespace StatsAnalyzer.Tests
             {
                 if (!dlg.GetType().FullName.Contains("DialogForm"))
                 {
-                    EnterCodeWord(dlg);
+                    EnterCodeWord(dlg, "pdrecord");
                     return;
                 }
                 All(dlg).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.")).Text = fileToOpen;
@@ -140,18 +140,11 @@ namespace StatsAnalyzer.Tests
         {
             int port = (int)AppDomain.CurrentDomain.GetData("port");
             Dashboard dashboard = Application.OpenForms.OfType<Dashboard>().Single();
-            dashboard.Invoke(new Action(() => AnswerDialogs(EnterCodeWord, new List<string>())));
+            dashboard.Invoke(new Action(() => AnswerDialogs(dlg => EnterCodeWord(dlg, "pdrecord"), new List<string>())));
             SerialPortForm form = OpenLivePlot(port, () => dashboard.Invoke(new Action(() => DashboardTests.ClickRibbon(dashboard, "connectToRadarBarButtonItem"))), Wait);
             form.Invoke(new Action(C<ToolStripMenuItem>(form, "runAdvancedDiagToolStripMenuItem").PerformClick));
             File.Delete(RecordLive(form, Wait, out _));
             form.Invoke(new Action(form.Close));
-        }
-
-        // The recording controls' code word typed into the Advanced menu's dialog, then Run Diag.
-        private static void EnterCodeWord(Form dlg)
-        {
-            All(dlg).OfType<TextBox>().Single().Text = "pdrecord";
-            All(dlg).OfType<Button>().First(b => b.Name == "run").PerformClick();
         }
 
         // Start Recording on the live plot's tab (then the steps given), Stop once the plot has streamed 100 packets more

@@ -198,6 +198,13 @@ namespace StatsAnalyzer.Tests
             return value;
         }
 
+        // The Advanced menu's diagnostics dialog answered with a code word, then Run Diag.
+        protected static void EnterCodeWord(Form dlg, string word)
+        {
+            All(dlg).OfType<TextBox>().Single().Text = word;
+            All(dlg).OfType<Button>().First(b => b.Name == "run").PerformClick();
+        }
+
         // The SpeedLane's login dialog answered as the user does (user and password admin); false for another dialog.
         protected static bool LogIn(Form dlg)
         {
