@@ -2,15 +2,17 @@
 // the program's model classes ask for them and its parsers read them. A vehicle passes every 2 s at 30 mph, in turn at
 // 16 ft (lane 1) and at 31 ft (lane 2), seen for 0.6 s (age counts from 1), its magnitude rising to 2000 and falling; a
 // frame each radar packet period (the model class's PacketCntToSec: 6.25 ms on the PD family, 2.2 ms on the SpeedLane).
-// - target stream (SM bit radar_pd300.STREAM_TG): [47, n x REMOTETARGET (id, age, range, speed, mag, miss: 20 bytes,
+// - target stream (SM bit radar_pd300.STREAM_TG; on the BikeTrack the bit its model class asks for,
+//   RADAR_SM_FLAGS.SM_ALLTARGETSTREAM): [47, n x REMOTETARGET (id, age, range, speed, mag, miss: 20 bytes,
 //   range in RNGRES mils, speed in MPH16 units)].
 // - the SpeedLane (and Pro) is two radars radarSeparationFeet apart, so on STREAM_TG its frames are pairs: [75, n0 u16,
 //   n1 u16, a byte, n0 targets of radar 0, n1 of radar 1]; radar 1 sees each vehicle first and radar 0 the whole packets
 //   it takes to cross the separation later. On STREAM_TG_SUMM, once both have lost it, a summary [76, 28 bytes] laid out
 //   as RangePlotControl.ProcessTargetSummary hands it to TargetSummaryData: ids u16 at 0 and 2, first packets u32 at 4
 //   and 8, ages at 12 and 14, peak magnitudes at 16 and 18, lane (from 1) at 20, direction at 21, length and speed in
-//   hundredths at 22 and 24. Both radars also see a standing reflector (background clutter, at 45 ft) until the
-//   program has the clutter compensated (message 57).
+//   hundredths at 22 and 24.
+// - the radars whose model class compensates clutter (doBGC: the SpeedLane, the BikeTrack) also see a standing reflector
+//   (background clutter, at 45 ft) until the program has the clutter compensated (message 57).
 // - where the model reports CAP_TGINFOSTREAM (the DC310), on its mask_sm_tginfostream bit: as each vehicle is lost,
 //   [74, TARGETINFO (confidence, mph, track in 2 ft, magnitude in 4s, track consistency, flags: bit 0 logged)].
 // Radar.Handle calls StreamRequest first.
@@ -30,8 +32,8 @@ namespace RadarSim
         Thread streamer;
         double packetSec;
         int perVehicle, seen, pairLag = -1;
-        bool clutter = true;
-        ushort tgInfoMask;
+        bool clutter;
+        ushort tgInfoMask, tgMask = radar_pd300.STREAM_TG;
         short speedBits;
 
         /// <summary>What the streams take from the program's model class: its packet period, its units, its radars.</summary>
@@ -46,9 +48,16 @@ namespace RadarSim
             {
                 pairLag = (int)Math.Round(((radar_speedlane)m).radarSeparationFeet / FeetPerSec / packetSec);
                 Console.WriteLine("paired targets: radar 0 sees each vehicle {0} packets after radar 1", pairLag);
-                // SD, the delay between the two radars' packets (microseconds) as the program reads it: they sample together.
-                vars.Add(new KeyValuePair<string, short>("SD", 0));
             }
+            // SD and UN, which the program reads into every packet recording's header (GetRTGInfoTagsForRadar), where the
+            // model class registers none: the SpeedLane's two radars sample together, and UN 0 is the model's first units.
+            if (m is radar_speedlane || m is radar_pd400)
+                foreach (string name in new[] { "SD", "UN" })
+                    if (VarIndex((byte)name[0], (byte)name[1]) < 0)
+                        vars.Add(new KeyValuePair<string, short>(name, 0));
+            clutter = m is radar_speedlane || m is radar_bike_track;
+            if (m is radar_bike_track)
+                tgMask = (ushort)RADAR_SM_FLAGS.SM_ALLTARGETSTREAM;
             if (m.isTgInfoStreamSupported)
                 tgInfoMask = m.mask_sm_tginfostream;
         }
@@ -73,7 +82,7 @@ namespace RadarSim
             return true;
         }
 
-        bool Streaming { get { return (streamMask & (radar_pd300.STREAM_TG | tgInfoMask)) != 0; } }
+        bool Streaming { get { return (streamMask & (tgMask | tgInfoMask)) != 0; } }
 
         /// <summary>Radar's view of vehicle at t packets after it came into view: a REMOTETARGET, or nothing.</summary>
         byte[] Seen(int vehicle, int t)
@@ -93,12 +102,12 @@ namespace RadarSim
                     while (clock.Elapsed.TotalSeconds < n * packetSec)
                         Thread.Sleep(1);
                     int vehicle = n / perVehicle, t = n % perVehicle;
-                    bool tg = (streamMask & radar_pd300.STREAM_TG) != 0;
+                    bool tg = (streamMask & tgMask) != 0;
+                    byte[] bg = clutter ? Cat(1000, n + 1, 45 * 120, (short)0, (short)1500, 0) : new byte[0];
                     if (tg && pairLag < 0)
-                        link.Send(Cat(RadarPacketClass.MSG_TGSTREAM, Seen(vehicle, t)));
+                        link.Send(Cat(RadarPacketClass.MSG_TGSTREAM, Seen(vehicle, t), bg));
                     else if (tg)
                     {
-                        byte[] bg = clutter ? Cat(1000, n + 1, 45 * 120, (short)0, (short)1500, 0) : new byte[0];
                         byte[] r0 = Cat(Seen(vehicle, t - pairLag), bg), r1 = Cat(Seen(vehicle, t), bg);
                         link.Send(Cat(RadarPacketClass.MSG_TGSTREAM_PAIR, (short)(r0.Length / 20), (short)(r1.Length / 20), (byte)0, r0, r1));
                         if (t == seen + pairLag && (streamMask & radar_pd300.STREAM_TG_SUMM) != 0)

@@ -331,17 +331,23 @@ namespace StatsAnalyzer.Tests
             new Thread(() =>
             {
                 Form form;
-                while ((form = Application.OpenForms.OfType<LicenseDialog>().FirstOrDefault(f => f.Visible)) == null)
+                // the program's thread may open a form while this one looks through them
+                Func<Func<Form, bool>, Form> find = match =>
+                {
+                    try { return Application.OpenForms.Cast<Form>().FirstOrDefault(match); }
+                    catch (InvalidOperationException) { return null; }
+                };
+                while ((form = find(f => f is LicenseDialog && f.Visible)) == null)
                     Thread.Sleep(100);
                 form.Invoke(new Action(() => Click(form, accept ? "Accept" : "Decline")));
                 if (!accept)
                 {
-                    while ((form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible)) == null)
+                    while ((form = find(f => f.GetType().Name == "MessageBoxForm" && f.Visible)) == null)
                         Thread.Sleep(100);
                     form.Invoke(new Action(() => Click(form, "OK")));
                     return;
                 }
-                while ((form = Application.OpenForms.OfType<Dashboard>().FirstOrDefault()) == null || Field(form, "_viewManager") == null)
+                while ((form = find(f => f is Dashboard)) == null || Field(form, "_viewManager") == null)
                     Thread.Sleep(100);
                 form.Invoke(new Action(() => AppDomain.CurrentDomain.SetData("shown", ((DevExpress.XtraBars.Ribbon.BackstageViewControl)Field(form, "dashboardBackStage")).SelectedTab.Caption)));
                 try { ((CrossAppDomainDelegate)AppDomain.CurrentDomain.GetData("steps"))?.Invoke(); }

@@ -21,7 +21,7 @@ namespace StatsAnalyzer.Tests
 {
     // Jobs 24 and 28 (issue 9) in the radar connection window (SerialPortForm): lanes edited on the live target plot
     // reach the radar stand-in's variables; targets recorded from the live plot play back with their video
-    // (003_VLCVideoViewer MAIN_Form), peak-plot and RTG debug windows.
+    // (003_VLCVideoViewer MAIN_Form), peak-plot and RTG debug windows; the Debug tab's Record Packets (issue 29).
     [Collection("StatsDB")]
     public class PlaybackTests : RadarWindowTestBase
     {
@@ -129,19 +129,31 @@ namespace StatsAnalyzer.Tests
         [Fact]
         public void TheProgramAsStartedPlotsAndRecordsTheLiveTargets()
         {
+            WithProgramMain("PD300", PlotAndRecordFromTheDashboard);
+        }
+
+        // Program.Main started as the README does, with the stand-in for the model; the steps run in its domain.
+        private void WithProgramMain(string model, CrossAppDomainDelegate steps)
+        {
             string oldDbFolder = StatsAnalyzerConfig.DBFolder;
-            WithRadar("PD300", port => DashboardTests.RunProgramMain(true, PlotAndRecordFromTheDashboard, port), run: steps => steps());
+            WithRadar(model, port => DashboardTests.RunProgramMain(true, steps, port), run: body => body());
             StatsAnalyzerConfig.DBFolder = oldDbFolder;
         }
 
-        // In the program's domain once its Dashboard shows: Connect To Radar, the stand-in's row, the live plot, then the
-        // recording controls (code word pdrecord) record.
-        private static void PlotAndRecordFromTheDashboard()
+        // In the program's domain once its Dashboard shows, the diagnostics' code word answered: the radar window that
+        // the Dashboard's Connect To Radar opens, opened (and connected to the stand-in's row) as open does.
+        private static SerialPortForm FromTheDashboard(string codeWord, Func<int, Action, SerialPortForm> open)
         {
             int port = (int)AppDomain.CurrentDomain.GetData("port");
             Dashboard dashboard = Application.OpenForms.OfType<Dashboard>().Single();
-            dashboard.Invoke(new Action(() => AnswerDialogs(dlg => EnterCodeWord(dlg, "pdrecord"), new List<string>())));
-            SerialPortForm form = OpenLivePlot(port, () => dashboard.Invoke(new Action(() => DashboardTests.ClickRibbon(dashboard, "connectToRadarBarButtonItem"))), Wait);
+            dashboard.Invoke(new Action(() => AnswerDialogs(dlg => EnterCodeWord(dlg, codeWord), new List<string>())));
+            return open(port, () => dashboard.Invoke(new Action(() => DashboardTests.ClickRibbon(dashboard, "connectToRadarBarButtonItem"))));
+        }
+
+        // Connect To Radar, the stand-in's row, the live plot, then the recording controls (code word pdrecord) record.
+        private static void PlotAndRecordFromTheDashboard()
+        {
+            SerialPortForm form = FromTheDashboard("pdrecord", (port, click) => OpenLivePlot(port, click, Wait));
             form.Invoke(new Action(C<ToolStripMenuItem>(form, "runAdvancedDiagToolStripMenuItem").PerformClick));
             File.Delete(RecordLive(form, Wait, out _));
             form.Invoke(new Action(form.Close));
@@ -159,10 +171,15 @@ namespace StatsAnalyzer.Tests
             Assert.True(wait(20000, () => plot.LastStreamPacketCount > from + 100 && plot.LiveCompleteTargets[0].numtgts > 0), "streamed " + plot.LastStreamPacketCount);
             // Stop: the file is closed, then shown in Explorer (the stand-in beside the program).
             form.Invoke(new Action(() => record.Checked = false));
-            // After the config lines (a space first), a record per packet: a byte with the number of targets, the targets.
+            packets = RecordedPackets(rtg);
+            return rtg;
+        }
+
+        // After the config lines (a space first), a record per packet: a byte with the number of targets, the targets.
+        private static int RecordedPackets(string rtg)
+        {
             byte[] bytes = File.ReadAllBytes(rtg);
-            int targets = 0;
-            packets = 0;
+            int targets = 0, packets = 0;
             for (int i = 0; i < bytes.Length; )
                 if (bytes[i] == ' ')
                     i = Array.IndexOf(bytes, (byte)'\n', i) + 1;
@@ -173,7 +190,40 @@ namespace StatsAnalyzer.Tests
                     i += 1 + (bytes[i] & 15) * Marshal.SizeOf(typeof(REMOTETARGET));
                 }
             Assert.True(packets > 100 && targets > 0, packets + " packets, " + targets + " targets");
-            return rtg;
+            return packets;
+        }
+
+        // Issue 29: Record Packets on the Debug tab (code word pkrecord) of a BikeTrack, Program.Main's loop ticking the
+        // recording's timer: the tab counts the packets, and the file holds the BikeTrack's header and its targets.
+        [Fact]
+        public void TheProgramAsStartedRecordsABikeTracksPackets()
+        {
+            WithProgramMain("BIKETRACK", RecordPacketsFromTheDashboard);
+        }
+
+        private static void RecordPacketsFromTheDashboard()
+        {
+            SerialPortForm form = FromTheDashboard("pkrecord", (port, click) =>
+            {
+                SerialPortForm window = OpenWindow(port, click);
+                Connect(window, port, false, Wait);
+                return window;
+            });
+            Assert.True(Wait(10000, () => (bool)F(C<BikeTrackerUI>(form, "bikeTrackerUI1"), "_initDone")), "the setup tab was not read");
+            form.Invoke(new Action(C<ToolStripMenuItem>(form, "runAdvancedDiagToolStripMenuItem").PerformClick));
+            Button record = C<Button>(form, "buttonRecordBikeTrackerPackets");
+            Label count = C<Label>(form, "labelBikeTrackPacketNum");
+            form.Invoke(new Action(record.PerformClick));
+            Assert.True(Wait(20000, () => int.TryParse(count.Text, out int n) && n > 100), "counted " + count.Text);
+            form.Invoke(new Action(record.PerformClick));
+            Assert.Equal("Record Packets", record.Text);
+            string rtg = (string)F(form, "pkfilename");
+            string header = File.ReadAllText(rtg).Substring(0, 200);
+            Assert.Contains(" TYPE=BIKETRACK", header);
+            Assert.Contains(" SD=0\r\n", header);
+            Assert.Contains(" UR=", header);
+            Assert.True(RecordedPackets(rtg) >= int.Parse(count.Text));
+            form.Invoke(new Action(form.Close));
         }
     }
 }
