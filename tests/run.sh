@@ -27,7 +27,7 @@ missing=0
 mkdir -p /usr/share/BelsaRio
 for class in $(grep -ho "public class [A-Za-z]*Tests\b" tests/StatsAnalyzer.Tests/*.cs | awk '{ print $3 }' | sort); do
     MONO_REGISTRY_PATH=$(mktemp -d) HOME=$(mktemp -d) TMPDIR=$(mktemp -d) unshare -n -m sh -c 'ip link set lo up && mount -t tmpfs tmpfs /usr/share/BelsaRio && exec "$@"' sh \
-        xvfb-run -a timeout 1200 mono "$bin/xunit.console.exe" "$bin/StatsAnalyzer.Tests.dll" -noshadow -appdomains denied -parallel none -class "StatsAnalyzer.Tests.$class" > "$out/$class.txt" 2>&1 &
+        xvfb-run -a -s "-screen 0 1600x1000x24" timeout 1200 mono "$bin/xunit.console.exe" "$bin/StatsAnalyzer.Tests.dll" -noshadow -appdomains denied -parallel none -class "StatsAnalyzer.Tests.$class" > "$out/$class.txt" 2>&1 &
     run=$!
     ended=0
     while kill -0 $run 2>/dev/null; do

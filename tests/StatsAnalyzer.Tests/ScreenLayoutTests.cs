@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -34,6 +35,42 @@ namespace StatsAnalyzer.Tests
         {
             var e = new MouseEventArgs(MouseButtons.Left, 1, at.X + at.Width / 2, at.Y + at.Height / 2, 0);
             typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+        }
+
+        // The radar window as the program opens it, connected to a PD300, an SS300 and a SpeedLane Pro (window at its design
+        // size, narrowed for the SS300): on each of its tabs, and each tab inside them, every button, input and chart lies
+        // inside the tab page or in a part that scrolls (issues 32 and 34).
+        [Fact]
+        public void RadarWindowTabsShowAllTheirControls()
+        {
+            var read = new Dictionary<string, Func<SerialPortForm, bool>>
+            {
+                { "PD300", form => C<TabPage>(form, "tabPagePD300setup").Enabled },
+                { "SS300", form => (bool)F(form, "generalRadarGUIInitDone") },
+                { "SPEEDLANEPRO", form => F(F(form, "speedLaneSetupUI1"), "_speedlane") != null },
+            };
+            foreach (var model in read)
+                WithRadar(model.Key, port =>
+                {
+                    SerialPortForm form = OpenWindow(port);
+                    Connect(form, port, false);
+                    Assert.True(Pump(20000, () => model.Value(form)), model.Key + " was not read");
+                    TabControl tabs = C<TabControl>(form, "tabControl");
+                    foreach (TabPage page in tabs.TabPages.Cast<TabPage>().ToList())
+                    {
+                        ClickTab(form, page.Name);
+                        Pump(200, () => false);
+                        var hidden = new HashSet<string>(Hidden(page));
+                        foreach (TabControl inner in All(page).OfType<TabControl>().Where(t => t.Visible).ToList())
+                            foreach (TabPage innerPage in inner.TabPages.Cast<TabPage>().ToList())
+                            {
+                                inner.SelectedTab = innerPage;
+                                Pump(200, () => false);
+                                hidden.UnionWith(Hidden(page));
+                            }
+                        Assert.True(hidden.Count == 0, model.Key + ", " + page.Text + ": " + string.Join("; ", hidden));
+                    }
+                }, dlg => { if (!LogIn(dlg)) dlg.Close(); });
         }
 
         [Fact]

@@ -65,6 +65,30 @@ namespace StatsAnalyzer.Tests
             return dark;
         }
 
+        // The visible buttons, inputs, labels, pictures and charts in the container that a user can't wholly see there (each with
+        // where it lies in the container): cut off by a container on the way that does not scroll.
+        internal static List<string> Hidden(Control container)
+        {
+            Func<Control, bool> operable = c => c is ButtonBase || c is TextBoxBase || c is ComboBox || c is UpDownBase || c is TrackBar || c is ListControl
+                || c is DataGridView || c is DateTimePicker || c is PictureBox || c.GetType().Name == "Chart" || (c is Label && c.Text != "");
+            return All(container).Where(c => c != container && c.Visible && c.Width > 0 && c.Height > 0 && operable(c) && !operable(c.Parent) && !Whole(c, container))
+                .Select(c => c.Name + " at " + container.RectangleToClient(c.RectangleToScreen(c.ClientRectangle)) + " of " + container.ClientSize).ToList();
+        }
+
+        static bool Whole(Control c, Control container)
+        {
+            Rectangle at = c.Bounds;
+            for (Control p = c.Parent; ; at.Offset(p.Location), p = p.Parent)
+            {
+                if (p is ScrollableControl && ((ScrollableControl)p).AutoScroll)
+                    at = new Rectangle(Point.Empty, p.Size);
+                else if (!p.ClientRectangle.Contains(at))
+                    return false;
+                if (p == container)
+                    return true;
+            }
+        }
+
         internal static IEnumerable<Control> All(Control c)
         {
             return new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
