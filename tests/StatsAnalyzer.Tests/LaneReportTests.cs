@@ -89,6 +89,10 @@ namespace StatsAnalyzer.Tests
                 ((ListBox)F(report, "listBoxDailyVolChartSelectWeek")).SelectedIndex = 1;
                 Assert.Equal(1, ((ListBox)F(report, "listBoxSelectWeek")).SelectedIndex);
                 Assert.Equal("2,*,*,*,*,*,*", hour("8 - 9"));
+                // with "Use custom settings" ticked the filter's boxes lie inside its place on the form
+                var filter = (Control)F(report, "filterControl1");
+                ((CheckBox)F(filter, "checkBoxUseCustSettings")).Checked = true;
+                Assert.Empty(Hidden(filter.Parent));
             });
         }
 
@@ -112,6 +116,10 @@ namespace StatsAnalyzer.Tests
                 Assert.Contains(string.Format("85th Percentile Speed: {0:0.0} MPH", incoming.OrderBy(v => v).ElementAt((int)Math.Ceiling(0.85 * incoming.Count) - 1)), text.Text);
                 Assert.Contains(string.Format("Max Speed = {0} MPH", incoming.Max()), text.Text);
                 Assert.Contains(string.Format("{0}\t\t1\t\t1\t\t0\t\t", Day.AddHours(8)), text.Text);
+                // with "Use custom settings" ticked the filter's boxes lie inside its place on the form
+                var filter = (Control)F(report, "filterControl1");
+                ((CheckBox)F(filter, "checkBoxUseCustSettings")).Checked = true;
+                Assert.Empty(Hidden(filter.Parent));
             });
         }
 

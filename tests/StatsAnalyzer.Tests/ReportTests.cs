@@ -137,10 +137,13 @@ namespace StatsAnalyzer.Tests
                 reportFormNew report = OpenReport(project);
                 var incoming = Find<RichTextBox>(report, "incomingRichTextBox");
                 Find<CheckBox>(report, "checkBoxUseCustSettings").Checked = true;
+                // the custom settings' boxes all lie inside the filter's place on the form
+                var filter = Find<FilterControl>(report, "filterControl1");
+                Assert.Empty(TestSupport.Hidden(filter.Parent));
                 Find<RadioButton>(report, "startFromRadioButton").Checked = true;
                 Find<DateTimePicker>(report, "dateTimePickStartTime").Value = Day.AddDays(1);
                 incoming.Clear();
-                Find<FilterControl>(report, "filterControl1").ApplyButton.PerformClick();
+                filter.ApplyButton.PerformClick();
                 WaitFor(() => Find<Button>(report, "exportButton").Enabled && incoming.Text.Contains("by hour"));
                 Assert.Contains(string.Format("Total Vehicles = {0} counts", Incoming.Count(v => v.Item1 >= Day.AddDays(1))), incoming.Text);
             });
