@@ -26,12 +26,12 @@ namespace StatsAnalyzer.Tests
             return DateTime.ParseExact(time.Text, "ddd MMM d HH:mm:ss yyyy", CultureInfo.InvariantCulture);
         }
 
-        // Clicks the wizard's own Next (Finish) button, as the user does; it lies inside the wizard's tab page.
+        // Clicks the wizard's own Next (Finish) button, as the user does; the page shows all its controls, Next with them, in the wizard's tab page.
         static void ClickNext(Control wizard)
         {
-            Button next = C<Button>(C<Gui.Wizard.Wizard>(wizard, "wiz"), "btnNext");
-            Assert.True(wizard.Parent.RectangleToScreen(wizard.Parent.ClientRectangle).Contains(next.RectangleToScreen(next.ClientRectangle)), "Next is outside the tab page");
-            next.PerformClick();
+            var hidden = Hidden(wizard.Parent);
+            Assert.True(hidden.Count == 0, wizard.Name + ", " + C<Gui.Wizard.Wizard>(wizard, "wiz").Page.Name + ": " + string.Join("; ", hidden));
+            C<Button>(C<Gui.Wizard.Wizard>(wizard, "wiz"), "btnNext").PerformClick();
         }
 
         // Opens the wizard's tab once the wizard has read the radar and passes its start page; on the pre-check page
@@ -195,6 +195,8 @@ namespace StatsAnalyzer.Tests
                 Assert.True(Pump(10000, () => (bool)F(setup, "_initDone")), "the setup tab was not read");
                 ClickTab(form, "tabPageBikeTrackSetup");
                 Assert.True(C<TabControl>(setup, "tabControlBikeTrack").SelectedTab.Visible);
+                var hidden = Hidden(setup.Parent);
+                Assert.True(hidden.Count == 0, string.Join("; ", hidden));
                 ComboBox incomingLeftToRight = C<ComboBox>(setup, "comboBoxIncomingDirection");
                 Assert.Equal("Yes", incomingLeftToRight.SelectedItem);
                 incomingLeftToRight.SelectedItem = "No";
