@@ -63,7 +63,7 @@ namespace StatsAnalyzer.Tests
         }
 
         // The SpeedLane setup tab, read from the radar after the login, with ST and TC changed and saved; after a
-        // reconnect the tab shows the saved values (issue 19).
+        // reconnect the tab shows the saved values (issue 19). What its Advanced tab reads is seen whole (issue 34).
         [Fact]
         public void SpeedLaneSetupIsReadAndAChangedValueIsSavedToTheRadar()
         {
@@ -82,6 +82,11 @@ namespace StatsAnalyzer.Tests
                 C<NumericUpDown>(setup, "numUpDnSpeedLaneCTCsec").Value = 30;
                 Written(form, "speedlane", () => C<Button>(setup, "buttonSave").PerformClick());
                 Assert.Equal(60, RadarVar(form, "ST"));
+                // on the Advanced tab, Read shows the radar's temperature, voltage, pitch and roll, each wholly
+                C<TabControl>(setup, "tabControl1").SelectedTab = C<TabPage>(setup, "tabPageAdvanced");
+                C<Button>(setup, "btnReadVTpitchRoll").PerformClick();
+                Assert.True(Pump(5000, () => C<Label>(setup, "labelRoll").Text != ""), "nothing was read");
+                Assert.Empty(Hidden(C<TabPage>(setup, "tabPageAdvanced")));
 
                 object first = F(setup, "_speedlane");
                 ClickTab(form, "tabConnection");

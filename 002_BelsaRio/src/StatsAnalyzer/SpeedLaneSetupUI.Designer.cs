@@ -262,14 +262,23 @@ namespace BelsaRio.StatsAnalyzer
             return grid;
         }
 
-        /// <summary>A group box sized to its content.</summary>
+        /// <summary>
+        /// A group box sized to its content and its caption, and widened or deepened with the content
+        /// when the code fills a caption there (the speed unit; the temperature, voltage, pitch and
+        /// roll read from the radar).
+        /// </summary>
         private static GroupBox Group(string text, Control content)
         {
             GroupBox box = new GroupBox { Text = text };
             Size size = content.GetPreferredSize(Size.Empty);
-            box.Size = new Size(size.Width + 12, size.Height + 25);
+            box.Size = new Size(System.Math.Max(size.Width + 12, TextRenderer.MeasureText(text, box.Font).Width + 16), size.Height + 25);
             content.Dock = DockStyle.Fill;
             box.Controls.Add(content);
+            content.Layout += delegate
+            {
+                Size now = content.GetPreferredSize(Size.Empty);
+                box.Size = new Size(System.Math.Max(box.Width, now.Width + 12), System.Math.Max(box.Height, now.Height + 25));
+            };
             return box;
         }
 
