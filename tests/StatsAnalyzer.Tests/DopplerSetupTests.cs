@@ -28,6 +28,8 @@ namespace StatsAnalyzer.Tests
                 SS400SetupUI setup = C<SS400SetupUI>(form, "sS400SetupUI1");
                 TabControl pages = C<TabControl>(setup, "tabControlRadarSetup");
                 Assert.True(pages.SelectedTab.Visible);
+                // in the narrowed window each inner tab shows all its controls, or scrolls to them
+                Assert.Empty(HiddenOnItsPages(C<TabPage>(form, "tabPageSS400UI")));
                 pages.SelectedTab = C<TabPage>(setup, "tabPageHWandIO");
                 C<Button>(setup, "buttonReadRadarVT").PerformClick();
                 Assert.True(Pump(10000, () => C<Label>(setup, "labelVcc").Text == "12.0V"), "no voltage read");
@@ -52,6 +54,8 @@ namespace StatsAnalyzer.Tests
                 ClickTab(form, "tabPageDR600UI");
                 DR600SetupUI setup = C<DR600SetupUI>(form, "dR600SetupUI1");
                 Assert.True(C<TabControl>(setup, "tabControlRadarSetup").SelectedTab.Visible);
+                // in the narrowed window each inner tab shows all its controls, or scrolls to them
+                Assert.Empty(HiddenOnItsPages(C<TabPage>(form, "tabPageDR600UI")));
                 NumericUpDown st = C<NumericUpDown>(setup, "numericUpDownST");
                 Assert.Equal(100, st.Value);
                 st.Value = 50;

@@ -159,6 +159,20 @@ namespace StatsAnalyzer.Tests
             return form;
         }
 
+        // What a tab of the window cuts off (TestSupport.Hidden), with each page of the tabs inside it selected in turn.
+        protected static HashSet<string> HiddenOnItsPages(TabPage page)
+        {
+            var hidden = new HashSet<string>(Hidden(page));
+            foreach (TabControl inner in All(page).OfType<TabControl>().Where(t => t.Visible).ToList())
+                foreach (TabPage innerPage in inner.TabPages.Cast<TabPage>().ToList())
+                {
+                    inner.SelectedTab = innerPage;
+                    Pump(200, () => false);
+                    hidden.UnionWith(Hidden(page));
+                }
+            return hidden;
+        }
+
         // Starts the stand-in for the model, runs the steps on the window's thread (or through run), and stops the stand-in.
         protected void WithRadar(string model, Action<int> steps, Action<Form> onDialog = null, string simOptions = "", int seconds = 25, Action<Action> run = null)
         {

@@ -154,6 +154,8 @@ namespace StatsAnalyzer.Tests
                 ClickTab(form, "tabGeneralRadarConfig");
                 Assert.True(Pump(10000, () => (bool)F(form, "generalRadarGUIInitDone")), "the general config tab was not read");
                 Assert.True(C<TabControl>(form, "tabControlRadarSetup").SelectedTab.Visible);
+                // in the narrowed window each inner tab shows all its controls
+                Assert.Empty(HiddenOnItsPages(C<TabPage>(form, "tabGeneralRadarConfig")));
                 NumericUpDown st = C<NumericUpDown>(form, "numericUpDownST");
                 Assert.Equal(100, st.Value);
                 st.Value = 50;

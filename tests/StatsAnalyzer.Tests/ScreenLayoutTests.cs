@@ -60,14 +60,7 @@ namespace StatsAnalyzer.Tests
                     {
                         ClickTab(form, page.Name);
                         Pump(200, () => false);
-                        var hidden = new HashSet<string>(Hidden(page));
-                        foreach (TabControl inner in All(page).OfType<TabControl>().Where(t => t.Visible).ToList())
-                            foreach (TabPage innerPage in inner.TabPages.Cast<TabPage>().ToList())
-                            {
-                                inner.SelectedTab = innerPage;
-                                Pump(200, () => false);
-                                hidden.UnionWith(Hidden(page));
-                            }
+                        var hidden = HiddenOnItsPages(page);
                         Assert.True(hidden.Count == 0, model.Key + ", " + page.Text + ": " + string.Join("; ", hidden));
                     }
                 }, dlg => { if (!LogIn(dlg)) dlg.Close(); });
