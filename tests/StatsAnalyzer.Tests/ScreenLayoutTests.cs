@@ -45,7 +45,7 @@ namespace StatsAnalyzer.Tests
         {
             var read = new Dictionary<string, Func<SerialPortForm, bool>>
             {
-                { "PD300", form => C<TabPage>(form, "tabPagePD300setup").Enabled },
+                { "PD300", form => C<TabControl>(form, "tabControl").TabPages.Contains(C<TabPage>(form, "tabPagePD300setup")) },
                 { "SS300", form => (bool)F(form, "generalRadarGUIInitDone") },
                 { "SPEEDLANEPRO", form => F(F(form, "speedLaneSetupUI1"), "_speedlane") != null },
             };
