@@ -123,6 +123,8 @@ namespace ChartRecorder {
             Paper.MouseClick += Paper_MouseClick;
             Paper.MouseDown += Paper_MouseDown;
             Paper.Resize += Paper_Resize;
+            // Scaled to the window's font, the Paper is resized before the buttons on it are scaled; its layout comes after.
+            Paper.Layout += (s, e) => Paper_Resize(s, e);
             mnuLaneStart.Click += mnuLaneStart_Click;
             mnuLaneEditLanes.Click += mnuLaneEdit_Click;
             mnuRenumberLanes.Click += mnuRenumberLanes_Click;

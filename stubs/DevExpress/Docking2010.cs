@@ -106,9 +106,40 @@ namespace DevExpress.XtraBars.Docking2010
             PerformLayout();
         }
 
+        // The controls the panel holds beside its buttons (pictures) keep their distance to the edges they are anchored to,
+        // shown or hidden. Mono's layout moves only the visible ones, so one hidden while the panel was sized stayed where
+        // it was and showed there later; the panel keeps each one's distance to its right and bottom edges as last set, and
+        // places the hidden ones too.
+        readonly Dictionary<Control, Size> edges = new Dictionary<Control, Size>();
+        bool placing;
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            Control c = e.Control;
+            if (c is ButtonBase)
+                return;
+            EventHandler keep = (s, a) => { if (!placing) edges[c] = new Size(ClientSize.Width - c.Right, ClientSize.Height - c.Bottom); };
+            c.LocationChanged += keep;
+            c.SizeChanged += keep;
+            keep(c, EventArgs.Empty);
+        }
+
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);
+            placing = true;
+            foreach (var edge in edges)
+            {
+                Control c = edge.Key;
+                Rectangle b = c.Bounds;
+                if ((c.Anchor & AnchorStyles.Right) != 0)
+                    if ((c.Anchor & AnchorStyles.Left) != 0) b.Width = ClientSize.Width - edge.Value.Width - b.X; else b.X = ClientSize.Width - edge.Value.Width - b.Width;
+                if ((c.Anchor & AnchorStyles.Bottom) != 0)
+                    if ((c.Anchor & AnchorStyles.Top) != 0) b.Height = ClientSize.Height - edge.Value.Height - b.Y; else b.Y = ClientSize.Height - edge.Value.Height - b.Height;
+                c.Bounds = b;
+            }
+            placing = false;
             int total = 0;
             foreach (var v in views)
                 total += v.PreferredSize.Width + ButtonInterval;

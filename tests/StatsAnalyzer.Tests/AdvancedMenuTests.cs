@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -230,6 +231,9 @@ namespace StatsAnalyzer.Tests
                     .Select(x => (string)x.GetType().GetProperty("Name").GetValue(x)).ToArray();
                 Assert.Contains(lines, l => l.StartsWith("Mag (!0DC): lag " + -lag + ","));
                 Assert.Equal(2, Application.OpenForms.OfType<BelsaRio.TargetRangeMagSpeedPlotsForm>().Count());
+                // the plots' zoom and menu buttons lie on their chart's paper, where the user clicks them
+                Form plots = Application.OpenForms.OfType<BelsaRio.TargetRangeMagSpeedPlotsForm>().First();
+                Assert.All(All(plots).Where(c => c.Parent?.Name == "Paper" && c.Visible), b => Assert.True(new Rectangle(Point.Empty, b.Parent.Size).Contains(b.Bounds), b.Name + " at " + b.Bounds + " of " + b.Parent.Size));
             }, dlg =>
             {
                 if (!LogIn(dlg))

@@ -221,6 +221,8 @@ namespace StatsAnalyzer.Tests
                 ClickRibbon(dashboard, "FavoritesRibbonButtonItem");
                 Assert.Contains("Sort Avenue A", Tiles(dashboard));
                 Assert.DoesNotContain("Sort Bridge Road", Tiles(dashboard));
+                // the overlay over the favourite shows the filled star inside it
+                Assert.Empty(TestSupport.Hidden(overlay));
                 ClickRibbon(dashboard, "FavoritesRibbonButtonItem");
                 Assert.Contains("Sort Bridge Road", Tiles(dashboard));
 
