@@ -200,8 +200,7 @@ namespace StatsAnalyzer.Tests
                 Assert.True(Pump(10000, () => (bool)F(setup, "_initDone")), "the setup tab was not read");
                 ClickTab(form, "tabPageBikeTrackSetup");
                 Assert.True(C<TabControl>(setup, "tabControlBikeTrack").SelectedTab.Visible);
-                var hidden = Hidden(setup.Parent);
-                Assert.True(hidden.Count == 0, string.Join("; ", hidden));
+                Assert.Empty(Hidden(setup.Parent));
                 ComboBox incomingLeftToRight = C<ComboBox>(setup, "comboBoxIncomingDirection");
                 Assert.Equal("Yes", incomingLeftToRight.SelectedItem);
                 incomingLeftToRight.SelectedItem = "No";
