@@ -20,14 +20,15 @@ set +e
 # empty folder of its own for the program's common application data (/usr/share under Mono), as on a new machine.
 # The tests run in the runner's own domain (Mono, unloading a domain of their own at the end, can hang on a thread
 # of the program or on its own timer thread). A process that has not ended 20 minutes after it started is stopped,
-# and so is one that has printed its summary and not ended 30 s later (a thread of the program still running); a
-# class whose process printed no summary line counts as failed.
+# and so is one that has printed its summary and not ended 30 s later (a thread of the program still running); one
+# that does not end on TERM (Mono hung at its exit) is killed 10 s later. A class whose process printed no summary
+# line counts as failed.
 rc=0
 missing=0
 mkdir -p /usr/share/BelsaRio
 for class in $(grep -ho "public class [A-Za-z]*Tests\b" tests/StatsAnalyzer.Tests/*.cs | awk '{ print $3 }' | sort); do
     MONO_REGISTRY_PATH=$(mktemp -d) HOME=$(mktemp -d) TMPDIR=$(mktemp -d) unshare -n -m sh -c 'ip link set lo up && mount -t tmpfs tmpfs /usr/share/BelsaRio && exec "$@"' sh \
-        xvfb-run -a -s "-screen 0 1600x1000x24" timeout 1200 mono "$bin/xunit.console.exe" "$bin/StatsAnalyzer.Tests.dll" -noshadow -appdomains denied -parallel none -class "StatsAnalyzer.Tests.$class" > "$out/$class.txt" 2>&1 &
+        xvfb-run -a -s "-screen 0 1600x1000x24" timeout -k 10 1200 mono "$bin/xunit.console.exe" "$bin/StatsAnalyzer.Tests.dll" -noshadow -appdomains denied -parallel none -class "StatsAnalyzer.Tests.$class" > "$out/$class.txt" 2>&1 &
     run=$!
     ended=0
     while kill -0 $run 2>/dev/null; do
