@@ -6,7 +6,8 @@ namespace BelsaRio.StatsAnalyzer
 {
     /// <summary>
     /// Progress window shown while a file is read or the database is migrated. SetStatus may be
-    /// called from a worker thread.
+    /// called from a worker thread: the handle is made in the constructor, so such a call always
+    /// goes through BeginInvoke, also while the screen is still being shown.
     /// </summary>
     public class StatusScreen : Form
     {
@@ -29,6 +30,7 @@ namespace BelsaRio.StatsAnalyzer
             StartPosition = FormStartPosition.CenterScreen;
             TopMost = topMost;
             Text = "Please wait";
+            CreateHandle();
         }
 
         public void SetStatus(string message, double percentage)
