@@ -168,8 +168,8 @@ namespace BelsaRio.Controllers.Configuration
             var project = SQLiteDAL.Instance.GetProjectById(projectId, out errorString);
             LoadProjectDetails(project);
             // When the cache was never loaded, the fresh project is returned but not cached; a
-            // null result is also added to the list.
-            if (_projects != null)
+            // null result is not added to the list.
+            if (_projects != null && project != null)
             {
                 _projects.Add(project);
             }
