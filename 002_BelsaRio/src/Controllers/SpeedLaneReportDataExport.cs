@@ -161,15 +161,12 @@ namespace BelsaRio.Controllers
             int rowIndex = 0;
             
             TimeSpan ts = _response.Request.AnalysisSet.MonthlyCube.EndTime - _response.Request.AnalysisSet.MonthlyCube.StartTime;
-            // Rounds up so that a trailing part day still gets its block of rows.
-            int days = (int)Math.Ceiling( ts.TotalDays);
+            // Counts every calendar day from StartTime.Date to EndTime.Date, including both ends.
+            int days = (int)(_response.Request.AnalysisSet.MonthlyCube.EndTime.Date - _response.Request.AnalysisSet.MonthlyCube.StartTime.Date).TotalDays + 1;
 
             // This row budget assumes ExcelSummaryInterval divides 60 evenly. The 4 covers the
             // title, header, summary and page rows of each day. The loop runs up to EndTime.Date
-            // plus one day, and can need more days than this Ceiling gives. For example, 01:00 on
-            // day one to 23:00 on day two is 0.92 days, which becomes 1, yet two days are written.
-            // A write past the allocation would raise an exception that the catch below turns into
-            // a log entry.
+            // plus one day, which is the same number of days as counted above.
             rows = days * ( intsInHour) * 24 + days * 4;
             // Nine columns are fixed: date, time, total, 85th, pace, pace percent, speeders,
             // speeder percent, and one more because the bin loops below write totalBinCount + 1
@@ -364,8 +361,8 @@ namespace BelsaRio.Controllers
             
             total = 0;
             colTotals = new Dictionary<int, double>();
-            // Keys 0 to 6 are Monday to Sunday. These totals carry on across all months, so each
-            // month's totals row shows the sum so far.
+            // Keys 0 to 6 are Monday to Sunday. These totals are cleared at the start of each
+            // month, so each month's totals row shows that month only.
             for (int i = 0; i < 7; i++ )
             {
                 colTotals[i] = 0;
@@ -404,6 +401,8 @@ namespace BelsaRio.Controllers
                     startHrsRow = linesAfter;
                 }
                 DateTime dt = (DateTime)monItem.ValueOfKey;
+                total = 0;
+                for (int i = 0; i < 7; i++) colTotals[i] = 0;
 
 
                 bg[offset, 0] = this._response.Request.ProjectName;
@@ -448,6 +447,7 @@ namespace BelsaRio.Controllers
                     bg[offset, 0] = String.Format("{0} - {1}", i, i + 1);
                     DayOfWeek dow;
                     Double? ddNum;
+                    int weekDayCnt = 0, weekEndCnt = 0;
                     for (int j = 0; j < 7; j++)
                     {
                         // Moves from a Monday-first column to the DayOfWeek enum, in which Sunday
@@ -467,11 +467,13 @@ namespace BelsaRio.Controllers
                             {
                                 weekDayAvg = weekDayAvg + ddNum;
                                 weekDayAvgSet = true;
+                                weekDayCnt++;
                             }
                             else
                             {
                                 weekEndAvg = weekEndAvg + ddNum;
                                 weekEndAvgSet = true;
+                                weekEndCnt++;
                             }
                             colTotals[j] += ddNum.Value;
                             total += ddNum.Value;
@@ -484,9 +486,9 @@ namespace BelsaRio.Controllers
                     }
                     if (weekDayAvgSet)
                     {
-                        // The sum is always divided by 5, however many weekdays had data. For
-                        // example, values of 10 on only three weekdays give 30 / 5 = 6.
-                        bg[offset, 8] = Math.Round(weekDayAvg.Value/5, 2).ToString();
+                        // The sum is divided by the number of weekdays that had data. For
+                        // example, values of 10 on only three weekdays give 30 / 3 = 10.
+                        bg[offset, 8] = Math.Round(weekDayAvg.Value/weekDayCnt, 2).ToString();
                     }
                     else
                     {
@@ -494,9 +496,9 @@ namespace BelsaRio.Controllers
                     }
                     if (weekEndAvgSet)
                     {
-                        // In the same way the weekend sum is always divided by 2, even if only one
-                        // weekend day has data.
-                        bg[offset, 9] = Math.Round(weekEndAvg.Value/2, 2).ToString();
+                        // In the same way the weekend sum is divided by the number of weekend
+                        // days that had data.
+                        bg[offset, 9] = Math.Round(weekEndAvg.Value/weekEndCnt, 2).ToString();
                     }
                     else
                     {
@@ -629,6 +631,8 @@ namespace BelsaRio.Controllers
                     startHrsRow = linesAfter;
                 }
 
+                total = 0;
+                for (int i = 0; i < 7; i++) colTotals[i] = 0;
                 bg[offset, 0] = this._response.Request.ProjectName;
                 bg[offset, 1] = week.ToString("yyyy-MM-dd");
                 bg[offset, 2] = StringResources.STR_To;
@@ -669,6 +673,7 @@ namespace BelsaRio.Controllers
                     Double? weekDayAvg = (Double)0;
                     Double? weekEndAvg = (Double)0;
                     bg[offset, 0] = String.Format("{0} - {1}", i, i + 1);
+                    int weekDayCnt = 0, weekEndCnt = 0;
                     for (int j = 0; j < 7; j++)
                     {
                         // The column index j is used as a day offset from the week start. Column 1
@@ -681,11 +686,13 @@ namespace BelsaRio.Controllers
                             {
                                 weekDayAvg = weekDayAvg + ddNum;
                                 weekDayAvgSet = true;
+                                weekDayCnt++;
                             }
                             else
                             {
                                 weekEndAvg = weekEndAvg + ddNum;
                                 weekEndAvgSet = true;
+                                weekEndCnt++;
                             }
                             colTotals[j] += ddNum.Value;
                             total += ddNum.Value;
@@ -698,7 +705,7 @@ namespace BelsaRio.Controllers
                     }
                     if (weekDayAvgSet)
                     {
-                        bg[offset, 8] = Math.Round(weekDayAvg.Value/5, 2).ToString();
+                        bg[offset, 8] = Math.Round(weekDayAvg.Value/weekDayCnt, 2).ToString();
                     }
                     else
                     {
@@ -706,7 +713,7 @@ namespace BelsaRio.Controllers
                     }
                     if (weekEndAvgSet)
                     {
-                        bg[offset, 9] = Math.Round(weekEndAvg.Value / 2, 2).ToString();
+                        bg[offset, 9] = Math.Round(weekEndAvg.Value / weekEndCnt, 2).ToString();
                     }
                     else
                     {
