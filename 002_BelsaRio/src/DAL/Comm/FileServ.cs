@@ -60,6 +60,7 @@ namespace BelsaRio.DAL.Comm
         private RunStateDelegate theRunStateDelegate;
         private TransferCompletedDelegate theTransferCompletedDelegate;
         private System.Timers.Timer receiveTimer;       // timeout
+        private readonly object syncLock = new object(); // serializes timer and packet handling
 
         public FileServ (
             string serveDirectory,
@@ -140,7 +141,7 @@ namespace BelsaRio.DAL.Comm
 				if (theRunStateDelegate != null) { theRunStateDelegate(); }
 
             } else if (setState == SendFileTransferState.FT_STATE_COMPLETE) {
-				fs.Close();
+				if (fs != null) { fs.Close(); }
 				fs = null;
 				currentTxBlock = 0;
 				totalBlocks = 0;
@@ -194,8 +195,9 @@ namespace BelsaRio.DAL.Comm
             // same bytes. For example, block 3 starts at byte 3900.
             fs.Seek(1300 * BlockNo, System.IO.SeekOrigin.Begin);
 
-            // If no bytes are left, nothing is sent and the timer is not started.
-            if (fs.Read(bData, 10, 1300) <= 0) {
+            // If no bytes are left past block 0, nothing is sent and the timer is not started.
+            // Block 0 is always sent, empty for a zero-length file.
+            if (fs.Read(bData, 10, 1300) <= 0 && BlockNo != 0) {
                 return false; // Work is done
             }
     
@@ -235,6 +237,7 @@ namespace BelsaRio.DAL.Comm
 
             fileName = filedat.Name;
             fileLength = (int)filedat.Length;
+            transferDirection = FileTransferDirection.FT_SEND;
 
             // In addition to initiating the file transfer, this begins the send file state machine.
             SetFTState(SendFileTransferState.FT_STATE_START);
@@ -325,6 +328,11 @@ namespace BelsaRio.DAL.Comm
         /// Runs on a thread-pool thread, not the UI thread.
         /// </summary>
         private void receiveTimeoutEvent(object source, ElapsedEventArgs e) {
+            // The abort box and the completion delegate run after the lock is released: the
+            // delegate takes the radar's lock on this server, which the receive thread holds while
+            // it waits for syncLock in msgHandler.
+            string abortMsg = null;
+            lock (syncLock) {
             receiveTimer.Stop();
             errorCount++;
             Console.WriteLine("Timeout {0}", errorCount);
@@ -334,13 +342,10 @@ namespace BelsaRio.DAL.Comm
                 // Any successful block acknowledgement resets the count.
                 if (errorCount > 10) {
                     ReceiveState = ReceiveFileTransferState.RECEIVE_COMPLETE;
-                    MessageBox.Show("Excessive retransmissions; aborting");
+                    abortMsg = "Excessive retransmissions; aborting";
                     fs.Close();
-                    if (theTransferCompletedDelegate != null) { theTransferCompletedDelegate(-1); }
-                    return;
                 }
-
-                switch (ReceiveState) {
+                else switch (ReceiveState) {
                     case ReceiveFileTransferState.BEGIN_RECEIVE:
                         Console.WriteLine("Timeout on file request\n");
                         InitiateReceive();
@@ -359,10 +364,14 @@ namespace BelsaRio.DAL.Comm
                 }
             }
             else {
-                MessageBox.Show("File send: timeout waiting for peer");
+                abortMsg = "File send: timeout waiting for peer";
                 // On the send side a single timeout aborts the transfer with result -1. There is
                 // no retry.
                 SetFTState(SendFileTransferState.FT_STATE_COMPLETE);
+            }
+            }
+            if (abortMsg != null) {
+                MessageBox.Show(abortMsg);
                 if (theTransferCompletedDelegate != null) { theTransferCompletedDelegate(-1); }
             }
         }
@@ -422,7 +431,7 @@ namespace BelsaRio.DAL.Comm
                             rStatus, RxMsg[2], RxMsg[3], RxMsg[4], RxMsg[5]);
                     // Block numbers outside 0..totalBlocks are ignored. A block at or past the end
                     // of the file reads nothing, so nothing is sent.
-                    if ((rStatus >= 0) && (rStatus <= totalBlocks))
+                    if ((rStatus >= 0) && (rStatus <= totalBlocks) && SendState == SendFileTransferState.FT_STATE_RUN)
                     {
                         errorCount++;
                         currentTxBlock = rStatus;
@@ -435,7 +444,7 @@ namespace BelsaRio.DAL.Comm
                     rStatus = BitConverter.ToInt32(RxMsg, 2);
                     // An acknowledgement for any block other than the one in flight is only
                     // logged. The sender keeps waiting, and the timer decides what happens next.
-                    if (rStatus != currentTxBlock) {
+                    if (rStatus != currentTxBlock || SendState != SendFileTransferState.FT_STATE_RUN) {
                         Console.WriteLine("FILETRANS_ACK: unexpected ACK {0}, currentTxBlock {1}", rStatus, currentTxBlock);
                     } else {
                         // The next block is sent only while one remains. After the ack for block
@@ -558,6 +567,7 @@ namespace BelsaRio.DAL.Comm
 
         public bool msgHandler(ProtoStateMachine packet) {
             byte[] bData = new byte[3000];
+            lock (syncLock) {
             receiveTimer.Stop();
             // All timeouts are cancelled before any packet is parsed, whatever its type.
             packet.GetRxData(ref bData, packet.GetRxBytes);
@@ -597,6 +607,7 @@ namespace BelsaRio.DAL.Comm
                     return false;
             }
             return true;
+            }
         }
     }
 }
