@@ -66,8 +66,8 @@ namespace BelsaRio.DAL.Comm
         public static float SpeedToMph(int speedbits, int mph16)
         {
             // mph16 is counts per 16 mph. Adding half of it before dividing rounds the result to
-            // the nearest mph, for example to 4.5 when speedbits is 4 and mph16 is 16.
-            return (float)((speedbits * 16 + mph16 / 2.0) / (float)mph16);
+            // the nearest mph, for example to 4 when speedbits is 4 and mph16 is 16.
+            return (float)System.Math.Floor((speedbits * 16 + mph16 / 2.0) / (float)mph16);
         }
 
         public static float PacketCntToSec(uint cnt)
