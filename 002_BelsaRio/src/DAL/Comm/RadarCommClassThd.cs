@@ -409,7 +409,8 @@ namespace BelsaRio.DAL.Comm
                     AsyncHelper.FireAndForget(handler, new object[] { this, args });
                     // OOB text is only queued when a handler is attached, so
                     // GetNextOOBStringFromQueue stays empty with no subscribers.
-                    queueOOBpacket.Enqueue(oobstr);
+                    lock (queueOOBpacket)
+                        queueOOBpacket.Enqueue(oobstr);
                 }
             }
             catch { }
