@@ -75,12 +75,12 @@ namespace BelsaRio.DAL
                         // The StartDate is written in invariant format so that it can be read back
                         // as a DateTime whatever the machine's culture.
                         string startDate = string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-dd HH:mm:ss}", info.StartDate);
-                        query = string.Format("insert into ProjectFilter (Enabled,StartDate,EnStopAfter,StopAfterHours,EnFilterFreeFloat,FreeFloatSecs,EnMinVehicles,MinNumVehicles,EnFilterLargeVehicles,EnStartFromSpecifiedDate,ProjectId,EnStopAtMinVehicles) values ({0},'{1}',{2},{3},{4},{5},{6},{7},{8},{9},{10},{11})", info.Activated ? 1 : 0, startDate, info.StopAfter ? 1 : 0, info.StopAfterHours, info.FilterFreeFloat ? 1 : 0, info.FreeFloatSecs, info.MinVehicles ? 1 : 0, info.MinNumVehicles, info.FilterLargeVehicles ? 1 : 0, info.StartFromSelectedData ? 1 : 0, projectId, info.EnStopAtMinVehicles? 1 : 0);
+                        query = string.Format(CultureInfo.InvariantCulture, "insert into ProjectFilter (Enabled,StartDate,EnStopAfter,StopAfterHours,EnFilterFreeFloat,FreeFloatSecs,EnMinVehicles,MinNumVehicles,EnFilterLargeVehicles,EnStartFromSpecifiedDate,ProjectId,EnStopAtMinVehicles) values ({0},'{1}',{2},{3},{4},{5},{6},{7},{8},{9},{10},{11})", info.Activated ? 1 : 0, startDate, info.StopAfter ? 1 : 0, info.StopAfterHours, info.FilterFreeFloat ? 1 : 0, info.FreeFloatSecs, info.MinVehicles ? 1 : 0, info.MinNumVehicles, info.FilterLargeVehicles ? 1 : 0, info.StartFromSelectedData ? 1 : 0, projectId, info.EnStopAtMinVehicles? 1 : 0);
                     }
                     else
                     {
                         string startDate = string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-dd HH:mm:ss}", info.StartDate);
-                        query = string.Format("update ProjectFilter set Enabled={0},StartDate='{1}',EnStopAfter={2},StopAfterHours={3},EnFilterFreeFloat={4},FreeFloatSecs={5},EnMinVehicles={6},MinNumVehicles={7},EnFilterLargeVehicles={8},EnStartFromSpecifiedDate={9} ,EnStopAtMinVehicles={10} WHERE ProjectId={11}", info.Activated ? 1 : 0, startDate, info.StopAfter ? 1 : 0, info.StopAfterHours, info.FilterFreeFloat ? 1 : 0, info.FreeFloatSecs, info.MinVehicles ? 1 : 0, info.MinNumVehicles, info.FilterLargeVehicles ? 1 : 0, info.StartFromSelectedData ? 1 : 0, info.EnStopAtMinVehicles ? 1 : 0, projectId);
+                        query = string.Format(CultureInfo.InvariantCulture, "update ProjectFilter set Enabled={0},StartDate='{1}',EnStopAfter={2},StopAfterHours={3},EnFilterFreeFloat={4},FreeFloatSecs={5},EnMinVehicles={6},MinNumVehicles={7},EnFilterLargeVehicles={8},EnStartFromSpecifiedDate={9} ,EnStopAtMinVehicles={10} WHERE ProjectId={11}", info.Activated ? 1 : 0, startDate, info.StopAfter ? 1 : 0, info.StopAfterHours, info.FilterFreeFloat ? 1 : 0, info.FreeFloatSecs, info.MinVehicles ? 1 : 0, info.MinNumVehicles, info.FilterLargeVehicles ? 1 : 0, info.StartFromSelectedData ? 1 : 0, info.EnStopAtMinVehicles ? 1 : 0, projectId);
                     }
 
                     SQLiteHelper.RunNonQuery(query);
@@ -244,6 +244,8 @@ namespace BelsaRio.DAL
                 b = Convert.ToInt32(SQLiteHelper.RunScaler(string.Format("select count(RecType) FROM StatsInfo WHERE ProjectId='{0}' AND DataId='{1}'", projid, dataid)));
                 if (b > 0)
                     b = Convert.ToInt32(SQLiteHelper.RunScaler(string.Format("select RecType FROM StatsInfo WHERE ProjectId='{0}' AND DataId='{1}'", projid, dataid)));
+                else
+                    b = -1;
             }
             catch (Exception e)
             {
