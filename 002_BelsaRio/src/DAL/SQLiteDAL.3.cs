@@ -76,10 +76,9 @@ namespace BelsaRio.DAL
 					if (reader[HARD_ImageId] != DBNull.Value) { info.ImageId = int.Parse(reader[HARD_ImageId].ToString()); }
 					if (reader[HARD_RadarId] != DBNull.Value) { info.RadarId = reader[HARD_RadarId].ToString(); }
 
-					// Units must be non-null here; a row whose Units column is NULL leaves it
-					// unset and the Equals call throws, which aborts the whole read and returns
-					// only the rows gathered so far.
-					if (info.Units.Equals(HARD_KPH))
+					// A row whose Units column is NULL leaves Units unset and skips this
+					// mapping.
+					if (info.Units != null && info.Units.Equals(HARD_KPH))
 					{
 						info.Units = HARD_KMPH;
 					}
