@@ -66,9 +66,7 @@ namespace BelsaRio.DAL
             m_insertStatInfo.Parameters[CodeStrings.HARD_Lon].Value = lon;
             m_insertStatInfo.Parameters[CodeStrings.HARD_RadarId].Value = radarID;
 
-            // A failed insert is only logged and does not stop the method. The id returned below
-            // then comes from whatever insert last succeeded on that connection, not from this
-            // call.
+            // A failed insert is logged and returns -1, which callers take as "not written".
             try
             {
                 m_insertStatInfo.ExecuteNonQuery();
@@ -76,6 +74,7 @@ namespace BelsaRio.DAL
             catch (Exception ex)
             {
                 HRLog.Log.Error(ex);
+                return -1;
             }
 
             // last_insert_rowid gives the rowid of the most recent successful INSERT on the

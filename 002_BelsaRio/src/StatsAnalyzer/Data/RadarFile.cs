@@ -1707,6 +1707,9 @@ namespace BelsaRio.StatsAnalyzer.Data
                         importid = SQLiteDAL.Instance.SaveImportMetaDataInDB(fileName, prjid, comment, String.Empty, "Lane Data"
                             , recset.startdt, recset.enddt, 8, RecInfo.binwidth(recset.recid), 0, recset.recid, TARGET_DIRECTION.CROSSFIRE, lat, lon, radarId);
 
+                        if (importid < 0)
+                            return false;
+
                         // tot counts every bin written, not every record, and it replaces the
                         // record count of 0 saved in the metadata. max is the largest bin count of
                         // any record, and it sizes the default lane layout when no lanes are
@@ -1926,6 +1929,11 @@ namespace BelsaRio.StatsAnalyzer.Data
             int importid = SQLiteDAL.Instance.SaveImportMetaDataInDB(filename, prjid, string.Empty, unit, StringResources.STR_Location
                 , vehicles[0]._dt, vehicles[vehicles.Length - 1]._dt, llc.Count, 0, vehicles.Length
                 , (FLASH_STORAGE_RECORD)255, TARGET_DIRECTION.SPEEDLANE);
+            if (importid < 0)
+            {
+                SQLiteDAL.Instance.RollbackRawData();
+                return false;
+            }
 
             foreach (speedLanePreformedQueries.speedLaneVehicleRec rec in vehicles)
             {
@@ -1972,6 +1980,11 @@ namespace BelsaRio.StatsAnalyzer.Data
             int importid = SQLiteDAL.Instance.SaveImportMetaDataInDB(filename, prjid, string.Empty, unit, StringResources.STR_Location
                 , vehicles[0]._dt, vehicles[vehicles.Length - 1]._dt, llc.Count, 0, vehicles.Length
                 , (FLASH_STORAGE_RECORD)255, TARGET_DIRECTION.SPEEDLANE);
+            if (importid < 0)
+            {
+                SQLiteDAL.Instance.RollbackRawData();
+                return false;
+            }
 
             int unitint = 0;
             if (unit == "km/h")
