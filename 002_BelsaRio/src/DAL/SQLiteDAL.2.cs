@@ -362,9 +362,8 @@ namespace BelsaRio.DAL
             try
             {
                 // Unlike TrimData, the end bound is exclusive here: a row whose Start equals dtEnd
-                // is deleted. The dates are formatted with the current culture rather than the
-                // invariant one used in TrimData.
-                iRet = SQLiteHelper.RunNonQuery(string.Format("DELETE FROM RawDataLane WHERE ImportId ='{0}' AND (Start < '{1}' OR Start >= '{2}')", dataId, dtStart.ToString("yyyy-MM-dd HH:mm:ss"), dtEnd.ToString("yyyy-MM-dd HH:mm:ss")));
+                // is deleted. The dates are formatted in the invariant culture, as in TrimData.
+                iRet = SQLiteHelper.RunNonQuery(string.Format("DELETE FROM RawDataLane WHERE ImportId ='{0}' AND (Start < '{1}' OR Start >= '{2}')", dataId, dtStart.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), dtEnd.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)));
             }
             catch (Exception e)
             {
@@ -388,7 +387,7 @@ namespace BelsaRio.DAL
                         de = (DateTime)t.Rows[iCount - 1][CodeStrings.HARD_Start];
                     }
 
-                    iRet = SQLiteHelper.RunNonQuery(string.Format("UPDATE StatsInfo SET NumDataRowsInFile='{0}', DataStartTime='{1}', DataEndTime='{2}' WHERE ProjectId='{3}' AND DataId='{4}'", iCount, ds.ToString("yyyy-MM-dd HH:mm:ss"), de.ToString("yyyy-MM-dd HH:mm:ss"), projectId, dataId));
+                    iRet = SQLiteHelper.RunNonQuery(string.Format("UPDATE StatsInfo SET NumDataRowsInFile='{0}', DataStartTime='{1}', DataEndTime='{2}' WHERE ProjectId='{3}' AND DataId='{4}'", iCount, ds.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), de.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), projectId, dataId));
                 }
                 catch (Exception e)
                 {
@@ -447,8 +446,8 @@ namespace BelsaRio.DAL
             try
             {
                 // The end bound is exclusive, the same as in TrimLaneData, and the dates use
-                // current-culture formatting.
-                iRet = SQLiteHelper.RunNonQuery(string.Format("DELETE FROM RawSpeedLane WHERE ImportId ='{0}' AND (Start < '{1}' OR Start >= '{2}')", dataId, dtStart.ToString("yyyy-MM-dd HH:mm:ss"), dtEnd.ToString("yyyy-MM-dd HH:mm:ss")));
+                // invariant formatting.
+                iRet = SQLiteHelper.RunNonQuery(string.Format("DELETE FROM RawSpeedLane WHERE ImportId ='{0}' AND (Start < '{1}' OR Start >= '{2}')", dataId, dtStart.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), dtEnd.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)));
             }
             catch (Exception e)
             {
@@ -472,7 +471,7 @@ namespace BelsaRio.DAL
                         de = (DateTime)t.Rows[iCount - 1][CodeStrings.HARD_Start];
                     }
 
-                    iRet = SQLiteHelper.RunNonQuery(string.Format("UPDATE StatsInfo SET NumDataRowsInFile='{0}', DataStartTime='{1}', DataEndTime='{2}' WHERE ProjectId='{3}' AND DataId='{4}'", iCount, ds.ToString("yyyy-MM-dd HH:mm:ss"), de.ToString("yyyy-MM-dd HH:mm:ss"), projectId, dataId));
+                    iRet = SQLiteHelper.RunNonQuery(string.Format("UPDATE StatsInfo SET NumDataRowsInFile='{0}', DataStartTime='{1}', DataEndTime='{2}' WHERE ProjectId='{3}' AND DataId='{4}'", iCount, ds.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), de.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), projectId, dataId));
                 }
                 catch (Exception e)
                 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
+using System.Globalization;
 using TracerX;
 using BelsaRio.Core;
 using BelsaRio.Models;
@@ -298,7 +299,7 @@ namespace BelsaRio.DAL
 					// Dates are written as yyyy-MM-dd HH:mm:ss, for example 2021-03-05 14:07:00,
 					// which sorts correctly as text and is read back by DateTime.Parse.
 					rows = SQLiteHelper.RunNonQuery(String.Format("INSERT into DataViews (ProjId, Name, StartDate, EndDate, Comment) VALUES ('{0}', '{1}', '{2}', '{3}', '{4}')",
-						ProjId, EscapeSqlText(Name), StartDate.ToString("yyyy-MM-dd HH:mm:ss"), EndDate.ToString("yyyy-MM-dd HH:mm:ss"), EscapeSqlText(Comment)));
+						ProjId, EscapeSqlText(Name), StartDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), EndDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), EscapeSqlText(Comment)));
 				}
 				catch (Exception ex)
 				{
@@ -321,7 +322,7 @@ namespace BelsaRio.DAL
 					// The WHERE clause matches on id alone, so this can move a view to a different
 					// ProjId.
 					rows = SQLiteHelper.RunNonQuery(String.Format("Update DataViews Set ProjId = '{0}', Name = '{1}', StartDate= '{2}', EndDate= '{3}', Comment= '{4}' where ID= '{5}'",
-						ProjId, EscapeSqlText(Name), StartDate.ToString("yyyy-MM-dd HH:mm:ss"), EndDate.ToString("yyyy-MM-dd HH:mm:ss"), EscapeSqlText(Comment), id));
+						ProjId, EscapeSqlText(Name), StartDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), EndDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), EscapeSqlText(Comment), id));
 				}
 				catch (Exception ex)
 				{

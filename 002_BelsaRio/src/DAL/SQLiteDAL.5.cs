@@ -244,13 +244,13 @@ namespace BelsaRio.DAL
                     {
                         query = string.Format(
                               "SELECT * FROM RawDataForProjectID{0}  WHERE importId in ({1}) AND datetimestamp >='{2}' AND datetimestamp <='{3}' ORDER BY datetimestamp ASC",
-                              projectID, BuildIdList(statsInfos), startDT.ToString("yyyy-MM-dd HH:mm:ss"), endDT.ToString("yyyy-MM-dd HH:mm:ss"));
+                              projectID, BuildIdList(statsInfos), startDT.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), endDT.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
                     }
                     else
                     {
                         query = string.Format(
                              "SELECT * FROM RawDataForProjectID{0}  WHERE importId in ({1}) AND datetimestamp >='{2}' AND datetimestamp <'{3}' ORDER BY datetimestamp ASC",
-                             projectID, BuildIdList(statsInfos), startDT.ToString("yyyy-MM-dd HH:mm:ss"), endDT.ToString("yyyy-MM-dd HH:mm:ss"));
+                             projectID, BuildIdList(statsInfos), startDT.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), endDT.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
                     }
 
                     dt = SQLiteHelper.GetResults(query);
@@ -283,13 +283,13 @@ namespace BelsaRio.DAL
                         // becomes 47.3456789 degrees.
                         query = string.Format(
                               "SELECT a.importId as importId,a.datetimestamp as datetimestamp,a.speed as speed,a.class as class,a.sequencenumber as sequencenumber,CAST(b.lat as float)/10000000.0 as lat,CAST(b.lon as float)/10000000.0 as lon FROM RawDataEachForProjectID{0} a JOIN statsinfo b on a.importId=b.dataid WHERE importId in ({1}) AND speed > 0.0 AND datetimestamp >='{2}' AND datetimestamp <='{3}'",
-                              projectID, BuildIdList(statsInfos), startDT.ToString("yyyy-MM-dd HH:mm:ss"), endDT.ToString("yyyy-MM-dd HH:mm:ss"));
+                              projectID, BuildIdList(statsInfos), startDT.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), endDT.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
                     }
                     else
                     { 
                     query = string.Format(
                           "SELECT a.importId as importId,a.datetimestamp as datetimestamp,a.speed as speed,a.class as class,CAST(b.lat as float)/10000000.0 as lat,CAST(b.lon as float)/10000000.0 as lon FROM RawDataEachForProjectID{0} a JOIN statsinfo b on a.importId=b.dataid WHERE importId in ({1}) AND speed > 0.0 AND datetimestamp >='{2}' AND datetimestamp <='{3}'",
-                          projectID, BuildIdList(statsInfos), startDT.ToString("yyyy-MM-dd HH:mm:ss"), endDT.ToString("yyyy-MM-dd HH:mm:ss"));
+                          projectID, BuildIdList(statsInfos), startDT.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), endDT.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
                     }
 
                     dt = SQLiteHelper.GetResults(query);
@@ -316,7 +316,7 @@ namespace BelsaRio.DAL
                         (
                         String.Format
                            ("SELECT a.importId as importId,a.datetimestamp as datetimestamp,a.speed as speed,a.LaneNo as LaneNo,a.Dir as Dir,a.sequencenumber as sequencenumber,CAST(b.lat as float)/10000000.0 as lat,CAST(b.lon as float)/10000000.0 as lon FROM BikeTrackRawDataEachForProjectID{0} a JOIN statsinfo b on a.importId=b.dataid WHERE importId in ({1}) AND LaneNo in ({2}) AND speed > 0.0 AND datetimestamp >='{3}' AND datetimestamp <='{4}' AND a.Dir in ({5}) ORDER BY datetimestamp ASC",
-                            projectId, BuildIdList(statsInfos), string.Join(",", lanes.ToArray()), startDate.ToString("yyyy-MM-dd HH:mm:ss"), stopDate.ToString("yyyy-MM-dd HH:mm:ss"), BuildDirectionList(dir))
+                            projectId, BuildIdList(statsInfos), string.Join(",", lanes.ToArray()), startDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), stopDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), BuildDirectionList(dir))
                         );
 
 
@@ -401,13 +401,13 @@ namespace BelsaRio.DAL
                     {
                         strQry  = string.Format(
                                   "SELECT a.importId as importId,a.datetimestamp as datetimestamp,a.speed as speed,a.LaneNo as LaneNo,a.Dir as Dir,a.sequencenumber as sequencenumber,CAST(b.lat as float)/10000000.0 as lat,CAST(b.lon as float)/10000000.0 as lon FROM BikeTrackRawDataEachForProjectID{0} a JOIN statsinfo b on a.importId=b.dataid WHERE importId in ({1}) AND speed > 0.0 AND datetimestamp >='{2}' AND datetimestamp <='{3}' AND a.Dir in ({4}) ORDER BY datetimestamp ASC",
-                                  projectID, BuildIdList(statsInfos), startDT.ToString("yyyy-MM-dd HH:mm:ss"), endDT.ToString("yyyy-MM-dd HH:mm:ss"), BuildDirectionList(dir));
+                                  projectID, BuildIdList(statsInfos), startDT.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), endDT.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), BuildDirectionList(dir));
                     }
                     else
                     {
                         strQry = string.Format(
                                  "SELECT a.importId as importId,a.datetimestamp as datetimestamp,a.speed as speed,a.LaneNo as LaneNo,a.Dir as Dir,CAST(b.lat as float)/10000000.0 as lat,CAST(b.lon as float)/10000000.0 as lon FROM BikeTrackRawDataEachForProjectID{0} a JOIN statsinfo b on a.importId=b.dataid WHERE importId in ({1}) AND speed > 0.0 AND datetimestamp >='{2}' AND datetimestamp <='{3}' AND a.Dir in ({4}) ORDER BY datetimestamp ASC",
-                                 projectID, BuildIdList(statsInfos), startDT.ToString("yyyy-MM-dd HH:mm:ss"), endDT.ToString("yyyy-MM-dd HH:mm:ss"), BuildDirectionList(dir));
+                                 projectID, BuildIdList(statsInfos), startDT.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), endDT.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture), BuildDirectionList(dir));
                     }
                 
                     using (SQLiteDataReader reader = new SQLiteCommand(strQry, _connection).ExecuteReader())
@@ -515,8 +515,8 @@ namespace BelsaRio.DAL
                         RecInfo.dBRawDataTableName(FLASH_STORAGE_RECORD.RECORD_STATUS),
                         projectID,
                         BuildIdList(statsInfos),
-                        startDT.ToString("yyyy-MM-dd HH:mm:ss"),
-                        endDT.ToString("yyyy-MM-dd HH:mm:ss")));
+                        startDT.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
+                        endDT.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)));
                 }
             }
             catch (Exception e)
