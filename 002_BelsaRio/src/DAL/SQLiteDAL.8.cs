@@ -151,12 +151,13 @@ namespace BelsaRio.DAL
         public static DataTable GetResultsViaDataReader(string selectSQL)
         {
             // Exceptions here go straight to the caller, unlike GetResults. The reader and command
-            // are never disposed here.
+            // are disposed when the method returns or throws.
             using (Log.InfoCall())
             {
                 Log.Info(selectSQL);
-                SQLiteCommand cmd = new SQLiteCommand(selectSQL, SQLiteDAL.Instance.Connection);
-                SQLiteDataReader rdr = cmd.ExecuteReader();
+                using (SQLiteCommand cmd = new SQLiteCommand(selectSQL, SQLiteDAL.Instance.Connection))
+                using (SQLiteDataReader rdr = cmd.ExecuteReader())
+                {
                 DataTable schemaTable = rdr.GetSchemaTable();
 
                 DataTable newTable = new DataTable();
@@ -191,6 +192,7 @@ namespace BelsaRio.DAL
                 }
 
                 return newTable;
+                }
             }
         }
 
