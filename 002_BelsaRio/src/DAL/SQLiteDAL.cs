@@ -210,10 +210,13 @@ namespace BelsaRio.DAL
 					WHERE PRojectId={projectId}";
             try
             {
-                var reader = new SQLiteCommand(query, _connection).ExecuteReader();
-                if (reader.Read())
+                using (var cmd = new SQLiteCommand(query, _connection))
+                using (var reader = cmd.ExecuteReader())
                 {
-                    project = ProjectFromReader(reader);
+                    if (reader.Read())
+                    {
+                        project = ProjectFromReader(reader);
+                    }
                 }
             }
             catch (Exception exc)
@@ -478,8 +481,8 @@ namespace BelsaRio.DAL
             string query = string.Format("Select * from Projects where ProjectID = '{0}'", projectId);
             ProjectDetails details = null;
 
-            SQLiteDataReader reader = new SQLiteCommand(query, _connection).ExecuteReader();
-
+            using (SQLiteCommand cmd = new SQLiteCommand(query, _connection))
+            using (SQLiteDataReader reader = cmd.ExecuteReader())
             if (reader.Read())
             {
                 details = new ProjectDetails();
