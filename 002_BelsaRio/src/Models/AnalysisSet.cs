@@ -482,7 +482,9 @@ namespace BelsaRio.Models
                 {
                     int actual = _rebinsavailable.IndexOf(handle);
                     _rebinsavailable.Remove(handle);
-                    _rowarraylist[actual] = null;
+                    Array.Copy(_rowarraylist, actual + 1, _rowarraylist, actual, _rowarraylist.Length - actual - 1);
+                    _rowarraylist[_rowarraylist.Length - 1] = null;
+                    if (_activeview > actual) _activeview--;
                     return true;
                 }
                 else
