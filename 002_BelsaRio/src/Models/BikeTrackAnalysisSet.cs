@@ -98,7 +98,7 @@ namespace BelsaRio.Models
 
         /// <summary>
         /// Only rebuilds existing cubes, so BuildCube must have run first or this throws on a null
-        /// cube. Unlike BuildCube, it also rebuilds the weekly cube's report numbers.
+        /// cube. Like BuildCube, it also rebuilds both cubes' report numbers.
         /// </summary>
         public void RebuildCube(List<int> selectedLanes)
         {
@@ -141,6 +141,7 @@ namespace BelsaRio.Models
             _monthlyCube.BuildCubeNoConfig(selectedLanes);
 
             // need to build report numbers in order to have things show up in Excel reports
+            _weeklyCube.BuildReportNumbers();
             _monthlyCube.BuildReportNumbers();
         }
 
@@ -388,9 +389,10 @@ namespace BelsaRio.Models
             int[] countArray = new int[maxindex + 1];
             foreach (var bincount in counts)
             {
-                // A record before startDate gives a negative index, which cannot be used as an
-                // array position here.
-                countArray[bincount.Key] = bincount.Value;
+                // A record before startDate gives a negative index; such bins never hold counts
+                // and are skipped.
+                if (bincount.Key >= 0)
+                    countArray[bincount.Key] = bincount.Value;
             }
             return countArray;
         }
@@ -421,7 +423,7 @@ namespace BelsaRio.Models
                 {
                     // The bin time is the start of its interval, for example bin 3 with 900
                     // seconds is startd plus 45 minutes.
-                    TimeSpan span = new TimeSpan(0, 0, (int)(index * tsl));
+                    TimeSpan span = new TimeSpan(0, 0, (int)(index * (tsl > 0 ? tsl : 1)));
                     bin = new SpeedLaneBin(startd + span);
                     bins[index] = bin;
                 }
