@@ -239,6 +239,9 @@ namespace BelsaRio.Models
             // Clears the daily volume counters so that repeated builds do not add up.
             _dailyVolumes.Reset();
 
+            FastestBicycle = new BikeTrackRawData();
+            FastestBicycle.speed = -1;
+
             // daily cube
             m_dailyCube = new Dictionary<DateTime, BikeTrackCell[,]>();
 
