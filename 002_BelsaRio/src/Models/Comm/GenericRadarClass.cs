@@ -2141,7 +2141,10 @@ namespace BelsaRio.Models.Comm
 								{
 									// only store first packet of each sequence
 									if (lastSeqNum == m_pginfo.seqNum)
-										break;
+									{
+										pgnum++;
+										continue;
+									}
 									lastSeqNum = m_pginfo.seqNum;
 								}
 
@@ -2232,7 +2235,7 @@ namespace BelsaRio.Models.Comm
 			}
 
 			int idx = typestr.LastIndexOf('B');
-			string[] parsedArgs = new string[] { typestr.Substring(0, idx), typestr.Substring(idx + 1) };
+			string[] parsedArgs = idx < 0 ? new string[] { typestr } : new string[] { typestr.Substring(0, idx), typestr.Substring(idx + 1) };
 
 			if (parsedArgs[0].CompareTo("DR500") == 0)
 			{
@@ -2303,7 +2306,7 @@ namespace BelsaRio.Models.Comm
 		{
 			int returnVal = -1;
 			int idx = typestr.LastIndexOf('B');
-			String[] parsedArgs = new string[] { typestr.Substring(0, idx), typestr.Substring(idx + 1) };
+			String[] parsedArgs = idx < 0 ? new string[] { typestr } : new string[] { typestr.Substring(0, idx), typestr.Substring(idx + 1) };
 
 			if (parsedArgs.Length > 1)
 			{
