@@ -76,7 +76,7 @@ namespace BelsaRio.Models.Comm
         {
             // Adding half the divisor rounds to nearest; mph16 of zero yields infinity or NaN
             // rather than an exception.
-            return (float)((speedbits * 16 + (double)mph16 / 2) / (float)mph16);
+            return (float)Math.Floor((speedbits * 16 + (double)mph16 / 2) / (float)mph16);
         }
         /// <summary>
         /// Converts from PD300 packet # to seconds.
