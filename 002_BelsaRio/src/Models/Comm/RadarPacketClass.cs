@@ -885,7 +885,7 @@ namespace BelsaRio.Models.Comm
                                 ProtoStateMachine pckt = (ProtoStateMachine)queueSendRecvPktReply.Dequeue();
                                 SendAndRecvClearRxIDs();
                                 pingTimeMs = (int)sendrcvStopWatch.ElapsedMilliseconds;
-                                return pckt.GetRxData(ref rxbuf, pckt.GetRxBytes);
+                                return pckt.GetRxData(ref rxbuf, rxlen);
                             }
                         }
                         Thread.Sleep(10);
