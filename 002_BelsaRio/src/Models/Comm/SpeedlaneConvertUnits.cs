@@ -11,7 +11,7 @@ namespace BelsaRio.Models.Comm {
         //result is in mph
         public float SpeedToMph(int speedbits, int mph16) {
             //adding half to account for truncation
-            return (float)(((speedbits * 16) + mph16 / 2.0) / (float)mph16);
+            return (float)System.Math.Floor(((speedbits * 16) + mph16 / 2.0) / (float)mph16);
         }
     }
 }
