@@ -111,10 +111,12 @@ namespace BelsaRio.Models.Comm
         }
 
         /// <summary>
-        /// Copy constructor. All state copying happens in the base class.
+        /// Copy constructor. Base state is copied in the base class; CAPEX0_TAG is copied here.
         /// </summary>
         public radar_dr600(radar_dr600 copyOf) : base(copyOf)
-        { }
+        {
+            CAPEX0_TAG = copyOf.CAPEX0_TAG;
+        }
 
         protected override int[,] getSupportedBaudRateList() { return baudrates; }
 
