@@ -653,6 +653,10 @@ namespace BelsaRio.Models.Comm
             this._radartype = copyOf.radarType;
             captag = copyOf.captag;
             brdrev = copyOf.brdrev;
+            pkStreamingQid = copyOf.pkStreamingQid;
+            imgStreamingQid = copyOf.imgStreamingQid;
+            tgtInfoStreamQid = copyOf.tgtInfoStreamQid;
+            tgtStreamAndSummaryQId = copyOf.tgtStreamAndSummaryQId;
             radarConfig = new RadarConfig(copyOf.radarConfig);
             cameraOptionsList = new List<cameraOptions>();
             cameraOptionsList.AddRange(copyOf.cameraOptionsList);
@@ -1365,9 +1369,9 @@ namespace BelsaRio.Models.Comm
                 {
                     p = 0;
                 }
-                if (p >= 4)
+                if (p >= this.he.Length)
                 {
-                    p = 4;
+                    p = this.he.Length - 1;
                 }
                 return this.he[p];
             }
@@ -2068,7 +2072,7 @@ namespace BelsaRio.Models.Comm
 
                                 if (this.progressupdate != null)
                                 {
-                                    int temp = (i * 100) / varcount;
+                                    int temp = varcount > 0 ? (i * 100) / varcount : 100;
                                     if (temp>100)
                                     {
                                         temp = 100;
