@@ -30,8 +30,8 @@ namespace BelsaRio.Models.Comm {
         public override Boolean EnableLaneInIncrementalFormat {
             get {
                 // Incremental decoding is used only when the capability tag allows it and "MD" has
-                // the gauge bit set.
-                if ((this.IsLaneInIncrementalFormatSupported) && (this.radarConfig.isExist("MD")) && (this.radarConfig["MD"].Data & CAPS_FGAUGE) == CAPS_FGAUGE)
+                // the lane-increment flag set.
+                if ((this.IsLaneInIncrementalFormatSupported) && (this.radarConfig.isExist("MD")) && (this.radarConfig["MD"].Data & LANEINC_FLAG) == LANEINC_FLAG)
                     return true;
                 else
                     return false;
