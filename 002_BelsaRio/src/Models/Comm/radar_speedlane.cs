@@ -881,9 +881,10 @@ namespace BelsaRio.Models.Comm {
                         }
                     }
                     // Unlike the other MD flag setters, which only change the local copy, this one
-                    // writes MD to the device immediately. It does so even when the flag itself
-                    // could not change.
-                    comm.setVar("MD", (UInt16)radarConfig["MD"].Data, RadarPacketClass.ENV_CFG);
+                    // writes MD to the device immediately when a connection exists. It does so even
+                    // when the flag itself could not change.
+                    if (comm != null)
+                        comm.setVar("MD", (UInt16)radarConfig["MD"].Data, RadarPacketClass.ENV_CFG);
                 }
             }
         }
