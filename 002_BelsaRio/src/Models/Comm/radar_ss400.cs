@@ -118,6 +118,7 @@ namespace BelsaRio.Models.Comm
         public radar_ss400(radar_ss400 copyOf)
             : base(copyOf)
         {
+            CAPEX0_TAG = copyOf.CAPEX0_TAG;
         }
 
         protected override int[,] getSupportedBaudRateList()
