@@ -279,8 +279,7 @@ namespace BelsaRio.Models.Configuration
         /// <summary>Number of different records</summary>
         public int NumberOfRecords
         {
-            // Summed during FindDateRanges, so calling AnalyzeProject twice adds the same rows
-            // again.
+            // Summed during FindDateRanges, which clears the total first.
             get { return _statsInfoSummary.NumberOfRecords; }
         }
 

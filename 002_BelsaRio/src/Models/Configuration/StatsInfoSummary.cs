@@ -232,7 +232,7 @@ namespace BelsaRio.Models.Configuration
             {
                 _incomingStatsInfo = new List<StatsInfo>(_incomingStatsInfo),
                 _outgoingStatsInfo = new List<StatsInfo>(_outgoingStatsInfo),
-                _mergedStatsInfo = new List<StatsInfo>(_mergedStatsInfo),
+                _mergedStatsInfo = _mergedStatsInfo == null ? null : new List<StatsInfo>(_mergedStatsInfo),
                 _crossFireStatsInfo = new List<StatsInfo>(_crossFireStatsInfo),
                 _speedLaneStatsInfo = new List<StatsInfo>(_speedLaneStatsInfo),
                 _statusStatsInfo = new List<StatsInfo>(_statusStatsInfo),
@@ -312,6 +312,7 @@ namespace BelsaRio.Models.Configuration
             _minDate = DateTime.MaxValue;
             _maxDate = DateTime.MinValue;
             _lastImportTime = DateTime.MinValue;
+            _numRecords = 0;
 
             DateTime tmpDateTime;
 
@@ -358,8 +359,7 @@ namespace BelsaRio.Models.Configuration
                         {
                             _minStopDate = info.DataEndTime;
                         }
-                        // Adds to the running total without clearing it first, so each run of this
-                        // method raises the count again.
+                        // Adds to the total, which is cleared at the start of this method.
                         _numRecords += info.NumDataRowsInFile;
                     }
                     tmpDateTime = FindMinimumDate(infos);
