@@ -304,13 +304,13 @@ namespace BelsaRio.Models
                                 value = cntsbyspeed.counts * cntsbyspeed.speed;
                                 sum += value;
                             }
-                            if (value > _maxSpeed)
+                            if (value / cntsbyspeed.counts > _maxSpeed)
                             {
-                                _maxSpeed = value;
+                                _maxSpeed = value / cntsbyspeed.counts;
                             }
-                            if (value < _minSpeed)
+                            if (value / cntsbyspeed.counts < _minSpeed)
                             {
-                                _minSpeed = value;
+                                _minSpeed = value / cntsbyspeed.counts;
                             }
                         }
                         _dVolumes.IncVolume(vector.gettimestamp, vector.counts.totalVeh);
@@ -559,10 +559,10 @@ namespace BelsaRio.Models
                         float upperBound = ((cntsbyspeed.speed + 1) * getBinWidth());
                         int numvech = cntsbyspeed.counts;
                         olnumbers.TotalVech += numvech;
-                        olnumbers.TotalSpeed += (lowerBound + upperBound) / 2;
+                        olnumbers.TotalSpeed += numvech * ((lowerBound + upperBound) / 2);
 
                         olhalfnumbers.TotalVech += numvech;
-                        olhalfnumbers.TotalSpeed += (lowerBound + upperBound) / 2;
+                        olhalfnumbers.TotalSpeed += numvech * ((lowerBound + upperBound) / 2);
 
                         // A bin counts as over the limit only when its lower bound is at or above
                         // the limit.
@@ -1041,9 +1041,9 @@ namespace BelsaRio.Models
                 if (raw.IsFiltered)
                     continue;
                 bool cnt = false;
-                // Vehicle classes are 1-based. The checked list is indexed by class minus one, and
-                // the value 1 means the class is included.
-                int index = (int)raw.vclass - 1;
+                // Vehicle classes are 1-based, and class 0 is taken as the middle class. The checked
+                // list is indexed by class minus one, and the value 1 means the class is included.
+                int index = (int)raw.vclass > 0 ? (int)raw.vclass - 1 : 1;
                 // A null or empty class list includes every class.
                 if (checkedVehicleClasses == null)
                     cnt = true;
@@ -2447,7 +2447,7 @@ namespace BelsaRio.Models
             {
                 ew = _rowarraylist.Count;
             }
-            else if (ew >= _rowarraylist.Count)
+            if (ew >= _rowarraylist.Count)
             {
                 ew = _rowarraylist.Count - 1;
             }
@@ -2604,7 +2604,7 @@ namespace BelsaRio.Models
                     if (vector.gettimestamp > tmpdt && vector.gettimestamp <= tmpint)
                     {
                         cnt++;
-                        for (int j = 0; j < _binCnt - 1; j++)
+                        for (int j = 0; j < _binCnt; j++)
                         {
                             tmpcounts[j] += ((Statsvector)vector).counts[j];
                         }
@@ -3154,7 +3154,7 @@ namespace BelsaRio.Models
                             workSheet[pageNumber, orig+4] = pacespeed + " " + Internationalization.StringResources.STR_To + " " + (pacespeed + paceInterval).ToString();
                             workSheet[pageNumber, orig+5] = string.Format("{0:0.0}", rowPacepct);
                         }
-                        if (SpeedLimit > 0)
+                        if (SpeedLimit > 0 && !isBinnedData && doRebin)
                         {
                             // SpeedLimit-1 is the raw bin holding exactly the limit speed. Its
                             // count is later subtracted so only speeds above the limit count as
@@ -3496,10 +3496,10 @@ namespace BelsaRio.Models
         }
         public override void clearFreeFloatingVehiclesMark()
         {
-            // Starts from the second record, so the first record's flag is left as is.
-            for (int i = 0; i < (_rowarraylist.Count - 1); i++)
+            // Every record, the first included, is marked for inclusion.
+            for (int i = 0; i < _rowarraylist.Count; i++)
             {
-                ((Statsvector)_rowarraylist[i + 1]).includeInPctleCalc = true; //v5.17 optimized
+                ((Statsvector)_rowarraylist[i]).includeInPctleCalc = true; //v5.17 optimized
             }
         }
 
