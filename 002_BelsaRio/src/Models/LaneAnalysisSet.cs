@@ -303,10 +303,12 @@ namespace BelsaRio.Models
                     // not possible to have a 0 or less timeperiod
                     iIndex = (int)((long)(curr.StartTime.ToEpoch()) - myFirstTimeInEpoch);
                 }
+                if (iIndex < 0)
+                    continue;
                 if (iIndex > iMaxIndex)
                     iMaxIndex = iIndex;
-                // A slot is created even for records that are filtered or out of range, so the
-                // returned array spans every record and those slots stay 0.
+                // A slot is created even for records that are filtered or after stopDate, so the
+                // returned array spans every record from startDate on and those slots stay 0.
                 if (!ht.ContainsKey(iIndex))
                     ht[iIndex] = 0;	// init with 0
 
@@ -857,7 +859,7 @@ namespace BelsaRio.Models
             }
             // One extra column is allocated for the timestamp. Rows are one per distinct start
             // time, plus a header row.
-            myRetVal.Allocate(myRows.Count + 1, _maxNumberOfLanes + 1);
+            myRetVal.Allocate(myRows.Count + 1, Math.Max(_maxNumberOfLanes, _request.LaneConfiguration.Count) + 1);
 
             int currRow = 0;
             int currCol = 0;
@@ -1319,7 +1321,8 @@ namespace BelsaRio.Models
 
         public override int markFloatingVehicles(int secs, DateTime startdt, DateTime enddt)
         {
-            throw new NotSupportedException();
+            MarkFloatersInRaw(secs, startdt, enddt);
+            return (int)Math.Round(this.getPercentileCnt(100, startdt, enddt));
         }
 
         public override statusdata[] getStatusData()
