@@ -248,9 +248,9 @@ namespace BelsaRio.Models.Reports
                     runningTally += _inSpeedBinToCount[speed];
                     if (runningTally >= _in85Count)
                     {
-                        // The stored speed is the bin speed multiplied by _binWidth. With width 5
-                        // and bin 45, the value is 225.
-                        _in85Speed = speed * _binWidth;
+                        // The stored speed is the bin speed itself. With width 5
+                        // and bin 45, the value is 45.
+                        _in85Speed = speed;
                         break;
                     }
                 }
@@ -265,7 +265,7 @@ namespace BelsaRio.Models.Reports
                     runningTally += _outSpeedBinToCount[speed];
                     if (runningTally >= _out85Count)
                     {
-                        _out85Speed = speed * _binWidth;
+                        _out85Speed = speed;
                         // return instead of break, which is the same here because the Out block is
                         // the last step in the method.
                         return;
