@@ -472,7 +472,7 @@ namespace BelsaRio.Models
 				if (timePeriodSeconds > 0)
 				{
 					// The bin number comes from whole seconds since startDate. Records before
-					// startDate give a negative bin, which makes the array store below throw.
+					// startDate can give a negative bin, which is skipped below.
 					bin = (int) ((vveh._dt.ToEpoch() - epoch) / timePeriodSeconds); //calc bin number
 				}
 				else
@@ -504,7 +504,8 @@ namespace BelsaRio.Models
 
 			foreach (var pair in binDictionary)
 			{
-				retV[pair.Key] = pair.Value; //fill in retv with bin counts
+				if (pair.Key >= 0)
+					retV[pair.Key] = pair.Value; //fill in retv with bin counts
 			}
 
 			return retV;
@@ -538,7 +539,7 @@ namespace BelsaRio.Models
 
 					if (binbin.ContainsKey(key) == false)
 					{
-						var delta = new TimeSpan(0, 0, (int) (key*bin_secs)); //seconds to get there
+						var delta = new TimeSpan(0, 0, (int) (bin_secs > 0 ? key*bin_secs : key)); //seconds to get there
 
 						cur_bin = new SpeedLaneBin(startd + delta);
 						binbin[key] = cur_bin;
@@ -1013,9 +1014,9 @@ namespace BelsaRio.Models
 
 		public void AddRecord(speedLaneVehicleRec rec, int vehicleClass, int minBinSpeed, int maxBinSpeed, int speedBinWidth)
 		{
-			// Speeds above 200 are dropped here because the 200-slot histogram is indexed by the
-			// rounded speed.
-			if (rec._speed > 200)
+			// Speeds that round to 200 or more are dropped here because the 200-slot histogram is
+			// indexed by the rounded speed.
+			if (Convert.ToInt32(rec._speed) >= 200)
 			{
 				return;
 			}
@@ -1045,8 +1046,8 @@ namespace BelsaRio.Models
 			m_calc.AddRecord(rec);
 			m_totalCount++;
 
-			// Convert.ToInt32 rounds half to even, so 44.5 counts as 44 and 45.5 as 46. A speed of
-			// exactly 200 rounds to 200, which is past the last slot of m_histogram.
+			// Convert.ToInt32 rounds half to even, so 44.5 counts as 44 and 45.5 as 46. Speeds that
+			// round to 200 were dropped above, so the index stays within m_histogram.
 			m_histogram[Convert.ToInt32(rec._speed)]++;
 
 			// vehicleClass must be 0 to 19 and the lane 0 to 21, the sizes of the count arrays.
