@@ -327,9 +327,9 @@ namespace BelsaRio.StatsAnalyzer
                         string val = grid.Rows[h].Cells[d].Value.ToString();
                         if (val != CodeStrings.HARD_Splat)
                         {
-                            int temp = 0;
-                            Int32.TryParse(val, out temp);
-                            total += temp;
+                            double temp = 0;
+                            Double.TryParse(val, out temp);
+                            total += (int)temp;
                         }
                     }
                     grid.Rows[24].Cells[d].Value = total;
@@ -562,7 +562,7 @@ namespace BelsaRio.StatsAnalyzer
                             // new date.
                             if (prevDay.Date != row.Start.Date)
                             {
-                                MClinestr = row.Start.ToShortDateString() + "\t Totals:\t\t";
+                                MClinestr = prevDay.ToShortDateString() + "\t Totals:\t\t";
                                 // The column count equals ungrouped lanes plus groups, which
                                 // matches the number of slots filled per row below.
                                 colTotals = _response.Request.LaneGroups.Count + _response.Request.LaneConfiguration.Count - countedLanes.Count;
