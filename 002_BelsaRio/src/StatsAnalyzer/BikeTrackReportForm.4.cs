@@ -157,9 +157,9 @@ namespace BelsaRio.StatsAnalyzer
                             string cellValue = grid.Rows[i].Cells[j].Value.ToString();
                             if ( cellValue != CodeStrings.HARD_Splat )
                             {
-                                int val = 0;
-                                int.TryParse(cellValue, out val);
-                                columnTotal += val;
+                                double val = 0;
+                                double.TryParse(cellValue, out val);
+                                columnTotal += (int)val;
                             }
                         }
 
