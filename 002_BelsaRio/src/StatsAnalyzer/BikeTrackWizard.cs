@@ -59,6 +59,7 @@ namespace BelsaRio.StatsAnalyzer
             _rdr = rdr;
             _rdr.errorevent += new errorhandler(_rdr_errorevent);
             bgcTimer = new System.Timers.Timer(BGC_WAIT_AFTER_CMD_MSECS);
+            bgcTimer.SynchronizingObject = this;
             bgcTimer.Stop();
             bgcStopwatch = new Stopwatch();
             cameraOption = _rdr.GetCameraOptions[1];
@@ -85,6 +86,7 @@ namespace BelsaRio.StatsAnalyzer
             wizPgPrepBGC.CloseFromNext += wizPgPrepBGC_CloseFromNext;
             wizPgPrepBGC.ShowFromNext += WizPgPrepBGC_ShowFromNext;
             wizPgBGC.ShowFromNext += wizPgBGC_ShowFromNext;
+            wizPgBGC.CloseFromBack += wizPgBGC_CloseFromBack;
             wizPgLanes.ShowFromNext += wizPgLanes_ShowFromNext;
             wizPgLanes.CloseFromNext += wizPgLanes_CloseFromNext;
             wizPgLanes.CloseFromBack += wizPgLanes_CloseFromBack;
@@ -357,18 +359,26 @@ namespace BelsaRio.StatsAnalyzer
             labelBGCMessage.Text = "Starting Background Clutter Compensation...";
             rangePlotCtrlBGC.ShowMessage("Starting Background Clutter Compensation...", BGC_WAIT_AFTER_CMD_MSECS);
             rangePlotCtrlBGC.Init(_rdr, null, false);
-            // The handler is added on each show and removed when a run ends. If a run ends before
-            // the page is shown again, each tick calls the handler only once.
+            // The handler is added on each show and removed when a run ends or the page is left.
+            // It is removed before being added, so each tick calls the handler only once.
+            bgcTimer.Elapsed -= bgcTimer_Elapsed;
             bgcTimer.Elapsed += bgcTimer_Elapsed;
             bgcTimer.Start();
             bgcStopwatch.Reset();
             bgcStopwatch.Start();
         }
 
+        private void wizPgBGC_CloseFromBack(object sender, PageEventArgs e)
+        {
+            bgcTimer.Stop();
+            bgcTimer.Elapsed -= bgcTimer_Elapsed;
+            rangePlotCtrlBGC.Stop();
+        }
+
         /// <summary>
-        /// Runs on a thread-pool thread, because the System.Timers.Timer has no
-        /// SynchronizingObject, so every control access below goes through Invoke. A tick can start
-        /// while an earlier one is still blocked in Invoke.
+        /// Runs on the UI thread, because the System.Timers.Timer's SynchronizingObject is this
+        /// control, so the Invoke calls below run their delegates directly. A queued tick can run
+        /// while an earlier one shows a message box.
         /// </summary>
         private void bgcTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
