@@ -88,6 +88,13 @@ namespace BelsaRio.StatsAnalyzer
                     MessageBox.Show("Bluetooth PIN changed. If you have connections paired, you will most likely have to un-pair and re-pair before you can connect successfully.", "Notice", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
+
+                else
+                {
+                    this.Cursor = Cursors.Default;
+                    MessageBox.Show("Failed To change Bluetooth PIN\n");
+                    return;
+                }
             }
 
             else
