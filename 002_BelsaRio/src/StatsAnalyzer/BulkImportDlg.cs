@@ -586,8 +586,11 @@ namespace BelsaRio.StatsAnalyzer
                 return;
 
             //if during a drop they are a leaf, just use their parent
-            while (destinationNode.Level != 1)
+            while (destinationNode.Level > 1)
                 destinationNode = destinationNode.Parent;
+
+            if (destinationNode.Level != 1)
+                return;
 
             if (e.Data.GetDataPresent(typeof(ListView.SelectedListViewItemCollection).ToString(), false))
             {
