@@ -30,6 +30,7 @@ namespace BelsaRio.StatsAnalyzer
         BulkImportDlg bDlg = new BulkImportDlg(datFile, StatsFilenameToSIDstring.getSerialID(Path.GetFileName(datFile)), project);
       
         bool done = false;
+        Exception workerError = null;
         //----------------------------------------------------------------------
         BackgroundWorker bw = new BackgroundWorker();
         bw.DoWork += new DoWorkEventHandler((object o, DoWorkEventArgs e1) =>
@@ -45,6 +46,7 @@ namespace BelsaRio.StatsAnalyzer
         bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler((object o, RunWorkerCompletedEventArgs e1) =>
         {
           {
+            workerError = e1.Error;
             done = true;
 
             if (statusScreen != null)
@@ -73,6 +75,12 @@ namespace BelsaRio.StatsAnalyzer
         while (!done)
           Application.DoEvents();
         //----------------------------------------------------------------------
+
+        if (workerError != null)
+        {
+          MessageBox.Show(workerError.Message, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
+          return;
+        }
 
         if (bDlg.ShowDialog() == DialogResult.OK)
           MessageBox.Show(StringResources.STR_ImportCompletedSuccessfully + Environment.NewLine, StringResources.STR_ImportCompletedSuccessfully, MessageBoxButtons.OK);
