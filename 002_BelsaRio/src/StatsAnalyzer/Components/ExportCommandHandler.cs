@@ -71,10 +71,14 @@ namespace BelsaRio.StatsAnalyzer.Components
                     }
                     break;
                 case PrintingSystemCommand.ExportCsv:
-                    CheckOutputDirectory();
-                    ExportToCsv?.Invoke(_outputDirectory);
-                    handled = true;
-                    return;
+                    if (ExportToCsv != null)
+                    {
+                        CheckOutputDirectory();
+                        ExportToCsv?.Invoke(_outputDirectory);
+                        handled = true;
+                        return;
+                    }
+                    break;
                 // Requires SetCurrentReport to have been called first; the report's own print
                 // dialog replaces printing straight to the default printer.
                 case PrintingSystemCommand.PrintDirect:
