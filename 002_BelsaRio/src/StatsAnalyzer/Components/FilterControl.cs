@@ -110,6 +110,8 @@ namespace BelsaRio.StatsAnalyzer.Components
             // Must run after the date range is set, because the start-time check compares against
             // the picker's current value.
             ReadFilteringInfo();
+            if (projectType != ProjectType.RMS)
+                filterLargeVehiclesCheckBox.Checked = false;
         }
         #region ReadWriteInfo
 
