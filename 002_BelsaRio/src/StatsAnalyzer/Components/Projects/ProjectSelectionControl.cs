@@ -256,9 +256,8 @@ namespace BelsaRio.StatsAnalyzer.Components.Projects
             // Each tile's Tag holds the ProjectModel that CreateTile gave it.
             var project = (ProjectModel)hInfo.ItemInfo.Item.Tag;
             // Moving onto a different tile drops the old overlay so a new one is created for the
-            // tile under the cursor. Tiles are matched by project name, so two projects with the
-            // same name share one overlay.
-            if (_overLay != null && !_overLay.Project.Name.Equals(project.Name))
+            // tile under the cursor. Tiles are matched by project id.
+            if (_overLay != null && !Equals(_overLay.Project.Id, project.Id))
             {
                 HideOverlay();
             }
@@ -429,6 +428,8 @@ namespace BelsaRio.StatsAnalyzer.Components.Projects
             }
             // Recording the sort only after a successful switch means an unknown sort type throws
             // with the tile groups already cleared and the previous sort still remembered.
+            if (sortType != SortType.Favorites)
+                _favoriteOn = false;
             currentSortType = sortType;
             CreateTileSelection(projects);
         }
