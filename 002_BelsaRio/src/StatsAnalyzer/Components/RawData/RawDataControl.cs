@@ -79,7 +79,8 @@ namespace BelsaRio.StatsAnalyzer.Components.RawData
         }
 
         /// <summary>
-        /// The window is half-open, [start, stop). With a start of 08:00 and StopAfterHours = 2,
+        /// With a stop-after limit the window is half-open, [start, stop); without one it runs through
+        /// the last row. With a start of 08:00 and StopAfterHours = 2,
         /// rows from 08:00 up to but not including 10:00 are kept. An inactive filter only reports
         /// the data range and leaves _dt alone.
         /// </summary>
@@ -87,7 +88,7 @@ namespace BelsaRio.StatsAnalyzer.Components.RawData
         {
             startDate = GetDataStartDate();
             stopDate = GetDataStopDate();
-            if (info.Activated)
+            if (info.Activated && _rawdt != null)
             {
                 if (!info.StartFromSelectedData)
                     startDate = info.StartDate;
@@ -99,7 +100,8 @@ namespace BelsaRio.StatsAnalyzer.Components.RawData
                 foreach (DataRow row in _rawdt.Rows)
                 { 
                    if(((DateTime)row[CodeStrings.HARD_Start]) >= startDate &&
-                       ((DateTime)row[CodeStrings.HARD_Start]) < stopDate)
+                       (info.StopAfter ? ((DateTime)row[CodeStrings.HARD_Start]) < stopDate
+                                       : ((DateTime)row[CodeStrings.HARD_Start]) <= stopDate))
                    {
                        DataRow newrow = _dt.NewRow();
                        newrow.ItemArray = row.ItemArray.Clone() as object[];
