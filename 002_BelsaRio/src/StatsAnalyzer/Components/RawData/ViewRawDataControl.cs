@@ -18,8 +18,8 @@ namespace BelsaRio.StatsAnalyzer.Components.RawData
     private HistogramReportRequest _request;
     private List<string> _headers;
     private List<List<string>> _lines;
-    private rawdata[] _rawin;
-    private rawdata[] _rawout;
+    private rawdata[] _rawin = new rawdata[0];
+    private rawdata[] _rawout = new rawdata[0];
     private List<DataGridViewRow> _gridRows;
 
     public BigGrid GetGrid()
