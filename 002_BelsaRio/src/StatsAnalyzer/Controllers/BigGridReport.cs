@@ -97,8 +97,8 @@ namespace BelsaRio.StatsAnalyzer.Controllers
         {
             DetailBand detailBand = new DetailBand();
             PageHeaderBand ph = new PageHeaderBand();
-            // The plain page header created here is never added to the report, so without the
-            // project header the report has no PageHeader band.
+            // The plain page header created here is added only without the project header, to
+            // hold the column-caption table.
             PageHeaderBand phHeader = new PageHeaderBand();
             ReportFooterBand rf = new ReportFooterBand();
 
@@ -116,7 +116,7 @@ namespace BelsaRio.StatsAnalyzer.Controllers
             }
             else
             {
-                rep.Bands.AddRange(new Band[] { detailBand, rf });
+                rep.Bands.AddRange(new Band[] { ph, detailBand, rf });
             }
         }
 
