@@ -294,7 +294,7 @@ namespace BelsaRio.StatsAnalyzer.Controllers
 
 
             // Titles
-            column = 0;
+            column = 1;
             // Column titles share the row right after "Counts by Hour:", and each lane row below
             // starts by advancing currentRow so that titles are not overwritten.
             foreach (string bitOfText in _summaryPage.CountsByHourTitle)
