@@ -25,6 +25,7 @@ namespace BelsaRio.StatsAnalyzer.Controllers
             int retVal = -1;
             dariter = SQLiteDAL.Instance.GetRawDataForProjectWithReader(projectId, dataId, startDate, stopDate);
 
+            using (dariter)
             if (dariter != null)
             {
                 retVal = 0;
@@ -295,7 +296,7 @@ namespace BelsaRio.StatsAnalyzer.Controllers
                 foreach (DataRow dr in binnedDataTable.Rows)
                 {
                     // if this is a new data row (or empty table), just add it
-                    if (retVal.RowArrayList.Count == 0 || ((Statsvector)retVal.RowArrayList[retVal.RowArrayList.Count - 1]).gettimestamp != (DateTime)dr["datetimestamp"])
+                    if (retVal.RowArrayList.Count == 0 || ((Statsvector)retVal.RowArrayList[retVal.RowArrayList.Count - 1]).gettimestamp != RowTimestamp(dr))
                     {
                         retVal.RowArrayList.Add(new Statsvector());
                         counter = 0;
@@ -417,6 +418,15 @@ namespace BelsaRio.StatsAnalyzer.Controllers
                 }
                 return retVal;
             }
+        }
+        private static DateTime RowTimestamp(DataRow dr)
+        {
+            object value = dr["datetimestamp"];
+            if (value is DateTime)
+                return (DateTime)value;
+            Statsvector probe = new Statsvector();
+            probe.settimestamp = value.ToString();
+            return probe.gettimestamp;
         }
         AnalysisSet InternalLoadIndividualBikeTrackTgtDataFromDB(AnalysisSet inAnalysisSet, ReportRequest reportRequest, List<StatsInfo> statsInfos, DateTime startDt, DateTime endDt)
         {
