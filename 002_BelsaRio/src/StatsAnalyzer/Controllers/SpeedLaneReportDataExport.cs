@@ -164,7 +164,7 @@ namespace BelsaRio.StatsAnalyzer.Controllers
             int totalRows = 0;
             int numHeaders = 2;
             TimeSpan ts = _response.Request.AnalysisSet.MonthlyCube.EndTime - _response.Request.AnalysisSet.MonthlyCube.StartTime;
-            int calendarDays = (int)Math.Ceiling(ts.TotalDays);
+            int calendarDays = (_response.Request.AnalysisSet.MonthlyCube.EndTime.Date - _response.Request.AnalysisSet.MonthlyCube.StartTime.Date).Days + 1;
             // For each calendar day: one row per interval across 24 hours, plus 4 more rows
             // (title, column header, 24 Hr summary, spacer). With 15-minute intervals that is 96 +
             // 4 = 100 rows per day.
@@ -180,7 +180,7 @@ namespace BelsaRio.StatsAnalyzer.Controllers
             try
             {
                 // Produces one block per calendar day, running from the start date up to and
-                // including the end date. This is why calendarDays is rounded up above.
+                // including the end date. calendarDays above counts these same days.
                 while (currDateTime < _response.Request.AnalysisSet.MonthlyCube.EndTime.Date.AddDays(1))
                 {
                     int col = 0;
