@@ -267,6 +267,7 @@ namespace BelsaRio.StatsAnalyzer
 
             // Checked means active high, the inverse of trigOp1ActiveLow.
             checkBoxTrig1High.Checked = !_radarInterface.trigOp1ActiveLow;
+            groupBoxTriggerOpConfig.Enabled = _radarInterface.isTriggerOutputsConfigurable;
 
             if (_radarInterface.isTriggerOutputsConfigurable)
             {
@@ -648,10 +649,10 @@ namespace BelsaRio.StatsAnalyzer
             // SelectedItem is a boxed int added in InternalInitGui, so the cast needs an item to
             // be selected.
             _radarInterface.baudratePRI = (int)comboBoxPRIBaud.SelectedItem;
-            if (comboBoxAUXBaud.Enabled)
+            if (comboBoxAUXBaud.Enabled && comboBoxAUXBaud.SelectedItem != null)
                 _radarInterface.baudrateAUX = (int)comboBoxAUXBaud.SelectedItem;
 
-            if (comboBoxAUXbits.Enabled)
+            if (comboBoxAUXbits.Enabled && comboBoxAUXbits.SelectedItem != null)
                 ((radar_generic)_radarInterface).bitsParityAUX = (string)comboBoxAUXbits.SelectedItem;
 
             // Only one radio in groupBox22 can be checked, so at most one format setter runs, and
