@@ -349,6 +349,7 @@ namespace BelsaRio.StatsAnalyzer
                     {
                         MessageBox.Show("Database Migration failed.  Please contact Fenbedex Radar for support.");
                         Close();
+                        return;
                     }
                 }
                 // These calls run on every start of the stats application, whether or not a
