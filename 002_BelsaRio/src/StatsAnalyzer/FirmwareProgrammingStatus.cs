@@ -87,12 +87,19 @@ namespace BelsaRio.StatsAnalyzer
 
                         // Invoke blocks the worker until the UI thread has shown the bootloader
                         // version.
-                        this.Invoke(new MethodInvoker(
-                            () =>
-                            {
-                                this.LabelProgStatus.Text = "[Bootloader Acquired]";
-                                this.LabelBootVer.Text = bootver;
-                            }));
+                        try
+                        {
+                            this.Invoke(new MethodInvoker(
+                                () =>
+                                {
+                                    this.LabelProgStatus.Text = "[Bootloader Acquired]";
+                                    this.LabelBootVer.Text = bootver;
+                                }));
+                        }
+                        catch (InvalidOperationException)
+                        {
+                            // The form was closed; the labels are display only, so programming goes on.
+                        }
                         //Check for appropriate platform, sectors, and hardware type programming
                         int bootloaderhwver;
                         // A version that is not an integer leaves 0 here, and the check below then
@@ -128,12 +135,19 @@ namespace BelsaRio.StatsAnalyzer
                                 return;
                             }
 
-                            this.Invoke(new MethodInvoker(
-                                () =>
-                                {
-                                    this.ButtonOk.Visible = true;
-                                    this.ButtonOk.Enabled = true;
-                                }));
+                            try
+                            {
+                                this.Invoke(new MethodInvoker(
+                                    () =>
+                                    {
+                                        this.ButtonOk.Visible = true;
+                                        this.ButtonOk.Enabled = true;
+                                    }));
+                            }
+                            catch (InvalidOperationException)
+                            {
+                                // The form was closed; programming succeeded all the same.
+                            }
 
                             if (doneevent != null)
                             {
