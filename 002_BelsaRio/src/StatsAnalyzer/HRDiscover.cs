@@ -78,8 +78,8 @@ namespace BelsaRio.StatsAnalyzer
       {
         if (timer != null) { timer.Stop(); }
         Console.WriteLine("ServiceLost: {0}", serviceName);
-        if (browseComplete != null) { browseComplete(); }
         peer = null;
+        if (browseComplete != null) { browseComplete(); }
       }
 
       public void ServiceResolved(DNSSDService sref, DNSSDFlags flags, uint ifIndex,
@@ -218,6 +218,7 @@ namespace BelsaRio.StatsAnalyzer
     {
       public PeerData peer { get; set; }
       public bool isResolved { get; set; }
+      public bool isTried { get; set; }
       public discoveredRadars(PeerData newpeer, bool resolved)
       {
         peer = newpeer;
@@ -507,8 +508,9 @@ namespace BelsaRio.StatsAnalyzer
     {
       for (int i = 0; i < radars.Count; i++)
       {
-        if (!radars[i].isResolved)
+        if (!radars[i].isResolved && !radars[i].isTried)
         {
+          radars[i].isTried = true;
           mDNSspeedlane.ResolveThisRadar(radars[i].peer);
           return true;
         }
