@@ -26,8 +26,9 @@ namespace BelsaRio.StatsAnalyzer
             char[] singleChar = new char[2];
             StringBuilder sbLine = null;
             bool endLine = false;
+            int charsRead;
 
-            while (Read(singleChar, 0, 2) > 0)
+            while ((charsRead = Read(singleChar, 0, 2)) > 0)
             {
                 // When the pair ends in a carriage return, the first character is kept. The single
                 // character after the return, such as a line feed, is then read and dropped.
@@ -44,8 +45,11 @@ namespace BelsaRio.StatsAnalyzer
                 else
                 {
                     _LineBuffer[bufferPosition] = singleChar[0];
-                    _LineBuffer[bufferPosition+1] = singleChar[1];
-                    bufferPosition += 2;
+                    if (charsRead > 1)
+                    {
+                        _LineBuffer[bufferPosition+1] = singleChar[1];
+                    }
+                    bufferPosition += charsRead;
 
                     // Characters are stored two at a time and the limit of 1024 is even, so the
                     // position reaches it exactly before the array would overflow.
