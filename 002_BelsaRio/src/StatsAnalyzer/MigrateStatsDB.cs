@@ -302,6 +302,7 @@ namespace BelsaRio.StatsAnalyzer
                     {
                         Log.Error(e);
                         dr.Close();
+                        tx.Rollback();
                         // Returns without committing, so none of this table's rows are committed.
                         return false;
                     }
@@ -612,6 +613,7 @@ namespace BelsaRio.StatsAnalyzer
                     {
                         //only do this if we're "stepping" on an existing copy of the stats app...
                         folderAndFile = Path.Combine(folderAndFile, Guid.NewGuid().ToString());
+                        Directory.CreateDirectory(folderAndFile);
                     }
                     // Persists the new location so later startups open the migrated database
                     // there.
@@ -698,6 +700,7 @@ namespace BelsaRio.StatsAnalyzer
 
                     if (ok)
                         ok = MigrateStatsInfo(conn, liteConn);
+                    bool coreOk = ok;
 
                     if (ok)
                     {
@@ -734,6 +737,11 @@ namespace BelsaRio.StatsAnalyzer
 
                     conn.Close();
                     liteConn.Close();
+                    if (!coreOk)
+                    {
+                        File.Delete(targetDB);
+                        throw new InvalidOperationException("Statistics database migration did not complete");
+                    }
                 }
             }
         }
