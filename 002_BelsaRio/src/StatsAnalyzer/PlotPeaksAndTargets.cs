@@ -167,6 +167,8 @@ namespace BelsaRio.StatsAnalyzer
 
         void PlotPeaks_FormClosing(object sender, FormClosingEventArgs e)
         {
+            dequeuTimer.Stop();
+            dequeuTimer.Dispose();
             if (this.peaksFS != null)
             {
                 this.peaksFS.Close();
@@ -215,11 +217,14 @@ namespace BelsaRio.StatsAnalyzer
 
             while (true)
             {
-                bufferStream.Read(fileData, 0, 2);
+                if (bufferStream.Read(fileData, 0, 2) < 2)
+                    break;
 
 
                 recHdrType = fileData[0];
                 recordlen = fileData[1];
+                if (recordlen < 2)
+                    break;
                 bufferStream.Read(fileData, 2, recordlen - 2);
 
 
