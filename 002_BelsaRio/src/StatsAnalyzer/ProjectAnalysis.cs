@@ -265,9 +265,10 @@ namespace BelsaRio.StatsAnalyzer {
 
 		public void AllSelected(bool allOn) {
 			if (allOn) {
-				// Selects from the first to the last date with data; this throws when the list is
-				// empty.
-				monthCalendar1.SetSelectionRange(_project.DatesWithData[0], _project.DatesWithData[_project.DatesWithData.Count - 1]);
+				// Selects from the first to the last date with data; the selection is left as it
+				// is when the list is empty.
+				if (_project.DatesWithData.Count > 0)
+					monthCalendar1.SetSelectionRange(_project.DatesWithData[0], _project.DatesWithData[_project.DatesWithData.Count - 1]);
 			} else {
 				SuspendLayout();
 				// Deselecting is done by replacing the calendar control, which drops the current
