@@ -289,8 +289,8 @@ namespace BelsaRio.StatsAnalyzer
 
         /// <summary>
         /// Takes the last entry of each non-empty stats list, sorts those candidates using
-        /// StatsInfo's own ordering, and builds the request from the first one. At least one of the
-        /// four lists must be non-empty, or index 0 does not exist.
+        /// StatsInfo's own ordering, and builds the request from the first one. When all four
+        /// lists are empty, the request info is returned without a Request.
         /// </summary>
         private ReportRequestInfo GetRequestInfo()
         {
@@ -316,6 +316,10 @@ namespace BelsaRio.StatsAnalyzer
             latestStatsInfos.Sort();
 
             var requestInfo = new ReportRequestInfo();
+            if (latestStatsInfos.Count == 0)
+            {
+                return requestInfo;
+            }
             var statsInfo = latestStatsInfos[0];
             // Direction is tested before record type, so an incoming or outgoing block always
             // yields a histogram request whatever its record type.
@@ -460,7 +464,7 @@ namespace BelsaRio.StatsAnalyzer
                         }
                         // The temperature chart loads its own status data over the dates from the
                         // display control's status request info, not over the histogram dates.
-                        if (item.Equals(StringResources.STR_VinAndAmbientTemperature))
+                        if (item.Equals(StringResources.STR_VinAndAmbientTemperature) && displayControl != null)
                         {
                             doAnalysis = true;
                             if (request != null)
@@ -526,7 +530,7 @@ namespace BelsaRio.StatsAnalyzer
                             doAnalysis = true;
                             crossFireReportRequest.ChartCountScatter = true;
                         }
-                        else if (item.Equals(StringResources.STR_VinAndAmbientTemperature))
+                        else if (item.Equals(StringResources.STR_VinAndAmbientTemperature) && displayControl != null)
                         {
                             doAnalysis = true;
                             crossFireReportRequest.ChartVinAmbientTemp = true;
@@ -688,7 +692,7 @@ namespace BelsaRio.StatsAnalyzer
                             doAnalysis = true;
                         }
 
-                        if (item.Equals(StringResources.STR_VinAndAmbientTemperature))
+                        if (item.Equals(StringResources.STR_VinAndAmbientTemperature) && displayControl != null)
                         {
                             bikeTrackReportRequest.ChartVinAmbientTemp = true;
                             var statusRequestInfo = displayControl.GetStatusRequestInfo();
