@@ -101,7 +101,12 @@ namespace BelsaRio.StatsAnalyzer
                 // cycle number at 3. The length counts the header, so the payload is length minus
                 // 11.
                 int dataLength = sizeof(byte) + sizeof(UInt16) + sizeof(UInt64);
-                bufferStream?.Read(data, 0, dataLength);
+                int headerRead = bufferStream?.Read(data, 0, dataLength) ?? 0;
+                if (headerRead < dataLength)
+                {
+                    debugRecordHeaderType = 0;
+                    break;
+                }
 
                 debugRecordHeaderType = data[0];
                 debugRecordLength = BitConverter.ToUInt16(data, 1);
@@ -111,10 +116,12 @@ namespace BelsaRio.StatsAnalyzer
                 // test, so another header is read only when this type is neither 0 nor 26.
                 if (debugRecordLength == 0 || debugRecordLength <= dataLength)
                     continue;
+                if (debugRecordLength > data.Length)
+                    Array.Resize(ref data, debugRecordLength);
                 try
                 {
-                    // data is 1024 bytes, so a longer record makes Read throw (e.g. length 1030:
-                    // offset 11 + count 1019 > 1024). That ends the search with no text appended.
+                    // data grows to hold a record longer than 1024 bytes, so the whole payload
+                    // is read before the next header.
                     bufferStream?.Read(data, dataLength, debugRecordLength - dataLength);
                 }
                 catch (ArgumentException)
@@ -122,6 +129,9 @@ namespace BelsaRio.StatsAnalyzer
                     // break out of this loop in case of an overflow exception
                     break;
                 }
+
+                if (debugRecordHeaderType != 0 && debugRecordHeaderType != 26)
+                    continue;
 
                 // A multiline TextBox breaks lines only on CRLF, so lone LF is widened to CRLF.
                 string cleanup = Regex.Replace(new string(Encoding.ASCII.GetChars(data.Skip(dataLength).Take(debugRecordLength - dataLength).ToArray())), @"(?<!\r)\n", "\r\n");
