@@ -71,8 +71,12 @@ namespace BelsaRio.StatsAnalyzer.Radar
 
             if (serialForm == null)
             {
-                _serialPortForm = new SerialPortForm(project);
+                SerialPortForm newForm = new SerialPortForm(project);
+                _serialPortForm = newForm;
                 _serialPortForm.Text = StringResources.connectToRadarTitle;
+                // Points the shared field at this window before the default handler runs, so the
+                // handler reads from and detaches from the window that raised the event.
+                _serialPortForm.statsReadingComplete += p => _serialPortForm = newForm;
                 // Only a newly created window gets the default handler; a reused window keeps
                 // whatever handlers it already has.
                 _serialPortForm.statsReadingComplete += StatsReadingCompleteDefaultHandler;
