@@ -890,9 +890,7 @@ namespace BelsaRio.StatsAnalyzer
             l.Add("Config saved at:" + string.Format("{0:ddd-MMM-dd-yyyy-hh-mm-tt}", DateTime.Now));
             l.Add("Connected on radar serial port #:" + _comm.radarPortNum);
             l.AddRange(_comm.tokenValArray);
-            rcif.SaveVarsToFile(filename, l.ToArray(), vars, vals);
-
-            return true;
+            return rcif.SaveVarsToFile(filename, l.ToArray(), vars, vals);
         }
 
         private void buttonReadRadarVT_Click(object sender, EventArgs e)

@@ -49,6 +49,7 @@ namespace BelsaRio.StatsAnalyzer
             catch (Exception ex)
             {
                 MessageBox.Show("Error in creating file:" + ex.Message, "Error in creating file", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
             }
             finally
             {
@@ -57,7 +58,7 @@ namespace BelsaRio.StatsAnalyzer
                 if (fs != null)
                     fs.Close();
             }
-            // Returns true even when writing failed.
+            // Returns true only when writing succeeded.
             return true;
         }
 

@@ -1246,8 +1246,7 @@ namespace BelsaRio.StatsAnalyzer
             DateTime dt = DateTime.Now;
             string dts = string.Format("{0:ddd-MMM-dd-yyyy-hh-mm-tt}", dt);
 
-            // This returns false only for an empty name. Exceptions from SaveVarsToFile propagate
-            // to the caller.
+            // This returns false for an empty name or when writing the file fails.
             if (string.IsNullOrEmpty(filename))
                 return false;
 
@@ -1259,8 +1258,7 @@ namespace BelsaRio.StatsAnalyzer
             strs.Add("Connected on radar serial port #:" + _comm.radarPortNum);
             strs.AddRange(_comm.tokenValArray);
 
-            rcfi.SaveVarsToFile(filename, strs.ToArray(), vars, vals);
-            return true;
+            return rcfi.SaveVarsToFile(filename, strs.ToArray(), vars, vals);
         }
 
         private void buttonGeneralSetupMore_Click(object sender, EventArgs e)

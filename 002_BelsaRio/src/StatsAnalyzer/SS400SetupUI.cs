@@ -1472,7 +1472,7 @@ namespace BelsaRio.StatsAnalyzer
 
         /// <summary>
         /// Writes two metadata lines and the connection's token lines, then the variables. Returns
-        /// false only for a null or empty file name.
+        /// false for a null or empty file name or when writing fails.
         /// </summary>
         private bool DoSaveGivenRadarCfgToFile(string[] vars, short[] vals, string filename)
         {
@@ -1488,8 +1488,7 @@ namespace BelsaRio.StatsAnalyzer
             metadata.Add("Config saved at:" + String.Format("{0:ddd-MMM-dd-yyyy-hh-mm-tt}", DateTime.Now));
             metadata.Add("Connected on radar serial port #:" + _comm.radarPortNum);
             metadata.AddRange(_comm.tokenValArray);
-            rcfg.SaveVarsToFile(filename, metadata.ToArray(), vars, vals);
-            return true;
+            return rcfg.SaveVarsToFile(filename, metadata.ToArray(), vars, vals);
         }
 
         private void buttonGeneralSetupMore_Click(object sender, EventArgs e)

@@ -96,8 +96,7 @@ namespace BelsaRio.StatsAnalyzer
             comments.Add("Config saved at:" + String.Format("{0:ddd-MMM-dd-yyyy-hh-mm-tt}", DateTime.Now));
             comments.Add("Connected on radar serial port #:" + connecteradar[(int)selectedRadarNum].radarPortNum);
             comments.AddRange(connecteradar[(int)selectedRadarNum].tokenValArray);
-            rCfgIf.SaveVarsToFile(filename, comments.ToArray(), vars, vals);
-            return true;
+            return rCfgIf.SaveVarsToFile(filename, comments.ToArray(), vars, vals);
         }
         void GetAndSaveRadarCfgToFile()
         {
