@@ -169,6 +169,13 @@ namespace BelsaRio.StatsAnalyzer
 
         public void Init(radar_pd300 rdr, RecAndPlaybackVideoClass recplayback, bool isPlayback = false)
         {
+            if (timerStreamingPacketCheck != null)
+            {
+                if (timerStreamingPacketCheck.Enabled)
+                    Stop();
+                timerStreamingPacketCheck.Dispose();
+            }
+
             _rdr = rdr;
             _isPlayback = isPlayback;
             _recPlayBack = recplayback;
@@ -273,7 +280,9 @@ namespace BelsaRio.StatsAnalyzer
             liveCompleteTgts[0] = new Targets(Color.LightPink, Color.Red, 0);
             liveCompleteTgts[1] = new Targets(Color.LightGreen, Color.DarkGreen, 1);
 
-            // Each call to Init adds these handlers again.
+            // Each call to Init subscribes these handlers once.
+            chartRange.lanesChanged -= new ChartRecorder.ChartRec.LanesChanged(chartTargetsRange_lanesChanged);
+            chartRange.targetClick -= new ChartRec.TargetClick(ChartRange_targetClick);
             chartRange.lanesChanged += new ChartRecorder.ChartRec.LanesChanged(chartTargetsRange_lanesChanged);
             chartRange.targetClick += new ChartRec.TargetClick(ChartRange_targetClick);
 
