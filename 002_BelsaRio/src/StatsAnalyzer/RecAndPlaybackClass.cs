@@ -261,7 +261,7 @@ namespace BelsaRio.StatsAnalyzer
             }
 
             // Read the config records at the start of the file
-            ReadConfigRecsFromRTGFile(rtgtBufferPlaybackBS, rtgtRefDataLR);
+            ReadConfigRecsFromRTGFile(new BufferedStream(rtgtRefDataFS), rtgtRefDataLR);
 
             // Close the config file
             rtgtRefDataLR.Close();
@@ -489,7 +489,7 @@ namespace BelsaRio.StatsAnalyzer
                         continue;
                     case rtg_recordtypenum.CONFIG_RADAR1:
                         rtgtPlaybackLR.ReadLine();          // for now..
-                        break;
+                        continue;
                     case rtg_recordtypenum.TARGET_SUMMARY:
                         b = rtgtPlaybackLR.ReadBytes(packetsizebytesSum);
                         SaveRemoteTargetSummaryToFile(b);
@@ -508,8 +508,24 @@ namespace BelsaRio.StatsAnalyzer
                 SaveRemoteTargetToFile(numtgts, b, (int)packetsizebytesRdr * numtgts, (int)rnum);
             }
             // restore the clock
-            SkipTgtsToTS(0);
+            RewindPlayback();
             SkipTgtsToTS((int)numsavedpkts);
+        }
+
+        /// <summary>
+        /// Puts the playback back at the file start, with the packet counts at 0.
+        /// </summary>
+        private void RewindPlayback()
+        {
+            lock (rtgtPlaybackFS)
+            {
+                numPlaybackPckts = numPlaybackPckts2 = 0;
+                rtgtPlaybackFS.Position = 0;
+                rtgtBufferPlaybackBS.Position = 0;
+                rtgtPlaybackLR = new LineReader(rtgtBufferPlaybackBS);
+            }
+            if (SeekToTgtEvent != null)
+                SeekToTgtEvent.Invoke(SkipToTgtDirection.SKIP_BACK);
         }
 
         private void ClearTgtPlaybackStopParameters()
@@ -606,15 +622,7 @@ namespace BelsaRio.StatsAnalyzer
                 if (seekBack)
                 {
                     Console.WriteLine("SkipTgtsToTS: Seek backwards from {0} to {1}", numPlaybackPckts, tscnt);
-                    lock (rtgtPlaybackFS)
-                    {
-                        numPlaybackPckts = numPlaybackPckts2 = 0;
-                        rtgtPlaybackFS.Position = 0;
-                        rtgtBufferPlaybackBS.Position = 0;
-                        rtgtPlaybackLR = new LineReader(rtgtBufferPlaybackBS);
-                    }
-                    if (SeekToTgtEvent != null)
-                        SeekToTgtEvent.Invoke(SkipToTgtDirection.SKIP_BACK);
+                    RewindPlayback();
                 }
                 else
                 {
@@ -727,8 +735,8 @@ namespace BelsaRio.StatsAnalyzer
                     if (ch == -1)   // nothing to read..
                         return false;
 
-                    // A CONFIG_RADAR1 header is peeked but never consumed, so this loop keeps
-                    // finding that same header and never moves past it.
+                    // Each config header is consumed before its record is read or skipped, so
+                    // this loop moves past it.
                     switch ((rtg_recordtypenum)((ch & 0xF0) >> 4))
                     {
                         case rtg_recordtypenum.TARGET_RADAR0:
@@ -742,6 +750,8 @@ namespace BelsaRio.StatsAnalyzer
                             ReadConfigRecFromRTGFile(theLR);
                             break;
                         case rtg_recordtypenum.CONFIG_RADAR1:
+                            theLR.ReadBytes(1);     // skip the header char
+                            theLR.ReadLine();       // for now..
                             break;
                         default:
                             MessageBox.Show("Found unknown char:" + ch);
@@ -753,7 +763,9 @@ namespace BelsaRio.StatsAnalyzer
                 {
                     // data packets have been found..
                     int ms = (int)Math.Round(theRadar.PacketCntToSec(1) * playback.numpacketsToPumpPerTick * 1000.0);
-                    remoteTgtsPlaybacktimer = new Multimedia.Timer(remoteTgtsPlaybacktimer_Tick,
+                    // A reference file read by importRefDataFile keeps the playback's own timer.
+                    if (theFS == rtgtBufferPlaybackBS)
+                        remoteTgtsPlaybacktimer = new Multimedia.Timer(remoteTgtsPlaybacktimer_Tick,
                                                             null,
                                                             ms, 1000, Multimedia.TimerMode.Periodic);
                     noTargetRecordFound = true;
@@ -761,7 +773,7 @@ namespace BelsaRio.StatsAnalyzer
             }
             // Runs after the lock is released, because SkipTgtsToTS starts a thread that locks the
             // file stream.
-            if (skipPackets > 0)
+            if (skipPackets > 0 && theFS == rtgtBufferPlaybackBS)
             {
                 Console.WriteLine("Skipping {0} packets", skipPackets);
                 SkipTgtsToTS((int)skipPackets);
