@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 
@@ -864,7 +865,7 @@ namespace BelsaRio.StatsAnalyzer
                 UInt32.TryParse(portions[2], out tgtEndts);
                 int.TryParse(portions[3], out tgtLane);
                 int.TryParse(portions[4], out rdrnum);
-                double.TryParse(portions[5], out count);
+                double.TryParse(portions[5], NumberStyles.Float, CultureInfo.InvariantCulture, out count);
             }
             else
             {
@@ -872,9 +873,9 @@ namespace BelsaRio.StatsAnalyzer
                 UInt32.TryParse(portions[1], out tgtStartts);
                 UInt32.TryParse(portions[2], out tgtEndts);
                 int.TryParse(portions[3], out tgtLane);
-                double.TryParse(portions[4], out tgtDistance);
+                double.TryParse(portions[4], NumberStyles.Float, CultureInfo.InvariantCulture, out tgtDistance);
                 int.TryParse(portions[5], out rdrnum);
-                double.TryParse(portions[6], out count);
+                double.TryParse(portions[6], NumberStyles.Float, CultureInfo.InvariantCulture, out count);
             }
 
             videoRefVehicleCountList.Add(new videoRefData(tgtId,tgtStartts,tgtEndts, rdrnum, tgtLane, tgtDistance, count));
@@ -910,7 +911,7 @@ namespace BelsaRio.StatsAnalyzer
                 int.TryParse(portions[0], out tgtId);
                 UInt32.TryParse(portions[1], out tgtStartts);
                 int.TryParse(portions[2], out rdrnum);
-                double.TryParse(portions[3], out mph);
+                double.TryParse(portions[3], NumberStyles.Float, CultureInfo.InvariantCulture, out mph);
             }
             else if (var.Equals("VIDEO_REF_MPH_V2"))
             {
@@ -919,7 +920,7 @@ namespace BelsaRio.StatsAnalyzer
                 UInt32.TryParse(portions[2], out tgtEndts);
                 int.TryParse(portions[3], out tgtLane);                
                 int.TryParse(portions[4], out rdrnum);
-                double.TryParse(portions[5], out mph);
+                double.TryParse(portions[5], NumberStyles.Float, CultureInfo.InvariantCulture, out mph);
             }
             else
             {
@@ -927,9 +928,9 @@ namespace BelsaRio.StatsAnalyzer
                 UInt32.TryParse(portions[1], out tgtStartts);
                 UInt32.TryParse(portions[2], out tgtEndts);
                 int.TryParse(portions[3], out tgtLane);
-                double.TryParse(portions[4], out tgtDistance);
+                double.TryParse(portions[4], NumberStyles.Float, CultureInfo.InvariantCulture, out tgtDistance);
                 int.TryParse(portions[5], out rdrnum);
-                double.TryParse(portions[6], out mph);
+                double.TryParse(portions[6], NumberStyles.Float, CultureInfo.InvariantCulture, out mph);
 
                 if (var.Equals("VIDEO_REF_MPH_V4"))
                 {
@@ -937,7 +938,7 @@ namespace BelsaRio.StatsAnalyzer
                     int.TryParse(portions[8], out y1);
                     int.TryParse(portions[9], out x2);
                     int.TryParse(portions[10], out y2);
-                    double.TryParse(portions[11], out timeElapsedSec);
+                    double.TryParse(portions[11], NumberStyles.Float, CultureInfo.InvariantCulture, out timeElapsedSec);
                     // Only V4 speed entries are rescaled on load, length entries are not. The
                     // saved time is snapped to a whole count of 0.1 s and that count is multiplied
                     // by the constant: 0.34 s gives 3 steps, so about 0.3022 s.
@@ -974,7 +975,7 @@ namespace BelsaRio.StatsAnalyzer
                 int.TryParse(portions[0], out tgtId);
                 UInt32.TryParse(portions[1], out tgtStartts);
                 int.TryParse(portions[2], out rdrnum);
-                double.TryParse(portions[3], out mph);
+                double.TryParse(portions[3], NumberStyles.Float, CultureInfo.InvariantCulture, out mph);
             }
             else if (var.Equals("VIDEO_REF_VEHICLE_LEN_V2"))
             {
@@ -983,7 +984,7 @@ namespace BelsaRio.StatsAnalyzer
                 UInt32.TryParse(portions[2], out tgtEndts);
                 int.TryParse(portions[3], out tgtLane);
                 int.TryParse(portions[4], out rdrnum);
-                double.TryParse(portions[5], out mph);
+                double.TryParse(portions[5], NumberStyles.Float, CultureInfo.InvariantCulture, out mph);
             }
             else
             {
@@ -991,9 +992,9 @@ namespace BelsaRio.StatsAnalyzer
                 UInt32.TryParse(portions[1], out tgtStartts);
                 UInt32.TryParse(portions[2], out tgtEndts);
                 int.TryParse(portions[3], out tgtLane);
-                double.TryParse(portions[4], out tgtDistance);
+                double.TryParse(portions[4], NumberStyles.Float, CultureInfo.InvariantCulture, out tgtDistance);
                 int.TryParse(portions[5], out rdrnum);
-                double.TryParse(portions[6], out mph);
+                double.TryParse(portions[6], NumberStyles.Float, CultureInfo.InvariantCulture, out mph);
 
                 if (var.Equals("VIDEO_REF_VEHICLE_LEN_V4"))
                 {
@@ -1001,7 +1002,7 @@ namespace BelsaRio.StatsAnalyzer
                     int.TryParse(portions[8], out y1);
                     int.TryParse(portions[9], out x2);
                     int.TryParse(portions[10], out y2);
-                    double.TryParse(portions[11], out timeElapsedSec);
+                    double.TryParse(portions[11], NumberStyles.Float, CultureInfo.InvariantCulture, out timeElapsedSec);
                 }
             }
 
@@ -1029,8 +1030,8 @@ namespace BelsaRio.StatsAnalyzer
 
                 // split values into string array
                 String[] vars = line.Split(new Char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                // test for comment, # in col 1
-                if (vars[0].Equals("#"))
+                // test for blank line or comment, # in col 1
+                if (vars.Length == 0 || vars[0].Equals("#"))
                 {
                     continue;
                 }
@@ -1552,11 +1553,11 @@ namespace BelsaRio.StatsAnalyzer
             {
                 if (rawDataAvail)
                 {
-                    return tgtid.ToString() + "," + tgtstartts.ToString() + "," + tgtendts.ToString() + "," + lane.ToString() + "," + rangeFt.ToString("F6") + "," + rdrnum.ToString() + "," + data.ToString("F3") + "," + x1.ToString() + "," + y1.ToString() + "," + x2.ToString() + "," + y2.ToString() + "," + timeElapsedSec.ToString("F4");
+                    return tgtid.ToString() + "," + tgtstartts.ToString() + "," + tgtendts.ToString() + "," + lane.ToString() + "," + rangeFt.ToString("F6", CultureInfo.InvariantCulture) + "," + rdrnum.ToString() + "," + data.ToString("F3", CultureInfo.InvariantCulture) + "," + x1.ToString() + "," + y1.ToString() + "," + x2.ToString() + "," + y2.ToString() + "," + timeElapsedSec.ToString("F4", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    return tgtid.ToString() + "," + tgtstartts.ToString() +","+ tgtendts.ToString()+","+lane.ToString()+"," + rangeFt.ToString("F2") + "," + rdrnum.ToString() + "," + data.ToString("F2");
+                    return tgtid.ToString() + "," + tgtstartts.ToString() +","+ tgtendts.ToString()+","+lane.ToString()+"," + rangeFt.ToString("F2", CultureInfo.InvariantCulture) + "," + rdrnum.ToString() + "," + data.ToString("F2", CultureInfo.InvariantCulture);
                 }
             }
             
