@@ -3,7 +3,7 @@ namespace BelsaRio.StatsAnalyzer.Repository.Reporting
     public abstract class ReportRepositoryBase
     {
         private bool _disposed = false;
-        private ReportRepositoryBase() { }
+        protected ReportRepositoryBase() { }
 
         public void Dispose()
         {
