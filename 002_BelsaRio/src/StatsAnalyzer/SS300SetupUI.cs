@@ -122,7 +122,10 @@ namespace BelsaRio.StatsAnalyzer
 
             // The index is the numeric value of the units enum, so the items added from
             // radarunitstringarr must be in enum order.
+            var prevInitDone = _initDone;
+            _initDone = false;
             comboBoxUnits.SelectedIndex = (int)_radarInterface.units;
+            _initDone = prevInitDone;
 
             //slowflt
             groupBoxSlowFlt.Enabled = _radarInterface.isSlowFltSupported;

@@ -127,7 +127,10 @@ namespace BelsaRio.StatsAnalyzer
             // used as an index. When reached from the units handler, the units were just applied
             // from this same selection, so the index is unchanged and the handler is not raised
             // again.
+            var prevInitDone = _initDone;
+            _initDone = false;
             this.comboBoxUnits.SelectedIndex = (int)_radarInterface.units;
+            _initDone = prevInitDone;
 
             //Internal Trip switch
             this.groupBox1.Enabled = _radarInterface.isTempVoltageReadingSupported;
