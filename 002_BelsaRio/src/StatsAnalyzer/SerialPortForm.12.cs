@@ -337,6 +337,15 @@ namespace BelsaRio.StatsAnalyzer
                 {
                     FinishStatsRead(true, savefilename);
                 }
+                else
+                {
+                    ReadDataButton.Enabled = true;
+                    EraseRadarButton.Enabled = true;
+                    syncRadarClkToComputerButton.Enabled = true;
+                    OkButton.Enabled = true;
+                    firmwareUpgradeToolStripMenuItem.Enabled = true;
+                    bootloaderUpgradeToolStripMenuItem.Enabled = true;
+                }
             }
             else
             {
@@ -718,6 +727,11 @@ namespace BelsaRio.StatsAnalyzer
 				// the primary wired serial port.
 				if (isbootloaderrelease && (portnum != 0 || bisserial))
 				{
+					if (bisserial && RSRAVal == -1)
+					{
+						msg = "ERROR: Unable to read RS/RA value.";
+						return false;
+					}
 					// This keeps the low byte of the RS/RA value; for example, 0x1234 gives 0x34.
 					byte inc = (byte)(RSRAVal & 0x00FF);
 					// On a plain serial connection, a fixed value replaces the one read from the
