@@ -519,11 +519,17 @@ namespace BelsaRio.StatsAnalyzer
 
             // Handlers are attached before the config records are read, because reading them fires
             // cfgvar, which creates the radar object.
+            recplayback.ProcessTargets -= new RecAndPlaybackClass.ProcessTargetsHandler(recplayback_QplotTgts);
             recplayback.ProcessTargets += new RecAndPlaybackClass.ProcessTargetsHandler(recplayback_QplotTgts);
+            recplayback.ProcessSummaryTargets -= new RecAndPlaybackClass.ProcessSummaryTargetsHandler(chartTargetsRange.ProcessTargetSummary);
             recplayback.ProcessSummaryTargets += new RecAndPlaybackClass.ProcessSummaryTargetsHandler(chartTargetsRange.ProcessTargetSummary);
+            recplayback.cfgvar -= new RecAndPlaybackClass.VarHandler(recplayback_cfgvar);
             recplayback.cfgvar += new RecAndPlaybackClass.VarHandler(recplayback_cfgvar); //read when loading config from the plabackdata file
+            recplayback.videoLeadLagChangeEvent -= new RecAndPlaybackVideoClass.VideoLeadLagHandler(recplayback_videoLeadLagChangeEvent);
             recplayback.videoLeadLagChangeEvent += new RecAndPlaybackVideoClass.VideoLeadLagHandler(recplayback_videoLeadLagChangeEvent);
-            recplayback.ReqTgtPumpTimerMS = uint.Parse(textBoxPacketPumpRateMS.Text);
+            uint pumpRateMS;
+            if (uint.TryParse(textBoxPacketPumpRateMS.Text, out pumpRateMS))
+                recplayback.ReqTgtPumpTimerMS = pumpRateMS;
 
             this.chartTargetsRange.InitPlayback(SerialPortForm_TargetRetireNotify);
             this.chartTargetsRange.ClearAll();
@@ -1050,8 +1056,14 @@ namespace BelsaRio.StatsAnalyzer
         {
             if (e.KeyChar.CompareTo(Convert.ToChar(13)) == 0)
             {
-                // uint.Parse throws on input that is not a non-negative number.
-                recplayback.ReqTgtPumpTimerMS = uint.Parse(textBoxPacketPumpRateMS.Text);
+                // Input that is not a non-negative number is not applied and the box stays yellow.
+                uint pumpRateMS;
+                if (!uint.TryParse(textBoxPacketPumpRateMS.Text, out pumpRateMS))
+                {
+                    e.Handled = true;
+                    return;
+                }
+                recplayback.ReqTgtPumpTimerMS = pumpRateMS;
                 e.Handled = true;
                 textBoxPacketPumpRateMS.BackColor = System.Drawing.Color.White;
 
