@@ -137,13 +137,13 @@ namespace BelsaRio.StatsAnalyzer
             RadarConfigFileIf rCfgIf = new RadarConfigFileIf();
             string[] vars;
             Int16[] vals;
-            // The file is parsed against the type of the first connected radar, connecteradar[0],
-            // not selectedRadarNum, and the write goes to that same radar.
-            if (!rCfgIf.ReadVarsFromFile(connecteradar[0].radarType.ToString(), df.FileName, out vars, out vals))
+            // The file is parsed against the type of the selected radar, connecteradar[selectedRadarNum],
+            // and the write goes to that same radar.
+            if (!rCfgIf.ReadVarsFromFile(connecteradar[(int)selectedRadarNum].radarType.ToString(), df.FileName, out vars, out vals))
             {
                 return;
             }
-            radar_generic r = new radar_generic(connecteradar[0]);
+            radar_generic r = new radar_generic(connecteradar[(int)selectedRadarNum]);
             try
             {
                 // Removing each handler before adding it keeps repeated calls from subscribing the
