@@ -296,6 +296,7 @@ namespace BelsaRio.StatsAnalyzer
             if (_radarInterface.isPNL10Enabled)
             {
                 groupBoxPNL10ExpConOption.Enabled = _radarInterface.isPNL10SplitStrbSupported;
+                groupBoxPNL10ExpConOption.Visible = true;
                 radioButtonPNL10ExpThankYou.Checked = _radarInterface.isPNL10SplitStrbEn;
                 radioButtonPNL10Exp3digit.Checked = !_radarInterface.isPNL10SplitStrbEn;
                 groupBoxTestLEDs.Enabled = true;

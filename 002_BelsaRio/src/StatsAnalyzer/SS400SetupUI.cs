@@ -298,6 +298,7 @@ namespace BelsaRio.StatsAnalyzer
             if (_radarInterface.isPNL10Enabled)
             {
                 this.groupBoxPNL10ExpConOption.Enabled = _radarInterface.isPNL10SplitStrbSupported;
+                this.groupBoxPNL10ExpConOption.Visible = true;
                 this.radioButtonPNL10ExpThankYou.Checked = _radarInterface.isPNL10SplitStrbEn;
                 this.radioButtonPNL10Exp3digit.Checked = !_radarInterface.isPNL10SplitStrbEn;
                 this.groupBoxTestLEDs.Enabled = true;

@@ -184,6 +184,7 @@ namespace BelsaRio.StatsAnalyzer
             if(radarconfig.isPNL10Enabled)
             {
                 groupBoxPNL10ExpConOption.Enabled = radarconfig.isPNL10SplitStrbSupported;
+                groupBoxPNL10ExpConOption.Visible = true;
                 radioButtonPNL10ExpThankYou.Checked = radarconfig.isPNL10SplitStrbEn;
                 radioButtonPNL10Exp3digit.Checked = !radarconfig.isPNL10SplitStrbEn;
                 groupBoxTestLEDs.Enabled = true;
@@ -857,11 +858,15 @@ namespace BelsaRio.StatsAnalyzer
             }
             else
             {
-                ClockHistoUpd.Stop();
-                ClockHistoUpd.Tick -= Timer_tick;
-                ClockHistoUpd.Dispose();
-                ClockHistoUpd = null;
-                connecteradar[(int)selectedRadarNum].RadarEventCommErr += new RadarEventCommErrHandler(radarthd_RadarEventCommErr);
+                if (ClockHistoUpd != null)
+                {
+                    ClockHistoUpd.Stop();
+                    ClockHistoUpd.Tick -= Timer_tick;
+                    ClockHistoUpd.Dispose();
+                    ClockHistoUpd = null;
+                }
+                if (connecteradar[(int)selectedRadarNum] != null)
+                    connecteradar[(int)selectedRadarNum].RadarEventCommErr += new RadarEventCommErrHandler(radarthd_RadarEventCommErr);
             }
         }
 
