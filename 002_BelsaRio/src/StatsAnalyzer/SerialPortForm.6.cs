@@ -411,6 +411,7 @@ namespace BelsaRio.StatsAnalyzer
                                         {
                                             radarInterface.filldata(out errmsg);
 
+                                            if (!IsDisposed)
                                             Invoke(new MethodInvoker(() =>
                                                                           {
                                                                               Cursor = Cursors.WaitCursor;
@@ -722,8 +723,8 @@ namespace BelsaRio.StatsAnalyzer
                 buttonRecordBikeTrackerPackets.Text = "Stop";
                 _theLabel = labelBikeTrackPacketNum;
                 tabControl.TabPages.Remove(tabPagePD300rt);
-                startRecordingBikeTracker();
                 isBikeTrackRecording = true;
+                startRecordingBikeTracker();
             }
             else
             {
@@ -739,9 +740,12 @@ namespace BelsaRio.StatsAnalyzer
         private void startRecordingBikeTracker()
         {
             radar_pd300 streamable = getGenericRadarConnectedObject() as radar_pd300;
-            if (streamable.Equals(null))
+            if (streamable == null)
             {
-                recordTesting();
+                buttonRecordBikeTrackerPackets.Text = "Record Packets";
+                tabControl.TabPages.Insert(1, tabPagePD300rt);
+                isBikeTrackRecording = false;
+                MessageBox.Show("This radar does not support recording targets.");
                 return;
             }
             // The marshalled size of rtg is the fixed record size used to split every target and
