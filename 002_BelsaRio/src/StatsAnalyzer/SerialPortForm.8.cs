@@ -74,7 +74,7 @@ namespace BelsaRio.StatsAnalyzer {
                 return;
             }
 
-            Console.WriteLine("targetClick: tgtCountStamp {0}, {1}sec selects: {2}:T{3} ", tgtCountStamp, (theRadar.PacketCntToSec((UInt32)tgtCountStamp) + recplayback.VideoLagSecs).ToString("F3"), rdrnum, targetsel.id);
+            Console.WriteLine("targetClick: tgtCountStamp {0}, {1}sec selects: {2}:T{3} ", tgtCountStamp, (theRadar.PacketCntToSec((UInt32)tgtCountStamp) + (recplayback != null ? recplayback.VideoLagSecs : 0)).ToString("F3"), rdrnum, targetsel.id);
 
             targetotherrdr = null;
             // targetPairId > 0 marks a paired target. The partner is the other radar's target
