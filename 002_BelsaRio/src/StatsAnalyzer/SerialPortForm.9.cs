@@ -60,7 +60,7 @@ namespace BelsaRio.StatsAnalyzer
                         // Find this target by value of the Countstamp
                         int targetcountstamp = stepSize[rdrid];
                         // This is a linear scan from the first target. If no entry matches,
-                        // tgshowntem stays -1 and clonedtarget holds the last entry scanned.
+                        // tgshowntem stays -1 and clonedtarget is set to null.
                         for (int targetindex = 0; targetindex < completetarget.numtgts; targetindex++)
                         {
                             clonedtarget = completetarget.GetClonedTargetByIndex(targetindex);
@@ -76,6 +76,7 @@ namespace BelsaRio.StatsAnalyzer
                                 tgshowntem[rdrid] = targetindex; break;
                             }
                         }
+                        if (tgshowntem[rdrid] == -1) clonedtarget = null;
                     }
                     else
                     {
