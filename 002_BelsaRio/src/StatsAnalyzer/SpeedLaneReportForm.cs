@@ -343,15 +343,18 @@ namespace BelsaRio.StatsAnalyzer
                     }
                     
                     // Writes the totals for the last day, which the loop never reaches because no
-                    // date change follows it. Throws when there are no bins.
-                    strTotalsRow = sortedBins[sortedBins.Count - 1].Start.ToShortDateString() + "\t Totals:\t\t";
-                    nbrLanesInTotalsRow = _response.Request.LaneConfiguration.Count - lanesShownInGroup.Count;
-                    for (int i = 0; i < nbrLanesInTotalsRow; i++)
+                    // date change follows it. Skipped when there are no bins.
+                    if (sortedBins.Count > 0)
                     {
-                        strTotalsRow = strTotalsRow + colTotal[i] + "\t\t";
+                        strTotalsRow = sortedBins[sortedBins.Count - 1].Start.ToShortDateString() + "\t Totals:\t\t";
+                        nbrLanesInTotalsRow = _response.Request.LaneConfiguration.Count - lanesShownInGroup.Count;
+                        for (int i = 0; i < nbrLanesInTotalsRow; i++)
+                        {
+                            strTotalsRow = strTotalsRow + colTotal[i] + "\t\t";
+                        }
+                        AddLine(strTotalsRow);
+                        AddLine(string.Empty);
                     }
-                    AddLine(strTotalsRow);
-                    AddLine(string.Empty);
                 }
 
                 AddLine(string.Empty);
@@ -426,8 +429,8 @@ namespace BelsaRio.StatsAnalyzer
                 try
                 {
                     genreport();
-                    // The box is only re-enabled on success; any exception is swallowed, so the
-                    // box stays disabled.
+                    // The box is re-enabled here on success; on failure the catch below re-enables
+                    // it and shows the error.
                     if (exRichTextBox1.InvokeRequired)
                     {
                         exRichTextBox1.Invoke(new MethodInvoker(() =>
@@ -436,7 +439,22 @@ namespace BelsaRio.StatsAnalyzer
                             }));
                     }
                 }
-                catch { }
+                catch (ThreadAbortException)
+                {
+                    // The form was closed while the report ran; nothing to show.
+                }
+                catch (Exception ex)
+                {
+                    try
+                    {
+                        exRichTextBox1.Invoke(new MethodInvoker(() =>
+                            {
+                                exRichTextBox1.Enabled = true;
+                                MessageBox.Show(this, ex.Message, this.Text);
+                            }));
+                    }
+                    catch { }
+                }
                 // Cleared after the work ends, whether it succeeded or failed.
                 report_thd = null;
             });
@@ -859,8 +877,7 @@ namespace BelsaRio.StatsAnalyzer
             StringBuilder builder = new StringBuilder();
             for (int i = 0; i < _response.Request.VehicleClasses.Count; i++)
             {
-                //first item in the list is select all
-                if (m_checkedVehicleClasses[1] == 1)
+                if (m_checkedVehicleClasses[i] == 1)
                 {
                     // Uses the class name when it has one, or the item's own text when the name is
                     // empty.
