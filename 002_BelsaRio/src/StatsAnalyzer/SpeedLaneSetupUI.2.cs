@@ -18,6 +18,10 @@ namespace BelsaRio.StatsAnalyzer
         /// </summary>
         public void InitGUI(radar_speedlane speedlane)
         {
+            if (_speedlane != null)
+            {
+                _speedlane.comm.RadarEventOOBdata -= comm_RadarEventOOBdata;
+            }
             _speedlane = speedlane;
             _speedlane.comm.RadarEventOOBdata += comm_RadarEventOOBdata;
             // Detached so that setting Checked at 271 does not run the handler and pop its message
@@ -826,6 +830,10 @@ namespace BelsaRio.StatsAnalyzer
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && _speedlane != null)
+            {
+                _speedlane.comm.RadarEventOOBdata -= comm_RadarEventOOBdata;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
