@@ -466,8 +466,12 @@ namespace BelsaRio.StatsAnalyzer
                 _speedlane.updateOrAddVar("hrserver", textBoxServerName.Text);
                 UInt16 portNum = 0;
                 // If parsing fails, whether from empty text, letters, or a number above 65535,
-                // portNum stays 0 and SP is written as 0.
-                UInt16.TryParse(textBoxServerPort.Text,out portNum);
+                // the user is told and nothing is written.
+                if (!UInt16.TryParse(textBoxServerPort.Text,out portNum))
+                {
+                    MessageBox.Show("Server port must be a number from 0 to " + UInt16.MaxValue + ".");
+                    return;
+                }
                 // Ports above 32767 keep their bit pattern when cast. For example, 65535 is stored
                 // as -1.
                 _speedlane["SP"] = (Int16)portNum;
