@@ -86,6 +86,8 @@ public class SpeedLaneWizard : UserControl {
 
 			// BGC Page
 			this.wizPgBGC.ShowFromNext += new System.EventHandler(this.wizPgBGC_ShowFromNext);
+			this.wizPgBGC.CloseFromBack += new Gui.Wizard.PageEventHandler(this.wizPgBGC_Close);
+			this.wizPgBGC.CloseFromNext += new Gui.Wizard.PageEventHandler(this.wizPgBGC_Close);
 
 			// Lanes
 			this.wizPgLanes.ShowFromNext += new System.EventHandler(this.wizPgLanes_ShowFromNext);
@@ -177,6 +179,10 @@ public class SpeedLaneWizard : UserControl {
 			// Keep the host from closing. Cancel instead restores the original multipath flags, if
 			// they differ, and returns to the start page.
 			e.Cancel = true;
+			if (this.bgcTimer != null) {
+				this.bgcTimer.Stop();
+				this.bgcTimer.Elapsed -= this.bgcTimer_Elapsed;
+			}
 			if (DidSpeedLaneValuesChangeFromDefault())
 			{
 				UpdateSpeedLaneMultipathValuesBackToDefault();
@@ -320,6 +326,7 @@ public class SpeedLaneWizard : UserControl {
 			//check if serial, if so skip
 			if (_rdr.comm.IsSerial || this.cbSkipVideoAlign.Checked) {
 				this.wiz.NextTo(this.wizPgAlign);
+				return;
 			}
 
 			string url = "http://" + _rdr.comm.IPaddr.ToString() + ":8080/javascript_simple.html";
@@ -590,11 +597,17 @@ public class SpeedLaneWizard : UserControl {
 			this.rangePlotCtrlBGC.Init(_rdr, null, false);
 			// The interval is BGC_WAIT_AFTER_CMD_MSECS, so the first doBGC is sent about 3 s after
 			// the page shows.
+			this.bgcTimer.Elapsed -= bgcTimer_Elapsed;
 			this.bgcTimer.Elapsed += bgcTimer_Elapsed;
 			this.bgcTimer.Start();
 			this.bgcStopwatch.Reset();
 			this.bgcStopwatch.Start();
 			
+		}
+
+		private void wizPgBGC_Close(object sender, Gui.Wizard.PageEventArgs e) {
+			this.bgcTimer.Stop();
+			this.bgcTimer.Elapsed -= this.bgcTimer_Elapsed;
 		}
 
 		/// <summary>
@@ -628,8 +641,8 @@ public class SpeedLaneWizard : UserControl {
 					}
 				}));
 			} else {
-				this.rangePlotCtrlBGC.ShowMessage("Background Targets Left:" + tgts.Length, BGC_WAIT_AFTER_CMD_MSECS);
 				this.Invoke(new System.Windows.Forms.MethodInvoker(() => {
+					this.rangePlotCtrlBGC.ShowMessage("Background Targets Left:" + tgts.Length, BGC_WAIT_AFTER_CMD_MSECS);
 					if (!_rdr.doBGC()) {
 						MessageBox.Show("Error in performing a bgc!");
 					}
