@@ -719,16 +719,20 @@ namespace BelsaRio.StatsAnalyzer
                     seriesC = _request.AnalysisSet.dataAsScatterSeries(this._doGenMinMaxMarkers, minviewsstartdate, maxviewsenddate);
 
                     // At least 5 elements in the first series are required. With fewer, the bounds
-                    // widen to the nearest records before startdt (-1) and after enddt (+1), and
-                    // the view and series are rebuilt.
+                    // widen to the nearest records before the current start (-1) and after the
+                    // current end (+1), and the view and series are rebuilt.
                     if (seriesC[0].Elements.Count >= 5)
                     {
                         break;//found sufficient values
                     }
                     else
                     {
-                        minviewsstartdate = _request.AnalysisSet.GetClosestRecordDateByDate(startdt, -1);
-                        maxviewsenddate = _request.AnalysisSet.GetClosestRecordDateByDate(enddt, +1);
+                        if (minviewsstartdate <= _request.AnalysisSet.GetTrueDataStartDate() && maxviewsenddate >= _request.AnalysisSet.GetTrueDataEndDate())
+                        {
+                            break;//no further records to widen into
+                        }
+                        minviewsstartdate = _request.AnalysisSet.GetClosestRecordDateByDate(minviewsstartdate, -1);
+                        maxviewsenddate = _request.AnalysisSet.GetClosestRecordDateByDate(maxviewsenddate, +1);
                     }
                 }
 
