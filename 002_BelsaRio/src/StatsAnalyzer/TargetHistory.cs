@@ -120,8 +120,9 @@ namespace BelsaRio.StatsAnalyzer
                         total += history[i].range;
                     }
             }
-            // With no qualifying points numpts is zero and the division gives NaN, which is then
-            // cast to int.
+            // With no qualifying points numpts is zero, so zero is returned as in MaxMagTargetDist.
+            if (numpts == 0)
+                return 0;
             return ConvertUnits.RangeToDistance((int)(total / numpts), rngres);
         }
         public TARGETHISTORY clone(int startoffset, int count)
