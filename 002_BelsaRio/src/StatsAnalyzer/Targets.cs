@@ -698,10 +698,10 @@ namespace BelsaRio.StatsAnalyzer
                         }
                     }
 
-                    // The caller's isValidTgt is forwarded here, not the high-bit-derived isvalid.
-                    // A fresh target (line 395) gets isvalid instead.
+                    // The high-bit-derived isvalid is forwarded here, as for a fresh target
+                    // (line 395).
                     if (TargetEvent != null)
-                        TargetEvent(tgt, false, isValidTgt, node.Value.uid);
+                        TargetEvent(tgt, false, isvalid, node.Value.uid);
 
                     return (1);
                 }
