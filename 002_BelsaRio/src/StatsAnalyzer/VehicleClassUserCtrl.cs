@@ -253,6 +253,8 @@ namespace BelsaRio.StatsAnalyzer
             {
                 // An end of exactly 0 marks a class as disabled.
                 slice.handleGrayItems();
+                int idx = this.lst.IndexOf(slice);
+                slice.cbEn.Enabled = slice.cbEn.Checked || (idx == 0) || this.lst[idx - 1].cbEn.Checked;
             }
             this.labelClassErrMsg.Text = string.Empty;
         }
@@ -541,7 +543,7 @@ namespace BelsaRio.StatsAnalyzer
 
             /// <summary>
             /// Derives the checkbox from the end value: exactly 0 unchecks it and clears the start,
-            /// and anything else checks it. Enabled states are left unchanged.
+            /// and anything else checks it. The end box is enabled only for a checked class.
             /// </summary>
             public void handleGrayItems()
             {
@@ -549,10 +551,12 @@ namespace BelsaRio.StatsAnalyzer
                 {
                     this.cbEn.Checked = false;
                     this.tbstart.Text = string.Empty;
+                    this.numupdnend.Enabled = false;
                 }
                 else
                 {
                     this.cbEn.Checked = true;
+                    this.numupdnend.Enabled = true;
                 }
             }
         }
