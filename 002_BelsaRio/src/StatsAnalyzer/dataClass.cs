@@ -192,16 +192,19 @@ namespace BelsaRio.StatsAnalyzer
                 pb.Show();
                 pb.Name = "Data Import Progress";
 
-                // Rows are only committed after all of them are written. If a save fails, the
-                // method returns before CommitRawData.
+                // Rows are committed after all of them are written. If a save fails, the rows
+                // written so far are rolled back before the method returns.
                 SQLiteDAL.Instance.BeginRawDataTGCENTILOG(openProjectId, Rectype);
 
                 foreach (rawdata d in rawtgtdata)
                 {
                     if (!SQLiteDAL.Instance.SaveRawDataInDB(openProjectId, importId, d.speed, (int) d.vclass, d.dt, Rectype, 0))
                     {
+                        SQLiteDAL.Instance.RollbackRawData();
                         pb.Hide();
+                        progress.Hide();
                         pb.Dispose();
+                        progress.Dispose();
                         return false;
                     }
                     pb.Increment(1);
@@ -809,6 +812,7 @@ namespace BelsaRio.StatsAnalyzer
                 {
                     Log.Error(ex);
                     MessageBox.Show("SQL read error:" + ex);
+                    retval = false;
                 }
             }          
             return retval;
