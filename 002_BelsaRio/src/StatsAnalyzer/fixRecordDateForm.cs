@@ -155,7 +155,10 @@ namespace BelsaRio.StatsAnalyzer
         {
             _recs = recs;
             _needFix = setupForm();
-            AllDone();
+            if (_needFix)
+            {
+                AllDone();
+            }
         }
 
         private bool setupForm()
@@ -221,9 +224,10 @@ namespace BelsaRio.StatsAnalyzer
         {
             set
             {
-                // Passing false unchecks manual selection without checking auto, which relies on
-                // the constructor having already checked auto.
-                radioButtonManuallySelect.Checked = value;
+                // Passing true selects manual; passing false keeps the user's choice, so a set
+                // applied after the dialog uses the same mode.
+                if (value)
+                    radioButtonManuallySelect.Checked = true;
                 radioButtonUseFileDT.Enabled = !value;
                 if (!radioButtonUseFileDT.Enabled)
                 {
