@@ -510,14 +510,23 @@ namespace BelsaRio.StatsAnalyzer
 
         private void generateReport(XtraTabControl tabControl, HistogramAnalysisSet anlysisSet, RichTextBoxPrintCtrl.RichTextBoxPrintCtrl richTextBox)
         {
-            // Any failure in building the report is swallowed so that the step below still runs
-            // and the box is enabled again.
+            // Any failure in building the report is shown to the user, and the step below still
+            // runs so the box is enabled again.
             try
             {
                 genreport(richTextBox, anlysisSet);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // Guarded too: the form may be gone, and nothing may escape onto the pool thread.
+                try
+                {
+                    if (!IsDisposed)
+                        this.PerformSafelyInvoke(() => { MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error); });
+                }
+                catch (Exception)
+                {
+                }
             }
 
             // This is guarded on its own, so a failure while re-enabling does not escape onto the
