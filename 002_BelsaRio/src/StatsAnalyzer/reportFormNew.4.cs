@@ -553,7 +553,7 @@ namespace BelsaRio.StatsAnalyzer
 					incomingListBoxSelectWeek.SelectedIndex ;
 
 				genInboundChartDailyVols( ( DateTime )
-					incomingListBoxSpeedChartSelectWeek.SelectedItem
+					incomingListBoxDailyVolChartSelectWeek.SelectedItem
 					 ) ;
 			}
 		}
