@@ -792,7 +792,8 @@ namespace BelsaRio.StatsAnalyzer
                             listBox.Items.Add(items[i]);
                         }
                     }
-                    listBox.SelectedIndex = 0;
+                    if (listBox.Items.Count > 0)
+                        listBox.SelectedIndex = 0;
                 });
         }
     }
