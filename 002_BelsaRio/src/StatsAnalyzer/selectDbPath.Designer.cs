@@ -75,7 +75,7 @@ namespace BelsaRio.StatsAnalyzer
             // 
             // selectDbPath
             // 
-            this.AcceptButton = this.buttonCancel;
+            this.AcceptButton = this.buttonOK;
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.buttonOK);
