@@ -444,6 +444,9 @@ namespace BelsaRio
             _numrec = -1;
             _startid = -1;
             _endid = -1;
+            totalRec = -1;
+            startid = -1;
+            endid = -1;
             
             int UNIXstart = BelsaRio.Core.Utility.DateTimeToUNIX(start);
             int UNIXend = BelsaRio.Core.Utility.DateTimeToUNIX(end);
@@ -503,6 +506,8 @@ namespace BelsaRio
         {
             start = DateTime.MinValue;
             end = DateTime.MaxValue;
+            start_t = -1;
+            end_t = -1;
 
             string querystr = @"select min(time) as int1, max(time) as int2  from " + tablename +
                                   " where id=(select min(id) from " + tablename + ") OR " +
@@ -890,7 +895,7 @@ namespace BelsaRio
                         case speedLaneSchema.radarsqldatatype.sqlInt32:
                         case speedLaneSchema.radarsqldatatype.sqlInt64:
                         case speedLaneSchema.radarsqldatatype.sqlDate:
-                            return BelsaRio.Core.Utility.UNIXtoDateTime((long)((int)this._value));
+                            return BelsaRio.Core.Utility.UNIXtoDateTime(this.valueAsInt64);
                     }
                     throw new Exception("Converting to string from " + this.type + " is not supported");
                 }
