@@ -223,7 +223,7 @@ namespace VLCVideoViewer
                             height = VideoInfo.Height;
                             // Integer division in milliseconds: 30 fps gives 33, 25 fps gives 40.
                             // This is recomputed only when the resolution changes.
-                            frameRatems = 1000 / VideoInfo.FrameRateNum;
+                            frameRatems = VideoInfo.FrameRateNum != 0 ? (uint)(1000L * VideoInfo.FrameRateDen / VideoInfo.FrameRateNum) : 0;
                             // Resize the media player based on video resolution, assumes one to one mapping between camera pixel and displayed pixel
                             Player.Size = new Size((int)width, (int)height);
                             // The panel height is added so the docked button bar sits below the
