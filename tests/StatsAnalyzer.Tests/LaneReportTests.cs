@@ -97,6 +97,32 @@ namespace StatsAnalyzer.Tests
         }
 
         [Fact]
+        public void SpeedLaneExportKeepsTheSecondDayOfAnOvernightCount()
+        {
+            // two vehicles in lane 1 in each hour from Monday 22:00 to Tuesday 2:00, under a day in all
+            var vehicles = Enumerable.Range(22, 4).SelectMany(h => new[] { 10, 40 }.Select(m =>
+                new speedLanePreformedQueries.speedLaneVehicleRec(30, 10, 1, 0, Day.AddHours(h).AddMinutes(m), 0, 0, h * 60 + m))).ToList();
+            string file = WriteSpeedLane(vehicles, new Dictionary<string, string> { { "UN", "0" }, { "L1", (12 << 8 | 2).ToString() }, { "B1", "20" }, { "B2", "40" }, { "B3", "0" } });
+            ProjectModel project = Project("Overnight Lane Road");
+            Assert.True(new RadarFile().SaveRawSpeedLane(file, project.Id, BinarySerialization.ReadFromBinaryFile<speedLanePreformedQueries>(file)));
+            File.Delete(file);
+            project = new ProjectApi().FetchByIdFromDb(project.Id, out string error);
+            OnSta(() =>
+            {
+                Run(project, Day, Day.AddDays(2), "Analyze");
+                var report = Application.OpenForms.OfType<SpeedLaneReportForm>().Single();
+                Assert.True(Pump(60000, () => ((RichTextBox)F(report, "exRichTextBox1")).Enabled), "no report");
+                ((Button)F(report, "exportButton")).PerformClick();
+                // the lane's histogram sheet in the export viewer: Tuesday's 1:00 hour holds its two vehicles
+                var page = All(Application.OpenForms.OfType<BelsaRio.StatsAnalyzer.Components.TabbedReportViewerLite>().Single()).OfType<TabPage>().Single(p => p.Text == "Lane 1");
+                var rows = ((System.Data.DataSet)((BelsaRio.StatsAnalyzer.Models.Reports.XtraReportContainer)page.Tag).TheXtraReport.DataSource).Tables[0].Rows
+                    .Cast<System.Data.DataRow>().Select(r => r.ItemArray.Select(c => c.ToString()).ToArray()).ToList();
+                int total = Array.IndexOf(rows.First(r => r.Contains("Total Counts")), "Total Counts");
+                Assert.Equal("2", rows.Single(r => r[0] == Day.AddDays(1).ToShortDateString() && r[1] == "01:00:00")[total]);
+            });
+        }
+
+        [Fact]
         public void BikeTrackReportShowsTheIncomingBicycles()
         {
             // one lane-target record an hour on Monday: two bicycles coming at 10 + h % 12 and 14 + h % 5 mph in
