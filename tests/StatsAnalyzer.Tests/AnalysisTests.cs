@@ -54,5 +54,23 @@ namespace StatsAnalyzer.Tests
             File.Delete(pdf);
             File.Delete(file);
         }
+
+        [Fact]
+        public void UncheckingTheLargeClassKeepsVehiclesTheRadarDidNotClassify()
+        {
+            var day = new DateTime(2024, 4, 9, 7, 0, 0);
+            string file = Write(Page(1, Enumerable.Range(0, 5).Select(i => Speed(FLASH_STORAGE_RECORD.RECORD_TGCENTILOG_MPH, day.AddMinutes(i), 30 + i))));
+            var api = new ProjectApi();
+            api.AddProject("Classes", string.Empty);
+            var project = api.FetchByName("Classes", out string error);
+            int importId = -1;
+            Assert.True(new RadarFile().ImportRecList(file, project.Id, new RadarFile().BuildRecordSets(file)[0], ref importId, "0000000001A3"));
+            project = api.FetchByIdFromDb(project.Id, out error);
+            var set = new ProjectAnalysisController().LoadHistogramData(null, project, project.IncomingStatsInfo, day.AddDays(-1), day.AddDays(1), true, false).InboundAnalysisSet;
+            // the report's class list (small, medium, large) as reportFormNew passes it with large unchecked
+            set.DoApplyFilter(SQLiteDAL.Instance.GetFilterDataInfo(project.Id), new List<int> { 1, 1, 0 }, out int removed);
+            Assert.Equal(5, set.NumVehicles);
+            File.Delete(file);
+        }
     }
 }
