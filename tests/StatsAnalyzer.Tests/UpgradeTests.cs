@@ -59,6 +59,22 @@ namespace StatsAnalyzer.Tests
 
         // Connects the window to the model's stand-in, clicks the Advanced menu item, answers the file dialog with the
         // file (and a SpeedLane's login with its user), then waits for the window to reconnect (when expected) or to say why not.
+        // A SpeedLane package (dir + ".frm"): the platform, the manifest and the files, zipped under a folder of its own.
+        static string Package(string manifest, Dictionary<string, byte[]> files)
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pkg-" + Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllText(Path.Combine(dir, "platform.txt"), "SPEEDLANEB1");
+            File.WriteAllText(Path.Combine(dir, "manifest.txt"), manifest);
+            foreach (var file in files)
+                File.WriteAllBytes(Path.Combine(dir, file.Key), file.Value);
+            ZipStorer zip = ZipStorer.Create(dir + ".frm", "");
+            foreach (string f in Directory.GetFiles(dir))
+                zip.AddFile(ZipStorer.Compression.Deflate, f, Path.GetFileName(dir) + "/" + Path.GetFileName(f), "");
+            zip.Close();
+            Directory.Delete(dir, true);
+            return dir;
+        }
+
         void Upgrade(string model, string menuItem, string file, bool reconnects = true)
         {
             bool speedLane = model == "SPEEDLANE";
@@ -118,21 +134,23 @@ namespace StatsAnalyzer.Tests
         [Fact]
         public void SpeedLanePackageIsServedInstalledAndTheRadarReconnected()
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pkg-" + Guid.NewGuid().ToString("N"))).FullName;
             byte[] image = Bytes(3000, 4);
-            File.WriteAllText(Path.Combine(dir, "platform.txt"), "SPEEDLANEB1");
-            File.WriteAllText(Path.Combine(dir, "manifest.txt"), "app.img 3000\n");
-            File.WriteAllBytes(Path.Combine(dir, "app.img"), image);
-            ZipStorer zip = ZipStorer.Create(dir + ".frm", "");
-            foreach (string f in Directory.GetFiles(dir))
-                zip.AddFile(ZipStorer.Compression.Deflate, f, Path.GetFileName(dir) + "/" + Path.GetFileName(f), "");
-            zip.Close();
-            Directory.Delete(dir, true);
+            string dir = Package("app.img 3000\n", new Dictionary<string, byte[]> { { "app.img", image } });
             Upgrade("SPEEDLANE", "firmwareUpgradeToolStripMenuItem", dir + ".frm");
             Assert.Contains(shown, m => m.Contains("Upgrade app.img requires download of 0.00 MB. Proceed?"));
             lock (simSaid)
                 Assert.Contains(string.Format("upgrade installed: app.img 3000 bytes, crc16 {0:X4}", new crc16(0).docrc16(image, image.Length)), simSaid);
             Assert.False(Directory.Exists(dir));
+        }
+
+        // A package that holds an empty file: the empty file is served too (its one block, empty) and the upgrade ends.
+        [Fact]
+        public void SpeedLanePackageWithAnEmptyFileIsServedAndInstalled()
+        {
+            string dir = Package("app.img 100\nempty.cfg 0\n", new Dictionary<string, byte[]> { { "app.img", Bytes(100, 2) }, { "empty.cfg", new byte[0] } });
+            Upgrade("SPEEDLANE", "firmwareUpgradeToolStripMenuItem", dir + ".frm");
+            lock (simSaid)
+                Assert.Contains(simSaid, l => l.StartsWith("upgrade installed: empty.cfg 0 bytes"));
         }
 
         // A HEX file whose record checksums are wrong is refused before anything is sent to the bootloader.
