@@ -95,6 +95,33 @@ namespace StatsAnalyzer.Tests
             File.Delete(file);
         }
 
+        // The SS300 setup tab's Load Config From File, with a file in other units: the tab shows the file's values.
+        [Fact]
+        public void Ss300ConfigFileInOtherUnitsIsLoadedIntoTheSetupTab()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "ss300units-" + Guid.NewGuid().ToString("N") + ".rcfg");
+            File.WriteAllLines(file, new[] { "UN=1", "ST=50" });
+            WithRadar("SS300", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port);
+                ClickTab(form, "tabPageSS300UI");
+                SS300SetupUI setup = C<SS300SetupUI>(form, "sS300SetupUI1");
+                ComboBox units = C<ComboBox>(setup, "comboBoxUnits");
+                Assert.Equal(0, units.SelectedIndex);
+                C<ContextMenu>(setup, "_generalSetupMoreCM").MenuItems[2].PerformClick();
+                Assert.Contains(shown, m => m.StartsWith("GUI Update Complete"));
+                Assert.Equal(1, units.SelectedIndex);
+                Assert.Equal(50, C<NumericUpDown>(setup, "numericUpDownST").Value);
+            }, dlg =>
+            {
+                var dialog = dlg.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlg);
+                C<Control>(dialog, "fileNameComboBox").Text = file;
+                C<Button>(dialog, "openSaveButton").PerformClick();
+            });
+            File.Delete(file);
+        }
+
         // Advanced menu: set a variable, typed as NAME=VALUE.
         [Fact]
         public void ARadarVariableIsSetFromTheAdvancedMenu()

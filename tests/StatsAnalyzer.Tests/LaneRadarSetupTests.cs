@@ -97,6 +97,33 @@ namespace StatsAnalyzer.Tests
             }, dlg => { if (!LogIn(dlg)) dlg.Close(); });
         }
 
+        // A SpeedLane read whose query window is closed unrun: Read Data and OK work again.
+        [Fact]
+        public void SpeedLaneReadClosedUnrunLeavesReadAndOkUsable()
+        {
+            bool asked = false;
+            WithRadar("SPEEDLANE", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port, false);
+                Assert.True(Pump(10000, () => F(C<SpeedLaneSetupUI>(form, "speedLaneSetupUI1"), "_speedlane") != null), "the setup tab was not read");
+                C<Button>(form, "ReadDataButton").PerformClick();
+                Assert.True(asked, "no query window");
+                Assert.True(C<Button>(form, "ReadDataButton").Enabled && C<Button>(form, "OkButton").Enabled);
+            }, dlg =>
+            {
+                if (LogIn(dlg))
+                    return;
+                if (dlg is SpeedLaneManualSQLQueryForm)
+                {
+                    asked = true;
+                    dlg.Close();
+                }
+                else // the save dialog, with the name the window proposes
+                    All(dlg).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            });
+        }
+
         // Issue 19: a SpeedLane read from the Dashboard as its user does it: Connect To Radar, Read Data with the dates
         // the read window offers, the import's record set dropped on a project; the project holds the vehicles of those
         // dates and its Lane Configuration tab groups the radar's two lanes.
