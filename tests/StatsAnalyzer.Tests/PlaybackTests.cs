@@ -124,6 +124,47 @@ namespace StatsAnalyzer.Tests
                 File.Delete(f);
         }
 
+        // A peak capture shorter than the recording, its last record of another type: the playback still runs to its end.
+        [Fact]
+        public void PlaybackRunsOnPastTheEndOfItsPeakCapture()
+        {
+            string peaks = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pk"), rtg = null;
+            using (var w = new BinaryWriter(File.Create(peaks)))
+            {
+                for (int n = 1; n <= 20; n++)
+                    foreach (byte type in new byte[] { 1, 2 })
+                        w.Write(new byte[] { type, 6, 0x80, 0x07, 40, 0 });
+                w.Write(new byte[] { 5, 4, 0, 0 });
+            }
+            WithRadar("PD300", port =>
+            {
+                SerialPortForm form = OpenLivePlot(port);
+                C<ToolStripMenuItem>(form, "runAdvancedDiagToolStripMenuItem").PerformClick();
+                C<TextBox>(form, "textBoxPacketPumpRateMS").Text = "100";
+                var plot = C<RangePlotControl>(form, "chartTargetsRange");
+                var rec = C<RecAndPlaybackVideoClass>(form, "recplayback");
+                rtg = RecordLive(form, Pump, out int packets, () => rec.SaveConfigVarToFile("PEAKS0_FILENAME=" + Path.GetFileName(peaks)));
+                ClickTab(form, "tabConnection");
+                C<Button>(form, "buttonThdDisconnect").PerformClick();
+                C<ToolStripMenuItem>(form, "loadTargetFileToolStripMenuItem").PerformClick();
+                Assert.True(Pump(60000, () => plot.LastStreamPacketCount == packets), "played " + plot.LastStreamPacketCount + " of " + packets);
+                // The peak window's plot moves on by one with each packet it has drawn.
+                var peakPlot = (ChartRec)F(F(rec, "peaks0"), "chartRec");
+                Assert.True(Pump(5000, () => peakPlot.xrightextent == packets), "the peak window drew " + peakPlot.xrightextent + " of " + packets);
+            }, dlg =>
+            {
+                if (!dlg.GetType().FullName.Contains("DialogForm"))
+                {
+                    EnterCodeWord(dlg, "pdrecord");
+                    return;
+                }
+                All(dlg).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.")).Text = rtg;
+                All(dlg).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            }, "", 120);
+            File.Delete(peaks);
+            File.Delete(rtg);
+        }
+
         // Job 28 with the program as the user starts it (issue 23): Program.Main's own loop ticks the timers of the
         // live plot and its recording. The test clicks on the program's thread as the user would, and only waits and reads.
         [Fact]
