@@ -1888,7 +1888,7 @@ namespace ChartRecorder {
 
             string strDist;
 
-            float foldMeMaybe = (yMax - yMin) / numHorLines;
+            float yStep = (yMax - yMin) / numHorLines;
 
             //Draw horizontal rows
             Pen pen = new Pen(Color.Black);
@@ -1906,7 +1906,7 @@ namespace ChartRecorder {
             // Labels run from yMin upward in steps of (yMax - yMin) / numHorLines, and yMax itself
             // is never labelled. For 0..128 with 16 lines the labels are 0, 8, … 120.
             for (int i = 0; i < numHorLines; i++) {
-                double yVal = yMin + (i * foldMeMaybe);
+                double yVal = yMin + (i * yStep);
                 strDist = string.Format("{0:0.0}", yVal);
 
                 int pix;

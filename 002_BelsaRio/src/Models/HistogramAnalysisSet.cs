@@ -2835,7 +2835,7 @@ namespace BelsaRio.Models
                 double totalMinutes = (this.GetDataEndDate() - this.GetDataStartDate()).TotalMinutes;
                 // Vehicles per day over the covered minutes. For example, 3000 vehicles over 2880
                 // minutes gives 1500.
-                double aadtVolumyNumba = totaltargettmp / (totalMinutes / 1440);
+                double aadt = totaltargettmp / (totalMinutes / 1440);
 
                 try
                 {
@@ -2863,7 +2863,7 @@ namespace BelsaRio.Models
                 page.MaxSpeed = this.getMaxSpeed();
                 page.MaxSpeedTime = this.getMaxSpeedTime();
                 page.TotalVehicles = (uint)totaltargettmp;
-                page.Aadt = (int)aadtVolumyNumba;
+                page.Aadt = (int)aadt;
                 page.SpeedLimit = SpeedLimit;
                 page.MeanSpeed = meanSpeed;
 

@@ -880,20 +880,20 @@ namespace BelsaRio.StatsAnalyzer
 
             rxsml = tmppkt[5];
 
-            Byte[] rayzer0 = new byte[256];
-            Byte[] rayzer1 = new byte[256];
+            Byte[] tgtBytes0 = new byte[256];
+            Byte[] tgtBytes1 = new byte[256];
 
             /****All targets on radar 0****/
             rdrnum = radarnum.RADAR0;
             int bytesforTgt0 = sizeoftgt * numTargets[0];
             // Radar 0's records start right after the 6-byte header.
-            if (packet.GetRxData(ref rayzer0, bytesforTgt0, 6 + (int)rdrnum * numTargets[0] * sizeoftgt) != bytesforTgt0)
+            if (packet.GetRxData(ref tgtBytes0, bytesforTgt0, 6 + (int)rdrnum * numTargets[0] * sizeoftgt) != bytesforTgt0)
             {
                 return 0;
             }
 
             // Only radar 0 scrolls the chart, so the chart advances once per paired packet.
-            if (ProcessTargets(rayzer0, numTargets[(int)rdrnum], LiveTargetCache[(int)rdrnum], ref msg, receivePacketCountStamp, liveCompleteTgts[(int)rdrnum], true) != numTargets[(int)rdrnum])
+            if (ProcessTargets(tgtBytes0, numTargets[(int)rdrnum], LiveTargetCache[(int)rdrnum], ref msg, receivePacketCountStamp, liveCompleteTgts[(int)rdrnum], true) != numTargets[(int)rdrnum])
             {
                 // This throws instead of showing a message. ProcessStreamingPacket logs the
                 // exception and rethrows it as Exception_Radar_Setup.
@@ -902,13 +902,13 @@ namespace BelsaRio.StatsAnalyzer
 
             rdrnum = radarnum.RADAR1;
             int bytesforTgt1 = sizeoftgt * numTargets[1];
-            if (packet.GetRxData(ref rayzer1, bytesforTgt1, 6 + (int)rdrnum * numTargets[0] * sizeoftgt) != bytesforTgt1)
+            if (packet.GetRxData(ref tgtBytes1, bytesforTgt1, 6 + (int)rdrnum * numTargets[0] * sizeoftgt) != bytesforTgt1)
             {
                 msg += "Short read in reading packet from connection object!!";
                 return 0;
             }
 
-            int processcnt = ProcessTargets(rayzer1, numTargets[(int)rdrnum], LiveTargetCache[(int)rdrnum], ref msg, receivePacketCountStamp, liveCompleteTgts[(int)rdrnum], false);
+            int processcnt = ProcessTargets(tgtBytes1, numTargets[(int)rdrnum], LiveTargetCache[(int)rdrnum], ref msg, receivePacketCountStamp, liveCompleteTgts[(int)rdrnum], false);
 
             if (msg.Length > 0 && ErrorMessageDetected!=null)
             {
@@ -927,8 +927,8 @@ namespace BelsaRio.StatsAnalyzer
                 int targetDemuxValue = (int)_rdr["DM"];
                 for (int i = 0; i < targetDemuxValue; i++)
                 {
-                    _recPlayBack.SaveRemoteTargetToFile(numTargets[0], rayzer0, bytesforTgt0, 0);
-                    _recPlayBack.SaveRemoteTargetToFile(numTargets[1], rayzer1, bytesforTgt1, 1);
+                    _recPlayBack.SaveRemoteTargetToFile(numTargets[0], tgtBytes0, bytesforTgt0, 0);
+                    _recPlayBack.SaveRemoteTargetToFile(numTargets[1], tgtBytes1, bytesforTgt1, 1);
                 }
             }
 

@@ -997,9 +997,9 @@ namespace BelsaRio.StatsAnalyzer
                         _radarInterfaceAtInit = new radar_ss400(_radarInterface as radar_ss400);
                     }
                 }
-                catch (Exception eetret)
+                catch (Exception ex)
                 {
-                    this.Invoke(new MethodInvoker(() => { MessageBox.Show("Exception caught in writing vars to radar: err=" + eetret.Message); }));
+                    this.Invoke(new MethodInvoker(() => { MessageBox.Show("Exception caught in writing vars to radar: err=" + ex.Message); }));
                 }
                 
                 if (this.p10ss400 != null)

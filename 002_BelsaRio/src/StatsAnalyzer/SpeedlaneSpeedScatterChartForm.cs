@@ -206,8 +206,8 @@ namespace BelsaRio.StatsAnalyzer
         private void addLegend(bool forceReRender)
         {
 
-            LegendEntry leContracto = new LegendEntry();
-            LegendEntry leContracto2 = new LegendEntry();
+            LegendEntry leAvgSpeed = new LegendEntry();
+            LegendEntry leVehicles = new LegendEntry();
 
             LegendBox lb = new LegendBox();
 
@@ -235,19 +235,19 @@ namespace BelsaRio.StatsAnalyzer
                 totalvehs = (int)_request.AnalysisSet.getPercentileCnt(100, (DateTime)chart1.XAxis.Minimum, (DateTime)chart1.XAxis.Maximum);
             }
 
-            leContracto.Name = "Average Vehicle Speed.\nTotal Vehicles Displayed=" + totalvehs;
-            leContracto.Background.Color = System.Drawing.Color.Blue;
-            leContracto.Marker.Color = System.Drawing.Color.Blue;
-            leContracto.Marker.Type = ElementMarkerType.Cube;
-            leContracto.SeriesType = SeriesType.Line;
-            leContracto.Marker.Size = 5;
+            leAvgSpeed.Name = "Average Vehicle Speed.\nTotal Vehicles Displayed=" + totalvehs;
+            leAvgSpeed.Background.Color = System.Drawing.Color.Blue;
+            leAvgSpeed.Marker.Color = System.Drawing.Color.Blue;
+            leAvgSpeed.Marker.Type = ElementMarkerType.Cube;
+            leAvgSpeed.SeriesType = SeriesType.Line;
+            leAvgSpeed.Marker.Size = 5;
 
-            leContracto2.Name = "Vehicles Detected\n(size of bubble = vehicle density)\n" + chart1.XAxis.Minimum + " through " + chart1.XAxis.Maximum;
-            leContracto2.Background.Color = System.Drawing.Color.BurlyWood;
-            leContracto2.Marker.Color = System.Drawing.Color.BurlyWood;
-            leContracto2.Marker.Type = ElementMarkerType.Cube;
-            leContracto2.SeriesType = dotnetCHARTING.WinForms.SeriesType.Bubble;
-            leContracto2.Marker.Size = 5;
+            leVehicles.Name = "Vehicles Detected\n(size of bubble = vehicle density)\n" + chart1.XAxis.Minimum + " through " + chart1.XAxis.Maximum;
+            leVehicles.Background.Color = System.Drawing.Color.BurlyWood;
+            leVehicles.Marker.Color = System.Drawing.Color.BurlyWood;
+            leVehicles.Marker.Type = ElementMarkerType.Cube;
+            leVehicles.SeriesType = dotnetCHARTING.WinForms.SeriesType.Bubble;
+            leVehicles.Marker.Size = 5;
 
             lb.Orientation = dotnetCHARTING.WinForms.Orientation.HorizontalRight;
 
@@ -260,15 +260,15 @@ namespace BelsaRio.StatsAnalyzer
                 chart1.GetChartBitmap(); //returns null if chart not created yet
                 pt = chart1.ChartArea.GetCoordinates();
             }
-            SizeF fontLength = chart1.CreateGraphics().MeasureString(leContracto2.Name, chart1.DefaultLegendBox.DefaultEntry.LabelStyle.Font);
+            SizeF fontLength = chart1.CreateGraphics().MeasureString(leVehicles.Name, chart1.DefaultLegendBox.DefaultEntry.LabelStyle.Font);
             // The box is right-aligned: the width of the longest label plus 70 px in from the
             // right edge, level with the top of the chart area. With a width of 2092 and a 300 px
             // label, x is 1722.
             lb.Position = new Point(chart1.Width - (int)fontLength.Width - 70, pt[0].Y);
             lb.ClearColors();
             lb.Template = "%Icon %Name";
-            lb.ExtraEntries.Add(leContracto);
-            lb.ExtraEntries.Add(leContracto2);
+            lb.ExtraEntries.Add(leAvgSpeed);
+            lb.ExtraEntries.Add(leVehicles);
 
             chart1.ExtraLegendBoxes.Add(lb);
 

@@ -219,7 +219,7 @@ namespace BelsaRio.StatsAnalyzer
                 // Write the hourly stats
                 InsertTextWithInvokeInRichTextBox(richTextBox, "\n\n85th percentile speeds, counts and total counts by hour:\n", new Font("Courier New", 14, FontStyle.Bold | FontStyle.Underline), RtfColor.Blue);
                 InsertTextWithInvokeInRichTextBox(richTextBox, "Date/Time Ending\t\t85th pctl(" + analysisSet.DataSetUnits + ")\t85th pctl counts\tTotal cnts\tMax Speed\tAvg Speeder\t% Speeders\n", new Font("Courier New", 12, FontStyle.Bold), RtfColor.Blue);
-                int jajajaj = 0;
+                int hourOffset = 0;
 
                 // The first row's window is moved back one minute from the report start, so a
                 // record stamped exactly at the start falls inside the first partial hour.
@@ -272,13 +272,13 @@ namespace BelsaRio.StatsAnalyzer
                 this.InsertTextWithInvokeInRichTextBox(richTextBox, msg[0], new Font("Courier New", 12, FontStyle.Regular), RtfColor.Blue);
 
                 // Gather the hours and print them out to the rich text box
-                var jahr = hr1;
-                // Row windows are jahr plus an hour offset. Moving jahr forward and resetting the
+                var windowStart = hr1;
+                // Row windows are windowStart plus an hour offset. Moving windowStart forward and resetting the
                 // offset to 0 skips over gaps without emitting every empty hour.
-                while (jahr.AddHours(jajajaj) <= traffic_report_through)
+                while (windowStart.AddHours(hourOffset) <= traffic_report_through)
                 {
-                    var spdrstats = analysisSet.getSpeederStats(jahr.AddHours(jajajaj), jahr.AddHours(jajajaj + 1));
-                    var cnt = (int)analysisSet.getPercentileCnt(100, jahr.AddHours(jajajaj), jahr.AddHours(jajajaj + 1));
+                    var spdrstats = analysisSet.getSpeederStats(windowStart.AddHours(hourOffset), windowStart.AddHours(hourOffset + 1));
+                    var cnt = (int)analysisSet.getPercentileCnt(100, windowStart.AddHours(hourOffset), windowStart.AddHours(hourOffset + 1));
                     if (cnt >= 0)
                     {
                         float cnt85th = 0;
@@ -286,11 +286,11 @@ namespace BelsaRio.StatsAnalyzer
                         float maxSpd = 0;
                         double avgSpder = 0;
                         double pctSpder = 0;
-                        cnt85th = analysisSet.getPercentileCnt(85, jahr.AddHours(jajajaj), jahr.AddHours(jajajaj + 1));
+                        cnt85th = analysisSet.getPercentileCnt(85, windowStart.AddHours(hourOffset), windowStart.AddHours(hourOffset + 1));
                         if (cnt85th > 0)
                         {
-                            spd85th = analysisSet.getPercentileSpeed(85, jahr.AddHours(jajajaj), jahr.AddHours(jajajaj + 1));
-                            maxSpd = analysisSet.getMaxSpeed(jahr.AddHours(jajajaj), jahr.AddHours(jajajaj + 1));
+                            spd85th = analysisSet.getPercentileSpeed(85, windowStart.AddHours(hourOffset), windowStart.AddHours(hourOffset + 1));
+                            maxSpd = analysisSet.getMaxSpeed(windowStart.AddHours(hourOffset), windowStart.AddHours(hourOffset + 1));
                             if (spdrstats[1] != 0)
                                 avgSpder = spdrstats[0] / spdrstats[1];
                             if (spdrstats[2] != 0)
@@ -298,13 +298,13 @@ namespace BelsaRio.StatsAnalyzer
                         }
                         // Each row is labelled with the end of its hour, matching the "Date/Time
                         // Ending" header.
-                        msg[0] = handleDataGaps(string.Format("{0, -15}\t", jahr.AddHours(jajajaj + 1).ToString(C_DATETIME_FMT)),
+                        msg[0] = handleDataGaps(string.Format("{0, -15}\t", windowStart.AddHours(hourOffset + 1).ToString(C_DATETIME_FMT)),
                          string.Format(string.Format("{0:0.0}", spd85th) + "\t\t\t{0, -23}\t{1, -15}\t{2, -15}\t{3, -15}\t\t{4}\n", cnt85th, cnt, maxSpd, avgSpder.ToString("0.0"), pctSpder.ToString("0.0%")));
 
                     }
                     else
                     {
-                        msg[0] = handleDataGaps(jahr.AddHours(jajajaj + 1).ToString(C_DATETIME_FMT), string.Empty);
+                        msg[0] = handleDataGaps(windowStart.AddHours(hourOffset + 1).ToString(C_DATETIME_FMT), string.Empty);
                     }
                     // handleDataGaps can return an empty string. In that case the row is neither
                     // saved nor printed.
@@ -319,21 +319,21 @@ namespace BelsaRio.StatsAnalyzer
                     // record.
                     if (cnt == 0)
                     {
-                        // The lookup is from jahr, not from the current offset hour.
-                        var nh = analysisSet.getNextRecordDate(jahr);
-                        if (nh <= jahr.AddHours(1))
+                        // The lookup is from windowStart, not from the current offset hour.
+                        var nh = analysisSet.getNextRecordDate(windowStart);
+                        if (nh <= windowStart.AddHours(1))
                         {
-                            jajajaj += 1;
+                            hourOffset += 1;
                         }
                         else
                         {
-                            jahr = nh;
-                            jajajaj = 0;
+                            windowStart = nh;
+                            hourOffset = 0;
                         }
                     }
                     else
                     {
-                        jajajaj += 1;
+                        hourOffset += 1;
                     }
                 }
                 // The hourly rows are stored only if the loop produced any.
@@ -389,10 +389,10 @@ namespace BelsaRio.StatsAnalyzer
                 this.InsertTextWithInvokeInRichTextBox(richTextBox, msg[0], new Font("Courier New", 12, FontStyle.Regular), RtfColor.Blue);
                 // Daily rows use 24-hour steps through the same offset-and-jump scheme as the
                 // hourly loop.
-                var jahr = day1;
-                while (jahr.AddHours(cout) <= traffic_report_through)
+                var windowStart = day1;
+                while (windowStart.AddHours(cout) <= traffic_report_through)
                 {
-                    var jahr2 = jahr;
+                    var jahr2 = windowStart;
                     // The last day is clipped, so its label is the report end rather than a time
                     // past the data.
                     if (jahr2.AddHours(cout + 24) > traffic_report_through)
@@ -401,26 +401,26 @@ namespace BelsaRio.StatsAnalyzer
                     }
                     else
                     {
-                        msg[0] = jahr.AddHours(cout + 24).ToString(C_DATETIME_FMT) + "\t";
+                        msg[0] = windowStart.AddHours(cout + 24).ToString(C_DATETIME_FMT) + "\t";
                     }
                     // The time label is saved as its own entry before the row built from it.
                     save_daily_stats.Add(msg[0]);
-                    var dayCnt = (int)analysisSet.getPercentileCnt(100, jahr.AddHours(cout), jahr.AddHours(cout + 24));
+                    var dayCnt = (int)analysisSet.getPercentileCnt(100, windowStart.AddHours(cout), windowStart.AddHours(cout + 24));
 
                     if (dayCnt >= 0)
                     {
-                        var spdrstats = analysisSet.getSpeederStats(jahr.AddHours(cout), jahr.AddHours(cout + 24));
+                        var spdrstats = analysisSet.getSpeederStats(windowStart.AddHours(cout), windowStart.AddHours(cout + 24));
 
                         float cnt85th = 0;
                         double spd85th = 0;
                         float maxSpd = 0;
                         double avgSpder = 0;
                         double pctSpder = 0;
-                        cnt85th = analysisSet.getPercentileCnt(85, jahr.AddHours(cout), jahr.AddHours(cout + 24));
+                        cnt85th = analysisSet.getPercentileCnt(85, windowStart.AddHours(cout), windowStart.AddHours(cout + 24));
                         if (cnt85th > 0)
                         {
-                            spd85th = analysisSet.getPercentileSpeed(85, jahr.AddHours(cout), jahr.AddHours(cout + 24));
-                            maxSpd = analysisSet.getMaxSpeed(jahr.AddHours(cout), jahr.AddHours(cout + 24));
+                            spd85th = analysisSet.getPercentileSpeed(85, windowStart.AddHours(cout), windowStart.AddHours(cout + 24));
+                            maxSpd = analysisSet.getMaxSpeed(windowStart.AddHours(cout), windowStart.AddHours(cout + 24));
                             if (spdrstats[1] != 0)
                                 avgSpder = spdrstats[0] / spdrstats[1];
                             if (spdrstats[2] != 0)
@@ -442,14 +442,14 @@ namespace BelsaRio.StatsAnalyzer
                     // record when that record lies beyond the next day.
                     if (dayCnt == 0)
                     {
-                        var nd = analysisSet.getNextRecordDate(jahr);
-                        if (nd <= jahr.AddHours(24))
+                        var nd = analysisSet.getNextRecordDate(windowStart);
+                        if (nd <= windowStart.AddHours(24))
                         {
                             cout += 24;
                         }
                         else
                         {
-                            jahr = nd;
+                            windowStart = nd;
                             cout = 0;
                         }
                     }

@@ -21,35 +21,35 @@ namespace BelsaRio.StatsAnalyzer.Controllers
         // returns the total count of all speed bins
         public int CountsForTimeHistogram(int projectId, int dataId, DateTime startDate, DateTime stopDate)
         {
-            SQLiteDataReader dariter;
+            SQLiteDataReader reader;
             int retVal = -1;
-            dariter = SQLiteDAL.Instance.GetRawDataForProjectWithReader(projectId, dataId, startDate, stopDate);
+            reader = SQLiteDAL.Instance.GetRawDataForProjectWithReader(projectId, dataId, startDate, stopDate);
 
-            using (dariter)
-            if (dariter != null)
+            using (reader)
+            if (reader != null)
             {
                 retVal = 0;
                 // get the record count.
-                while (dariter.Read())
+                while (reader.Read())
                 {
-                    for (int fieldOrd = 0; fieldOrd < dariter.FieldCount; fieldOrd++)
+                    for (int fieldOrd = 0; fieldOrd < reader.FieldCount; fieldOrd++)
                     {
                         int speedbin_count = 0;
-                        string columnName = dariter.GetName(fieldOrd);
+                        string columnName = reader.GetName(fieldOrd);
                         if (columnName.StartsWith(CodeStrings.HARD_speedbin))
                         {
-                            if (dariter[columnName] != DBNull.Value)
+                            if (reader[columnName] != DBNull.Value)
                             {
                                 // Parsing the text form accepts whatever numeric type the column
                                 // holds, but text that is not an integer throws.
-                                speedbin_count = Int32.Parse(dariter[columnName].ToString());
+                                speedbin_count = Int32.Parse(reader[columnName].ToString());
                             }
                             retVal += speedbin_count;
                         }
                         else if (columnName.Equals(CodeStrings.HARD_datetimestamp))
-                            if (dariter[columnName] != DBNull.Value)
+                            if (reader[columnName] != DBNull.Value)
                             {
-                                Console.WriteLine(dariter[columnName].ToString());
+                                Console.WriteLine(reader[columnName].ToString());
                             }
                     }
                 }
