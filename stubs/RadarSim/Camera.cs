@@ -1,4 +1,4 @@
-// Radar stand-in, camera and radar files (issue 7): what GenericRadarClass and FileServ send for the camera, the
+// Radar stand-in, camera and radar files: what GenericRadarClass and FileServ send for the camera, the
 // SPI/video recording and the debug files, answered from the state the stand-in keeps, and the files it makes.
 // - Snapshot [86, 1, size, compression]: status 0, then the photo (a JPEG it draws) as MSG_FILECHUNK frames
 //   [87, chunk no, bytes...] and an empty [87, n] at the end, as radar_generic.GetNextImgChunk reads them.

@@ -1,4 +1,4 @@
-// Radar stand-in, Doppler setup screens (issue 9): variables a Doppler radar holds beyond the ones its model class
+// Radar stand-in, Doppler setup screens: variables a Doppler radar holds beyond the ones its model class
 // registers, which the program reads once filldata has listed the radar's variables: TR (trigger outputs; the
 // radar_ss400 and radar_dr600 accessors read it), op (the DR600 screen's frequency offset reads it), SI (the SS400
 // screen's PNL10 display tab reads it), t0 (temperature calibration; read with the temperature where the radar reads

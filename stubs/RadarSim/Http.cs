@@ -1,4 +1,4 @@
-// Radar stand-in, web server (issue 7): the radar's files the program downloads with WebClient from
+// Radar stand-in, web server: the radar's files the program downloads with WebClient from
 // "http://" + the radar's IP address + "/" + name (recordings, video, hvisorcfg, clutter maps, tags, AGC, avgSpeed,
 // accel.txt, photos; Radar.FileContent), served on 127.0.0.1 at the `http=<port>` option: GET /name gives 200 and the
 // file, or 404 when the radar holds no such file.

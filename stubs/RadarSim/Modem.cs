@@ -1,4 +1,4 @@
-// DC310 cell modem and Bluetooth module (issue 9, jobs 25-26) of the radar stand-in: what TrackerModemUI and
+// DC310 cell modem and Bluetooth module of the radar stand-in: what TrackerModemUI and
 // BluetoothPinUI send. The modem's mode is the radar's CL variable (bits [1:0], 3 = diagnostics/config mode).
 // AT commands come as ASCII lines "mdm:<AT command>" outside frames (GenericRadarClass.SendRadarASCIICmd); in
 // config mode, with SM's modem echo bit (0x80) set, the modem's answer goes back as ASCII outside frames, from the

@@ -1,4 +1,4 @@
-// Radar stand-in (issue 7): stands in for a traffic radar on the program's TCP link. It listens on
+// Radar stand-in: stands in for a traffic radar on the program's TCP link. It listens on
 // 127.0.0.1 at the port given on its command line and answers the program's own framed packets
 // (RadarPacketClass framing and ids, compiled from the program's sources) from the state it keeps:
 // ping, info, variables (the names the model's radar_*.cs class registers), set variable, set time,

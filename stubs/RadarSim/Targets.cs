@@ -1,4 +1,4 @@
-// Streamed targets (RangePlotControl, issues 9 and 26): the stream mask variable SM and the streams its bits start, as
+// Streamed targets (RangePlotControl): the stream mask variable SM and the streams its bits start, as
 // the program's model classes ask for them and its parsers read them. A vehicle passes every 2 s at 30 mph, in turn at
 // 16 ft (lane 1) and at 31 ft (lane 2), seen for 0.6 s (age counts from 1), its magnitude rising to 2000 and falling; a
 // frame each radar packet period (the model class's PacketCntToSec: 6.25 ms on the PD family, 2.2 ms on the SpeedLane).

@@ -1,4 +1,4 @@
-// Radar stand-in, ASCII console and running histogram (issue 9, the radar window's Advanced menu): text the program
+// Radar stand-in, ASCII console and running histogram (the radar window's Advanced menu): text the program
 // sends outside frames (its ASCII terminal, SendRadarASCIICmd) is answered as a serial console does: each line comes
 // back, ended by CR LF, as text outside frames, which the program shows in its terminal and speed displays; lines
 // for the modem ("mdm:", Modem.cs) are the modem's to answer, and the OOB escape (2B 2B 2B 7E 3A cmd) is no part of

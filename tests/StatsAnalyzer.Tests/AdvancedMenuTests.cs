@@ -12,7 +12,7 @@ using static StatsAnalyzer.Tests.TestSupport;
 
 namespace StatsAnalyzer.Tests
 {
-    // Issue 9 (jobs 36-40, 45-46): the radar window's Advanced menu and its diagnostics code words, clicked as the user
+    // The radar window's Advanced menu and its diagnostics code words, clicked as the user
     // clicks them, against the radar stand-in (stubs/RadarSim) on 127.0.0.1 at a free port.
     [Collection("StatsDB")]
     public class AdvancedMenuTests : RadarWindowTestBase

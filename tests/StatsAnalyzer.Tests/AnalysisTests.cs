@@ -15,7 +15,7 @@ using static StatsAnalyzer.Tests.DatFiles;
 
 namespace StatsAnalyzer.Tests
 {
-    // Jobs 29 and 31: the Doppler analysis of imported vehicles (ProjectAnalysisController.LoadHistogramData, then
+    // The Doppler analysis of imported vehicles (ProjectAnalysisController.LoadHistogramData, then
     // the steps AnalyzeData runs before it opens the report form) and the summary report exported to PDF.
     [Collection("StatsDB")]
     public class AnalysisTests

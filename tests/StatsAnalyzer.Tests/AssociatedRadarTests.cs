@@ -12,8 +12,8 @@ using static StatsAnalyzer.Tests.TestSupport;
 
 namespace StatsAnalyzer.Tests
 {
-    // Issue 17: a project's "Associated radar" tab, its radar the stand-in (a REMOTE row of the RemoteRadars table),
-    // Test Connection and Connect Now pressed as the user does. Issue 25: with Run Analysis ticked, on a project with
+    // A project's "Associated radar" tab, its radar the stand-in (a REMOTE row of the RemoteRadars table),
+    // Test Connection and Connect Now pressed as the user does. With Run Analysis ticked, on a project with
     // no data, the stats read are imported into the project (the import dialog answered as the user does) and the
     // report opened is on them.
     [Collection("StatsDB")]

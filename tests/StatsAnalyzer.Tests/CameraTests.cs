@@ -12,7 +12,7 @@ using static StatsAnalyzer.Tests.TestSupport;
 
 namespace StatsAnalyzer.Tests
 {
-    // Issue 7 (jobs 41-42): the camera photo, the Debug tab's debug-file download and the radar's SPI/video recording
+    // The camera photo, the Debug tab's debug-file download and the radar's SPI/video recording
     // with the download of its files, through the radar window against the radar stand-in (stubs/RadarSim). The
     // program fetches the recordings from port 80 of the radar's address (127.0.0.1 here), where the stand-in's web
     // server (http=80) gives the files it holds; the tests read the same files there to compare.

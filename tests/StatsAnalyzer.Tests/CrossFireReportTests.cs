@@ -12,7 +12,7 @@ using static StatsAnalyzer.Tests.TestSupport;
 
 namespace StatsAnalyzer.Tests
 {
-    // Job 29 for CrossFire lane counts: the lane-count records imported as the import dialog does it, the report
+    // CrossFire lane counts: the lane-count records imported as the import dialog does it, the report
     // run from the project's tab, its chart and raw lane grid read off CrossFireReportForm.
     [Collection("StatsDB")]
     public class CrossFireReportTests : RadarWindowTestBase

@@ -21,7 +21,7 @@ using static StatsAnalyzer.Tests.DatFiles;
 
 namespace StatsAnalyzer.Tests
 {
-    // Jobs 1-17: the Dashboard started as Program.Main starts it (DashboardContainer), its ribbon
+    // The Dashboard started as Program.Main starts it (DashboardContainer), its ribbon
     // items clicked and its dialogs answered through their own buttons, on an STA thread.
     [Collection("StatsDB")]
     public class DashboardTests
@@ -72,7 +72,7 @@ namespace StatsAnalyzer.Tests
                     {
                         try { steps(dashboard); }
                         catch (Exception ex) { error = ex; }
-                        // Exit on the ribbon ends the program (job 7)
+                        // Exit on the ribbon ends the program
                         var open = (Dashboard)Field(container, "_dashboard");
                         if (open != null)
                             ((BarItem)Field(open, "ExitButton")).PerformClick();
@@ -190,7 +190,7 @@ namespace StatsAnalyzer.Tests
             return SQLiteDAL.Instance.GetAllProjects(out _);
         }
 
-        /// <summary>Jobs 8 and 10 to 11: New, the search box, a sort, the overlay's star, Favorites and Delete.</summary>
+        /// <summary>New, the search box, a sort, the overlay's star, Favorites and Delete.</summary>
         [Fact]
         public void ProjectIsCreatedSearchedSortedFavouredAndDeletedFromTheDashboard()
         {
@@ -233,7 +233,7 @@ namespace StatsAnalyzer.Tests
             });
         }
 
-        /// <summary>Jobs 9, 12, 13 and 7: a tile opened, renamed in its tab, a speed limit saved, Refresh, Close.</summary>
+        /// <summary>A tile opened, renamed in its tab, a speed limit saved, Refresh, Close.</summary>
         [Fact]
         public void OpenedProjectIsRenamedGivenASpeedLimitRefreshedAndClosed()
         {
@@ -270,7 +270,7 @@ namespace StatsAnalyzer.Tests
         }
 
         /// <summary>
-        /// Job 1: Program.Main run as the user starts it, in a domain of its own (fresh statics,
+        /// Program.Main run as the user starts it, in a domain of its own (fresh statics,
         /// StatsAnalyzer.exe as the entry assembly), with no licence accepted yet; inside that
         /// domain the licence dialog is answered, then the Dashboard, if any, is closed (after the
         /// given steps, run there on a thread of the test's with the port in the domain's data).
@@ -358,7 +358,7 @@ namespace StatsAnalyzer.Tests
             }) { IsBackground = true }.Start();
         }
 
-        /// <summary>Job 3: Configuration opens the settings; a new language rebuilds the Dashboard with its captions in it.</summary>
+        /// <summary>Configuration opens the settings; a new language rebuilds the Dashboard with its captions in it.</summary>
         [Fact]
         public void SettingsAreSavedAndANewLanguageRebuildsTheDashboard()
         {
@@ -396,7 +396,7 @@ namespace StatsAnalyzer.Tests
             }
         }
     
-        /// <summary>Job 6: About saves the speed limit typed in the open project, then shows the version.</summary>
+        /// <summary>About saves the speed limit typed in the open project, then shows the version.</summary>
         [Fact]
         public void AboutSavesAPendingSpeedLimitAndShowsTheVersion()
         {
@@ -416,7 +416,7 @@ namespace StatsAnalyzer.Tests
             });
         }
 
-        /// <summary>Job 5: remote radars typed into the setup grid's new row are saved to RemoteRadars (the video port by the table's default); a row deleted in the grid is deleted by Save.</summary>
+        /// <summary>Remote radars typed into the setup grid's new row are saved to RemoteRadars (the video port by the table's default); a row deleted in the grid is deleted by Save.</summary>
         [Fact]
         public void RemoteRadarRowsAreSavedAndDeleted()
         {
@@ -455,7 +455,7 @@ namespace StatsAnalyzer.Tests
             });
         }
     
-        /// <summary>Job 4: started with movedb, the Dashboard asks for the folder (settings, selectDbPath) and copies the database there.</summary>
+        /// <summary>Started with movedb, the Dashboard asks for the folder (settings, selectDbPath) and copies the database there.</summary>
         [Fact]
         public void MoveDbCopiesTheDatabaseToTheChosenFolder()
         {
@@ -551,7 +551,7 @@ namespace StatsAnalyzer.Tests
             return SQLiteDAL.Instance.StatsInfoIncoming(id, out _).Single();
         }
 
-        /// <summary>Job 17: Import Data, the file chosen in the open dialog, the bad clock fixed, the two record sets imported into two projects.</summary>
+        /// <summary>Import Data, the file chosen in the open dialog, the bad clock fixed, the two record sets imported into two projects.</summary>
         [Fact]
         public void DatFileIsImportedIntoTwoProjectsWithItsRadarClockFixed()
         {
@@ -577,7 +577,7 @@ namespace StatsAnalyzer.Tests
         }
     
         /// <summary>
-        /// Job 2: a .dat path on the command line is imported once the Dashboard shows; started
+        /// A .dat path on the command line is imported once the Dashboard shows; started
         /// again with a .dat path while it runs, the program hands the file to the running
         /// Dashboard (user32 stand-in) and ends, and the running one imports it.
         /// </summary>
@@ -630,7 +630,7 @@ namespace StatsAnalyzer.Tests
             return pages.SelectedTabPage.Controls[0];
         }
 
-        /// <summary>Job 14: a lane group added on the Lane Configuration tab, named, given lane 2, and applied.</summary>
+        /// <summary>A lane group added on the Lane Configuration tab, named, given lane 2, and applied.</summary>
         [Fact]
         public void LaneGroupIsAddedAndSaved()
         {
@@ -653,7 +653,7 @@ namespace StatsAnalyzer.Tests
             });
         }
 
-        /// <summary>Job 15: a third length class typed on the Vehicle Configuration tab and saved.</summary>
+        /// <summary>A third length class typed on the Vehicle Configuration tab and saved.</summary>
         [Fact]
         public void VehicleClassIsAddedAndSaved()
         {

@@ -11,7 +11,7 @@ using static StatsAnalyzer.Tests.TestSupport;
 
 namespace StatsAnalyzer.Tests
 {
-    // Issue 9 (jobs 28, 29, 35): the SS400 and DR600 setup tabs and the Advanced menu's radar config items, in the
+    // The SS400 and DR600 setup tabs and the Advanced menu's radar config items, in the
     // radar connection window against the radar stand-in (stubs/RadarSim).
     [Collection("StatsDB")]
     public class DopplerSetupTests : RadarWindowTestBase

@@ -13,7 +13,7 @@ using static StatsAnalyzer.Tests.DatFiles;
 
 namespace StatsAnalyzer.Tests
 {
-    // Job 17: importing a radar .dat as BulkImportDlg does it: BinarySerialization reads a SpeedLane file
+    // Importing a radar .dat as BulkImportDlg does it: BinarySerialization reads a SpeedLane file
     // (RadarFile.SaveRawSpeedLane), anything else is read as flash pages (RadarFile.BuildRecordSets, ImportRecList).
     [Collection("StatsDB")]
     public class ImportTests

@@ -16,7 +16,7 @@ using static StatsAnalyzer.Tests.TestSupport;
 
 namespace StatsAnalyzer.Tests
 {
-    // Issue 9 (jobs 24 and 30): the SpeedLane/Pro and BikeTrack setup tabs and installation wizards of the radar
+    // The SpeedLane/Pro and BikeTrack setup tabs and installation wizards of the radar
     // connection window, read from and written to the radar stand-in (stubs/RadarSim).
     [Collection("StatsDB")]
     public class LaneRadarSetupTests : RadarWindowTestBase
@@ -63,7 +63,7 @@ namespace StatsAnalyzer.Tests
         }
 
         // The SpeedLane setup tab, read from the radar after the login, with ST and TC changed and saved; after a
-        // reconnect the tab shows the saved values (issue 19). What its Advanced tab reads is seen whole (issue 34).
+        // reconnect the tab shows the saved values. What its Advanced tab reads is seen whole.
         [Fact]
         public void SpeedLaneSetupIsReadAndAChangedValueIsSavedToTheRadar()
         {
@@ -124,7 +124,7 @@ namespace StatsAnalyzer.Tests
             });
         }
 
-        // Issue 19: a SpeedLane read from the Dashboard as its user does it: Connect To Radar, Read Data with the dates
+        // A SpeedLane read from the Dashboard as its user does it: Connect To Radar, Read Data with the dates
         // the read window offers, the import's record set dropped on a project; the project holds the vehicles of those
         // dates and its Lane Configuration tab groups the radar's two lanes.
         [Fact]
@@ -179,7 +179,7 @@ namespace StatsAnalyzer.Tests
             Directory.Delete(StatsAnalyzerConfig.DataDir, true);
         }
 
-        // The SpeedLane Pro installation wizard walked to its end with its own buttons (issue 24): the clock set, clock
+        // The SpeedLane Pro installation wizard walked to its end with its own buttons: the clock set, clock
         // and units confirmed, the video page skipped, the photo page with its aim point and the radar's pitch and roll,
         // the clutter page passed, a lane drawn. Its checks set TC; Finalize writes the multipath rejections.
         [Fact]
@@ -236,7 +236,7 @@ namespace StatsAnalyzer.Tests
             });
         }
 
-        // The BikeTrack installation wizard walked to its end with its own buttons (issue 24): the clock set, clock and
+        // The BikeTrack installation wizard walked to its end with its own buttons: the clock set, clock and
         // units confirmed, the incoming direction turned and the preparations confirmed, clutter compensated by the
         // radar, a lane drawn. Its checks set TC.
         [Fact]

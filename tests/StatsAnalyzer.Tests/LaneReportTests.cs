@@ -18,7 +18,7 @@ using static StatsAnalyzer.Tests.TestSupport;
 
 namespace StatsAnalyzer.Tests
 {
-    // Jobs 29 and 30 for lane radars, status records and GPS positions: data imported as the import dialog does it,
+    // Lane radars, status records and GPS positions: data imported as the import dialog does it,
     // the reports run from the project's tab as the user runs them (ProjectAnalysisTabs' Run button with report
     // items checked, then ProjectAnalysisController), and their numbers read off the forms.
     [Collection("StatsDB")]

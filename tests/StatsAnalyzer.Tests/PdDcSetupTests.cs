@@ -10,7 +10,7 @@ using static StatsAnalyzer.Tests.TestSupport;
 
 namespace StatsAnalyzer.Tests
 {
-    // Issue 9 (jobs 25-26): the PD300 and DC310 setup tabs of the radar connection window, read from and saved to the
+    // The PD300 and DC310 setup tabs of the radar connection window, read from and saved to the
     // radar stand-in (stubs/RadarSim; its DC310 has a cell modem, a fuel gauge and Bluetooth: stubs/RadarSim/Modem.cs).
     [Collection("StatsDB")]
     public class PdDcSetupTests : RadarWindowTestBase

@@ -19,9 +19,9 @@ using static StatsAnalyzer.Tests.TestSupport;
 
 namespace StatsAnalyzer.Tests
 {
-    // Jobs 24 and 28 (issue 9) in the radar connection window (SerialPortForm): lanes edited on the live target plot
+    // The radar connection window (SerialPortForm): lanes edited on the live target plot
     // reach the radar stand-in's variables; targets recorded from the live plot play back with their video
-    // (003_VLCVideoViewer MAIN_Form), peak-plot and RTG debug windows; the Debug tab's Record Packets (issue 29).
+    // (003_VLCVideoViewer MAIN_Form), peak-plot and RTG debug windows; the Debug tab's Record Packets.
     [Collection("StatsDB")]
     public class PlaybackTests : RadarWindowTestBase
     {
@@ -165,7 +165,7 @@ namespace StatsAnalyzer.Tests
             File.Delete(rtg);
         }
 
-        // Job 28 with the program as the user starts it (issue 23): Program.Main's own loop ticks the timers of the
+        // Playback with the program as the user starts it: Program.Main's own loop ticks the timers of the
         // live plot and its recording. The test clicks on the program's thread as the user would, and only waits and reads.
         [Fact]
         public void TheProgramAsStartedPlotsAndRecordsTheLiveTargets()
@@ -234,7 +234,7 @@ namespace StatsAnalyzer.Tests
             return packets;
         }
 
-        // Issue 29: Record Packets on the Debug tab (code word pkrecord) of a BikeTrack, Program.Main's loop ticking the
+        // Record Packets on the Debug tab (code word pkrecord) of a BikeTrack, Program.Main's loop ticking the
         // recording's timer: the tab counts the packets, and the file holds the BikeTrack's header and its targets.
         [Fact]
         public void TheProgramAsStartedRecordsABikeTracksPackets()

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace StatsAnalyzer.Tests
 {
-    // Jobs 8, 10, 11, 12: projects through ProjectApi as NewProjectForm and the dashboard use it.
+    // Projects through ProjectApi as NewProjectForm and the dashboard use it.
     [Collection("StatsDB")]
     public class ProjectTests
     {

@@ -14,7 +14,7 @@ using static StatsAnalyzer.Tests.TestSupport;
 
 namespace StatsAnalyzer.Tests
 {
-    // Jobs 19-22 (issue 7): the program's radarCommClassThd over TCP against the radar stand-in (stubs/RadarSim,
+    // The program's radarCommClassThd over TCP against the radar stand-in (stubs/RadarSim,
     // built with this project; its path is written beside the tests), started on 127.0.0.1 at a free port.
     public class RadarTcpTests
     {

@@ -20,7 +20,7 @@ using static StatsAnalyzer.Tests.TestSupport;
 
 namespace StatsAnalyzer.Tests
 {
-    // Issue 9 (jobs 18-23, 25-27): the radar connection window opened as the program opens it
+    // The radar connection window opened as the program opens it
     // (RadarConnectionManager.ConnectToRadar), a REMOTE row of the RemoteRadars table chosen in its port list and
     // its buttons pressed, against the radar stand-in (stubs/RadarSim) on 127.0.0.1 at a free port.
     [Collection("StatsDB")]
@@ -194,7 +194,7 @@ namespace StatsAnalyzer.Tests
             silent.Stop();
         }
 
-        // Issue 17: the radar gone (the stand-in stopped) and its link error shown, Sync Radar Clk To Computer says the
+        // The radar gone (the stand-in stopped) and its link error shown, Sync Radar Clk To Computer says the
         // time was not set, and the window stays.
         [Fact]
         public void SyncAfterTheRadarWentAwaySaysTheTimeWasNotSet()

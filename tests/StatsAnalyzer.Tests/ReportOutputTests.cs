@@ -21,7 +21,7 @@ using static StatsAnalyzer.Tests.TestSupport;
 
 namespace StatsAnalyzer.Tests
 {
-    // Jobs 31 (print), 32 (clipboard copy, Ctrl+H export) and 35 (manage imported data) on Doppler data imported as
+    // Printing, clipboard copy and Ctrl+H export, and managing imported data on Doppler data imported as
     // the import dialog does it, from the project's tab: its "Manage imported data" tree, Run, then reportFormNew.
     [Collection("StatsDB")]
     public class ReportOutputTests : RadarWindowTestBase

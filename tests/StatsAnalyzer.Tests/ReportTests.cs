@@ -18,7 +18,7 @@ using static StatsAnalyzer.Tests.DatFiles;
 
 namespace StatsAnalyzer.Tests
 {
-    // Jobs 29, 31, 33 and 34: a Doppler radar's .dat imported, the report opened as the Run button opens it
+    // A Doppler radar's .dat imported, the report opened as the Run button opens it
     // (ProjectAnalysisController.LoadHistogramData then AnalyzeData, which shows reportFormNew), its numbers read,
     // exported through its Export button's viewer, filtered on the form, and the raw records written to CSV.
     [Collection("StatsDB")]

@@ -39,7 +39,7 @@ namespace StatsAnalyzer.Tests
 
         // The radar window as the program opens it, connected to a PD300, an SS300 and a SpeedLane Pro (window at its design
         // size, narrowed for the SS300): on each of its tabs, and each tab inside them, every button, input and chart lies
-        // inside the tab page or in a part that scrolls (issues 32 and 34).
+        // inside the tab page or in a part that scrolls.
         [Fact]
         public void RadarWindowTabsShowAllTheirControls()
         {

@@ -11,7 +11,7 @@ using static StatsAnalyzer.Tests.TestSupport;
 
 namespace StatsAnalyzer.Tests
 {
-    // Issue 9 (jobs 33-34): firmware (legacy bootloader and SpeedLane package) and bootloader upgrades from the radar
+    // Firmware (legacy bootloader and SpeedLane package) and bootloader upgrades from the radar
     // window's Advanced menu, with the file chosen in the file dialog, against the radar stand-in, which prints the
     // flash image or the package files it was given.
     [Collection("StatsDB")]
