@@ -3,7 +3,7 @@ using Xunit;
 
 namespace StatsAnalyzer.Tests
 {
-    // The lanes drawn on the live target plot (001_ChartRecorder Lanes).
+    // The lanes drawn on the live target plot (ChartRecorder Lanes).
     public class LaneDefinitionTests
     {
         private static lanedef Lane(int num, double start, double stop)

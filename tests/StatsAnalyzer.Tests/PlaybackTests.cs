@@ -21,7 +21,7 @@ namespace StatsAnalyzer.Tests
 {
     // The radar connection window (SerialPortForm): lanes edited on the live target plot
     // reach the radar stand-in's variables; targets recorded from the live plot play back with their video
-    // (003_VLCVideoViewer MAIN_Form), peak-plot and RTG debug windows; the Debug tab's Record Packets.
+    // (VLCVideoViewer MAIN_Form), peak-plot and RTG debug windows; the Debug tab's Record Packets.
     [Collection("StatsDB")]
     public class PlaybackTests : RadarWindowTestBase
     {
