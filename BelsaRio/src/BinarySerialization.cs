@@ -36,6 +36,7 @@ namespace BelsaRio
 
 			if (!zipit)
             {
+                File.Delete(filePath);
                 File.Move(fntemp, filePath);
                 return;
             }

@@ -567,7 +567,8 @@ namespace ChartRecorder {
         /// functions are responsible for calling shanSnowField for a redraw.
         /// </summary>
         public void ClearHistogram() {
-            histogramYaxis.Clear();
+            lock (series)
+                histogramYaxis.Clear();
         }
         #endregion histogram functions
         #region 'commands' from parent
@@ -1551,7 +1552,7 @@ namespace ChartRecorder {
 
             } catch {
                 Console.WriteLine("ReadXaxisTimeBox: Unable to convert your value to seconds.");
-                textBoxXAxisUserVal.Text = Math.Abs(xaxismax).ToString();
+                textBoxXAxisUserVal.Text = Math.Abs((xaxis0 - xaxismax) * _xaxistick_sec).ToString();
             }
         }
 
@@ -1790,6 +1791,7 @@ namespace ChartRecorder {
             } //for each specified lane
 
             // Draw Lanes
+            lock (legends)
             foreach (background_legends layout in legends) {
                 SolidBrush backgrdtxt = new SolidBrush(layout.color);
 
@@ -1839,6 +1841,7 @@ namespace ChartRecorder {
             /* Draw Snow Field if we are in showing it */
             if (showHistogram) {
                 SolidBrush blueBrush = new SolidBrush(Color.Cyan);
+                lock (series)
                 for (int i = 0; i < histogramYaxis.Count; i++) {
                     if (histogramYaxis[i].x > 0) {
                         float yvalue = histogramYaxis[i].y;
@@ -2094,22 +2097,22 @@ namespace ChartRecorder {
                             // this is why you see gridTop below but start at gridBot. Start at gridBot, and because it is a very 
                             // small number (high on chart window), gridTop as the stop/end point makes sense
 
-                            if (pt.da[i].y > yMax) {
+                            if (pt.da[i + 1].y > yMax) {
                                 start = yMax;
-                            } else if (pt.da[i].y < yMin) {
+                            } else if (pt.da[i + 1].y < yMin) {
                                 start = yMin;
                             } else {
                                 start = pt.da[i + 1].y;
                             }
-                            if (pt.da[i + 1].y > yMax) {
+                            if (pt.da[i].y > yMax) {
                                 stop = yMax;
-                            } else if (pt.da[i + 1].y < yMin) {
+                            } else if (pt.da[i].y < yMin) {
                                 stop = yMin;
                             } else {
                                 stop = pt.da[i].y;
                             }
-                            // start and stop are crossed on purpose. When both points are in
-                            // range, stop holds point i's distance and start holds point i+1's, so
+                            // start and stop are crossed on purpose: stop holds point i's distance
+                            // and start holds point i+1's, each clamped to the plot, so
                             // startY belongs with stopX and stopY with startX. That is why the
                             // points list pairs them that way.
                             startY = (convert - start * factor);

@@ -331,10 +331,11 @@ namespace BelsaRio.DAL
 
             // Removes the trailing " or ". Trim drops the final space, and the cut at the last
             // space drops "or". For example, "(A) or " becomes "(A) or", then "(A)". If every span
-            // is ignored or the list is empty, LastIndexOf returns -1 and Substring throws
-            // ArgumentOutOfRangeException.
+            // is ignored or the list is empty, the clause is 0, which matches no row.
             string ret = querySegment.ToString().Trim();
             int lastIndex = ret.LastIndexOf(' ');
+            if (lastIndex < 0)
+                return "0";
             return ret.Substring(0, lastIndex); 
 
         }

@@ -602,7 +602,7 @@ namespace BelsaRio.DAL
         /// <returns></returns>
         public bool DeleteProject(int projectID)
         {
-            // Returns false only when the Projects delete touches no row. Cleanup of the related
+            // Returns false when the Projects delete touches no row or throws. Cleanup of the related
             // tables runs only after the project row itself is gone, so a half-deleted project
             // never keeps its Projects row. When that first delete throws, success turns false and
             // every cleanup step below is skipped.
@@ -800,7 +800,7 @@ namespace BelsaRio.DAL
                 }
             }
 
-            return true;
+            return success;
         }
 
         /// <summary>

@@ -402,9 +402,21 @@ namespace BelsaRio.StatsAnalyzer
                                         textBox.Invoke(new MethodInvoker(() => { textBox.Enabled = true; }));
                                 }
                             }
-                            catch
+                            catch (ThreadAbortException)
                             {
-                                // might be aborted - this is OK
+                                // The form was closed while the report ran; nothing to show.
+                            }
+                            catch (Exception ex)
+                            {
+                                try
+                                {
+                                    textBox.Invoke(new MethodInvoker(() =>
+                                    {
+                                        textBox.Enabled = true;
+                                        MessageBox.Show(this, ex.Message, this.Text);
+                                    }));
+                                }
+                                catch { }
                             }
                             finally
                             {

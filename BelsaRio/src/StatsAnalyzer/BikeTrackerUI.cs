@@ -194,7 +194,7 @@ namespace BelsaRio.StatsAnalyzer
                 {
                 // The callback receives the restart flag and the prompt to decide between asking
                 // for a reboot and refreshing the range plot.
-                _bikeTrackRdr.SmartWriteRadarVars(namelist.ToArray(), valuelist.ToArray(), CompleteSmartWriteWithRadarResetQuestion, restartRequired, promptMessage);
+                _bikeTrackRdr.SmartWriteRadarVars(namelist.ToArray(), valuelist.ToArray(), strNameList.ToArray(), strvaluelist.ToArray(), CompleteSmartWriteWithRadarResetQuestion, restartRequired, promptMessage);
                 }
             catch (Exception exInvokeError)
                 {

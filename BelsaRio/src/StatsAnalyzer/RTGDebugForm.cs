@@ -155,10 +155,9 @@ namespace BelsaRio.StatsAnalyzer
             if (debugFileStream == null)
                 return;
 
-            // Text shows only for a type-26 record, and only when the played cycle is exactly one
-            // past the record's cycle. Otherwise the record stays pending and the queued cycle is
-            // dropped.
-            if (debugRecordHeaderType == 26 && currentCycle == (debugCycleNumber + 1))
+            // Text shows only for a type-26 record, and only once the played cycle is past the
+            // record's cycle. Otherwise the record stays pending and the queued cycle is dropped.
+            if (debugRecordHeaderType == 26 && currentCycle >= (debugCycleNumber + 1))
             {
                 // The snapshot holds the record read ahead earlier. The read at the next line
                 // appends the following record, which shows on a later match.

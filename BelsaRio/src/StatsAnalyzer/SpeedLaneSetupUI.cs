@@ -560,8 +560,8 @@ namespace BelsaRio.StatsAnalyzer
             // re-initializing the BGC is VITAL for proper components to be used.
             string prompt = string.Empty;
             // The prompt text is chosen here, but the callback shows it only when needsReset is
-            // true.
-            if (!needsReset)
+            // true. A changed operating mode (SF) requires a reset, so its prompt is shown.
+            if (allcfgs["SF"].IsUpdated)
             {
                 prompt = "You have changed the operating mode of the radar.\nYou must reset the radar and and reconnect to the radar to properly initialize this program.\nYou MUST also re-initialize the background clutter in the radar when you reconnect.\n\nDisconnect & Reconnect Now?";
             }

@@ -63,13 +63,12 @@ namespace BelsaRio.Models.Comm
             return (float)((((rangebits) * (res))) / INCH_PER_FEET / MILS_PER_INCH);
         }
         /// <summary>
-        /// Adding half of mph16 before the divide rounds to the nearest value, but the cast keeps
-        /// the fraction. For example, with 241: (15 * 16 + 120.5) / 241 is about 1.496. mph16 must
-        /// not be 0.
+        /// Adding half of mph16 before the divide rounds to the nearest value. For example, with
+        /// 241: (15 * 16 + 120.5) / 241 is about 1.496, which gives 1. mph16 must not be 0.
         /// </summary>
         public float SpeedToMph(int speedbits, int mph16)
         {
-            return (float)(((speedbits * 16) + (mph16 / 2.0)) / mph16);
+            return (float)Math.Floor(((speedbits * 16) + (mph16 / 2.0)) / mph16);
         }
         /// <summary>
         /// Each packet is 6.25 ms, so 160 packets make one second.

@@ -316,7 +316,7 @@ namespace BelsaRio.Models.Comm {
                 if (radarConfig.isExist("MD") == false)
                     return false;
 
-                if ((radarConfig["MD"].Data & radar_pd300.CAPS_FGAUGE) == radar_pd300.CAPS_FGAUGE)
+                if ((radarConfig["MD"].Data & radar_pd400.LANEINC_FLAG) == radar_pd400.LANEINC_FLAG)
                     return true;
 
                 return false;

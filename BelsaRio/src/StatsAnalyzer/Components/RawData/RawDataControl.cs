@@ -112,8 +112,8 @@ namespace BelsaRio.StatsAnalyzer.Components.RawData
             }
         }
         /// <summary>
-        /// The filter is stored even when it is null or inactive, and UpdateData follows it.
-        /// totalvehicles is always 0 here.
+        /// The filter is stored even when it is null or inactive, and UpdateData follows it. A null
+        /// or inactive filter shows the raw data again. totalvehicles is always 0 here.
         /// </summary>
         public virtual void DoApplyFilter(FilterDataInfo info, out int totalvehicles)
         {
@@ -125,6 +125,11 @@ namespace BelsaRio.StatsAnalyzer.Components.RawData
                 DateTime stopDate;
                 GetFilterStartEndDate(info, out startDate,out stopDate);
                
+            }
+            else if (_rawdt != null)
+            {
+                _dt = _rawdt;
+                _dataGridView.DataSource = _dt;
             }
         }
 
