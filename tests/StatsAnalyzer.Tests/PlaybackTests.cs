@@ -39,6 +39,18 @@ namespace StatsAnalyzer.Tests
                 short l1 = 0, l2 = 0;
                 Assert.True(Pump(5000, () => link.getVar("L1", ref l1) == RadarCommReqResult.ACK && l1 == 0x160A), "L1 = " + l1.ToString("X4"));
                 Assert.True(Pump(5000, () => link.getVar("L2", ref l2) == RadarCommReqResult.ACK && l2 == 0x2519), "L2 = " + l2.ToString("X4"));
+
+                // A value that is no number typed into the plot's X-axis seconds box, then Enter: the box shows
+                // the plot's width in seconds again, and a second Enter leaves the X range as it was.
+                TextBox seconds = C<TextBox>(chart, "textBoxXAxisUserVal");
+                MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
+                string before = seconds.Text;
+                seconds.Text = "abc";
+                keyPress.Invoke(seconds, new object[] { new KeyPressEventArgs('\r') });
+                Assert.Equal(float.Parse(before), float.Parse(seconds.Text), 1);
+                int left = chart.xleftextent;
+                keyPress.Invoke(seconds, new object[] { new KeyPressEventArgs('\r') });
+                Assert.Equal(left, chart.xleftextent);
             }, dlg =>
             {
                 // Edit Lane(s): lane 1 from 10 to 22 ft, lane 2 from 25 to 37 ft, then Save.
@@ -54,13 +66,14 @@ namespace StatsAnalyzer.Tests
             string tag = Guid.NewGuid().ToString("N"), temp = Path.GetTempPath();
             string video = Path.Combine(temp, tag + ".mp4"), peaks = Path.Combine(temp, tag + ".pk"), debug = Path.Combine(temp, tag + ".dbg");
             Process.Start(new ProcessStartInfo("ffmpeg", "-v error -y -f lavfi -i testsrc=size=320x240:rate=10 -t 3 " + video) { UseShellExecute = false }).WaitForExit();
-            // Per radar packet a real and a filtered peak record; a debug record (type 26) each 10 packets.
+            // Per radar packet a real and a filtered peak record; a debug record (type 26) each 10 packets,
+            // two for cycle 10 (the radar logged twice in that cycle).
             using (var w = new BinaryWriter(File.Create(peaks)))
                 for (int n = 1; n <= 320; n++)
                     foreach (byte type in new byte[] { 1, 2 })
                         w.Write(new byte[] { type, 6, 0x80, 0x07, 40, 0 });
             using (var w = new BinaryWriter(File.Create(debug)))
-                for (ulong n = 10; n <= 300; n += 10)
+                foreach (ulong n in new ulong[] { 10 }.Concat(Enumerable.Range(1, 30).Select(i => (ulong)i * 10)))
                 {
                     byte[] text = System.Text.Encoding.ASCII.GetBytes("one target\n");
                     w.Write((byte)26); w.Write((ushort)(11 + text.Length)); w.Write(n); w.Write(text);
@@ -94,6 +107,8 @@ namespace StatsAnalyzer.Tests
                 Assert.True(((PlotPeaks)F(rec, "peaks0")).Visible);
                 var text = (TextBox)F(F(rec, "RTGDebug0"), "textboxRTGDebug");
                 Assert.True(Pump(2000, () => text.Text.Contains("Cycle: 10")), text.Text);
+                // The window moves on past the second record of cycle 10 to the later ones.
+                Assert.True(Pump(2000, () => text.Text.Contains("Cycle: 20")), text.Text);
 
                 // The video is cued back to its start at the end of the data; a frame step and two clicks measure it.
                 var viewer = (VLCVideoViewer.MAIN_Form)F(rec, "videofrm");
