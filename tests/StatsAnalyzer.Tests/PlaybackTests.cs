@@ -180,6 +180,63 @@ namespace StatsAnalyzer.Tests
             File.Delete(rtg);
         }
 
+        // A recording whose last target jumps from 20 ft to 300 ft, past the top of the plot. With the plot's X range
+        // narrowed to a tenth of a second, the segment of the jump is drawn from the target up to the plot's top edge.
+        [Fact]
+        public void ATargetLeavingThePlotIsDrawnUpToItsEdge()
+        {
+            string rtg = null;
+            WithRadar("PD300", port =>
+            {
+                SerialPortForm form = OpenLivePlot(port);
+                C<ToolStripMenuItem>(form, "runAdvancedDiagToolStripMenuItem").PerformClick();
+                C<TextBox>(form, "textBoxPacketPumpRateMS").Text = "100";
+                var plot = C<RangePlotControl>(form, "chartTargetsRange");
+                rtg = RecordLive(form, Pump, out int packets);
+                // 40 packets more, each with target 77 (id, age, range in 1/120 ft as RNGRES 100 gives, speed, mag with its valid bit, miss).
+                using (var w = new BinaryWriter(File.Open(rtg, FileMode.Append)))
+                    for (int age = 1; age <= 40; age++)
+                    {
+                        w.Write((byte)1); w.Write(77); w.Write(age); w.Write(age <= 32 ? 2400 : 36000);
+                        w.Write((short)640); w.Write(unchecked((short)0x8040)); w.Write(0);
+                    }
+                ClickTab(form, "tabConnection");
+                C<Button>(form, "buttonThdDisconnect").PerformClick();
+                C<ToolStripMenuItem>(form, "loadTargetFileToolStripMenuItem").PerformClick();
+                Assert.True(Pump(60000, () => plot.LastStreamPacketCount == packets + 40), "played " + plot.LastStreamPacketCount + " of " + (packets + 40));
+
+                ChartRec chart = plot.ChartRange;
+                TextBox seconds = C<TextBox>(chart, "textBoxXAxisUserVal");
+                seconds.Text = "0.1";
+                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(seconds, new object[] { new KeyPressEventArgs('\r') });
+                PictureBox paper = C<PictureBox>(chart, "Paper");
+                var shown = new System.Drawing.Bitmap(paper.Width, paper.Height);
+                paper.DrawToBitmap(shown, new System.Drawing.Rectangle(System.Drawing.Point.Empty, paper.Size));
+                // Where a packet and a range fall on the plot.
+                int right = chart.xrightextent, left = chart.xleftextent;
+                float yMax = C<float>(chart, "yMax"), yMin = C<float>(chart, "yMin");
+                Func<double, int> x = ago => (int)(paper.Width - ago * paper.Width / (right - left));
+                int at20 = (int)((yMax - 20) * paper.Height / (yMax - yMin));
+                // The target's own colours: those on its line at 20 ft (between 12 and 11 packets ago) and nowhere else in that column.
+                Func<int, IEnumerable<int>, HashSet<int>> colours = (col, rows) => new HashSet<int>(rows.Select(r => shown.GetPixel(col, r).ToArgb()));
+                HashSet<int> line = colours(x(11.5), Enumerable.Range(at20 - 2, 5));
+                line.ExceptWith(colours(x(11.5), Enumerable.Range(0, paper.Height).Where(r => Math.Abs(r - at20) > 3)));
+                Assert.NotEmpty(line);
+                // Between the last packet at 20 ft (8 packets ago) and the first at 300 ft, above the target: its line.
+                Assert.True(colours(x(7.5), Enumerable.Range(2, at20 - 6)).Overlaps(line), "no line up to the top edge");
+            }, dlg =>
+            {
+                if (!dlg.GetType().FullName.Contains("DialogForm"))
+                {
+                    EnterCodeWord(dlg, "pdrecord");
+                    return;
+                }
+                All(dlg).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.")).Text = rtg;
+                All(dlg).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            }, "", 120);
+            File.Delete(rtg);
+        }
+
         // Playback with the program as the user starts it: Program.Main's own loop ticks the timers of the
         // live plot and its recording. The test clicks on the program's thread as the user would, and only waits and reads.
         [Fact]
