@@ -216,6 +216,14 @@ namespace StatsAnalyzer.Tests
 
                 Click(form, "runAdvancedDiagToolStripMenuItem");
                 ClickTab(form, "tabPagePD300");
+                // the search for the best start and length, with no separation typed: the window says it could not
+                CheckBox search = C<CheckBox>(form, "checkBoxSearchOptimalParams");
+                search.Checked = true;
+                C<TextBox>(form, "textBoxRdr0Rdr1SepFt").Text = "";
+                C<Button>(form, "buttonDelayEstComps").PerformClick();
+                Assert.StartsWith(": Could not generate delay est comps.", shown.Last());
+                Assert.Contains("Err=", shown.Last());
+                search.Checked = false;
                 C<TextBox>(form, "textBoxRdr0Rdr1SepFt").Text = "2";
                 C<TextBox>(form, "textBoxRdr0Rdr1DelayMS").Text = "0";
                 C<Button>(form, "buttonRdr0LoggedTargetStart").PerformClick();
