@@ -124,9 +124,10 @@ namespace StatsAnalyzer.Tests
             });
         }
 
-        // A SpeedLane read from the Dashboard as its user does it: Connect To Radar, Read Data with the dates
-        // the read window offers, the import's record set dropped on a project; the project holds the vehicles of those
-        // dates and its Lane Configuration tab groups the radar's two lanes.
+        // A SpeedLane read from the Dashboard as its user does it: Connect To Radar, Read Data saved over an earlier
+        // file of the proposed name with the dates the read window offers (no temporary file left), the import's record
+        // set dropped on a project; the project holds the vehicles of those dates and its Lane Configuration tab groups
+        // the radar's two lanes.
         [Fact]
         public void SpeedLaneIsReadWithTheOfferedDatesImportedAndItsLanesGrouped()
         {
@@ -135,13 +136,16 @@ namespace StatsAnalyzer.Tests
             new ProjectApi().AddProject("SpeedLane read", "");
             Dashboard dashboard = null;
             DateTime[] offered = null;
+            string savedAs = null, failed = null;
             WithRadar("SPEEDLANE", port =>
             {
                 SerialPortForm form = OpenWindow(port, () => DashboardTests.ClickRibbon(dashboard, "connectToRadarBarButtonItem"));
                 Connect(form, port, false);
                 Assert.True(Pump(20000, () => C<TabPage>(form, "tabPageSpeedLaneUI").Enabled), "no SpeedLane setup");
                 C<Button>(form, "ReadDataButton").PerformClick();
+                Assert.True(failed == null, failed);
                 Assert.Contains(shown, m => m.StartsWith("Import completed successfully"));
+                Assert.False(File.Exists(savedAs + ".tmp"), "the read's temporary file was left");
                 C<Button>(form, "OkButton").PerformClick();
 
                 StatsInfo info = SQLiteDAL.Instance.StatsSpeedLane(SQLiteDAL.Instance.GetAllProjects(out _).Single(p => p.Name == "SpeedLane read").Id, out _).Single();
@@ -161,6 +165,9 @@ namespace StatsAnalyzer.Tests
                         DateTimePicker[] dates = { C<DateTimePicker>(dlg, "pickerStart"), C<DateTimePicker>(dlg, "pickerEnd") };
                         Assert.True(Pump(10000, () => dates[0].Value < DateTime.Today), "no dates offered");
                         offered = dates.Select(p => p.Value).ToArray();
+                        // a read that fails shows it in the window's status; the window is then closed
+                        Label status = C<Label>(dlg, "labelStatus");
+                        status.TextChanged += (s, e) => { if (status.Text.StartsWith("Read failed")) { failed = status.Text; dlg.Close(); } };
                         C<Button>(dlg, "buttonRun").PerformClick();
                     }
                     else if (dlg is BulkImportDlg)
@@ -170,8 +177,13 @@ namespace StatsAnalyzer.Tests
                         DashboardTests.Drop(list, list.Items[0], tree, tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "SpeedLane read"));
                         DashboardTests.Raise(C<Control>(dlg, "bnImport"), "OnClick", EventArgs.Empty);
                     }
-                    else // the save dialog, with the name the window proposes
+                    else // the save dialog, with the name the window proposes, which a file already has; replacing it is confirmed
+                    {
+                        var dialog = (FileDialog)F(dlg, "owner");
+                        savedAs = Path.Combine((string)F(F(dialog, "mwfFileView"), "currentRealFolder"), dialog.FileName);
+                        File.WriteAllText(savedAs, "an earlier read");
                         All(dlg).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                    }
                 }, shown);
                 try { steps(); }
                 finally { answer.Stop(); }
