@@ -66,7 +66,7 @@ namespace StatsAnalyzer.Tests
             project.SpeedLimit = 35;
             OnSta(() =>
             {
-                Run(project, Day, Day.AddDays(8), "Analyze");
+                Run(project, Day, Day.AddDays(8), "Analyze", "View Raw Data");
                 var report = Application.OpenForms.OfType<SpeedLaneReportForm>().Single();
                 var text = (RichTextBox)F(report, "exRichTextBox1");
                 Assert.True(Pump(60000, () => text.Enabled && text.Text.Contains("by hour")), "no report");
@@ -93,6 +93,21 @@ namespace StatsAnalyzer.Tests
                 var filter = (Control)F(report, "filterControl1");
                 ((CheckBox)F(filter, "checkBoxUseCustSettings")).Checked = true;
                 Assert.Empty(Hidden(filter.Parent));
+
+                // the raw data tab shows every vehicle; a filter from the start stopping after 2 hours keeps the six of
+                // Monday's first two hours, and with the filter turned off and applied again all show once more
+                var raw = All(report).OfType<BelsaRio.StatsAnalyzer.Components.RawData.ViewRawSpeedLaneControl>().Single();
+                ((TabControl)raw.Parent.Parent).SelectedTab = (TabPage)raw.Parent;
+                var rows = (DataGridView)F(raw, "_dataGridView");
+                Assert.True(Pump(10000, () => rows.Rows.Count == vehicles.Count), "raw data rows: " + rows.Rows.Count);
+                ((RadioButton)F(filter, "startFromBeginningRadioButton")).Checked = true;
+                ((CheckBox)F(filter, "checkBoxMaxTimeSpan")).Checked = true;
+                ((NumericUpDown)F(filter, "numericUpDownMaxTimeSpan")).Value = 2;
+                ((Button)F(filter, "applyButton")).PerformClick();
+                Assert.True(Pump(10000, () => rows.Rows.Count == 6), "filtered raw data rows: " + rows.Rows.Count);
+                ((CheckBox)F(filter, "checkBoxUseCustSettings")).Checked = false;
+                ((Button)F(filter, "applyButton")).PerformClick();
+                Assert.True(Pump(10000, () => rows.Rows.Count == vehicles.Count), "raw data rows with the filter off: " + rows.Rows.Count);
             });
         }
 
