@@ -92,6 +92,9 @@ namespace RadarSim
             }
             Dictionary<string, string> opt = args.Skip(2).Select(a => a.Split(new[] { '=' }, 2)).ToDictionary(a => a[0], a => a.Length > 1 ? a[1] : "");
             int port = int.Parse(args[1]);
+            // cap=<hex> replaces the model's capability bits (CAP), e.g. a SpeedLane with its zero-setback mode (0x8000).
+            if (opt.ContainsKey("cap"))
+                Radar.Models[args[0].ToUpperInvariant()][2] = opt["cap"];
             Radar radar = new Radar(args[0].ToUpperInvariant(), opt.ContainsKey("db") ? opt["db"] : null);
             if (opt.ContainsKey("clock"))
                 radar.clockOffset = TimeSpan.FromSeconds(int.Parse(opt["clock"]));

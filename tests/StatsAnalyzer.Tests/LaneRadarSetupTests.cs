@@ -97,6 +97,24 @@ namespace StatsAnalyzer.Tests
             }, dlg => { if (!LogIn(dlg)) dlg.Close(); });
         }
 
+        // On a SpeedLane with its zero-setback mode (CAP bit 0x8000), the other operating mode chosen on the setup tab and
+        // saved: the question asked is the operating-mode one, which also tells to re-initialize the background clutter.
+        [Fact]
+        public void SpeedLaneOperatingModeChangedAndSavedAsksForTheResetAndTheClutter()
+        {
+            WithRadar("SPEEDLANE", port =>
+            {
+                SerialPortForm form = OpenWindow(port);
+                Connect(form, port, false);
+                SpeedLaneSetupUI setup = C<SpeedLaneSetupUI>(form, "speedLaneSetupUI1");
+                Assert.True(Pump(10000, () => F(setup, "_speedlane") != null), "the setup tab was not read");
+                ClickTab(form, "tabPageSpeedLaneUI");
+                C<RadioButton>(setup, "radioSpeedLaneMinSetback").PerformClick();
+                Written(form, "speedlane", () => C<Button>(setup, "buttonSave").PerformClick());
+                Assert.True(Pump(5000, () => shown.Any(m => m.Contains("You have changed the operating mode"))), string.Join(" | ", shown));
+            }, dlg => { if (!LogIn(dlg)) dlg.Close(); }, " cap=48011");
+        }
+
         // A SpeedLane read whose query window is closed unrun: Read Data and OK work again.
         [Fact]
         public void SpeedLaneReadClosedUnrunLeavesReadAndOkUsable()
