@@ -63,7 +63,7 @@ namespace StatsAnalyzer.Tests
         }
 
         // The SpeedLane setup tab, read from the radar after the login, with ST and TC changed and saved; after a
-        // reconnect the tab shows the saved values. What its Advanced tab reads is seen whole.
+        // reconnect the tab shows the saved values. What its Advanced tab reads is seen whole. Then the operating mode.
         [Fact]
         public void SpeedLaneSetupIsReadAndAChangedValueIsSavedToTheRadar()
         {
@@ -94,21 +94,11 @@ namespace StatsAnalyzer.Tests
                 Connect(form, port, false);
                 Assert.True(Pump(10000, () => F(setup, "_speedlane") != first), "the setup tab was not read again");
                 Assert.Equal(new decimal[] { 60, 2, 30 }, new[] { "numUpDnSpeedLaneST", "numUpDnSpeedLaneCTCmin", "numUpDnSpeedLaneCTCsec" }.Select(n => C<NumericUpDown>(setup, n).Value));
-            }, dlg => { if (!LogIn(dlg)) dlg.Close(); });
-        }
 
-        // On a SpeedLane with its zero-setback mode (CAP bit 0x8000), the other operating mode chosen on the setup tab and
-        // saved: the question asked is the operating-mode one, which also tells to re-initialize the background clutter.
-        [Fact]
-        public void SpeedLaneOperatingModeChangedAndSavedAsksForTheResetAndTheClutter()
-        {
-            WithRadar("SPEEDLANE", port =>
-            {
-                SerialPortForm form = OpenWindow(port);
-                Connect(form, port, false);
-                SpeedLaneSetupUI setup = C<SpeedLaneSetupUI>(form, "speedLaneSetupUI1");
-                Assert.True(Pump(10000, () => F(setup, "_speedlane") != null), "the setup tab was not read");
+                // the radar has its zero-setback mode (CAP bit 0x8000): the other operating mode saved asks the
+                // operating-mode question, which also tells to re-initialize the background clutter
                 ClickTab(form, "tabPageSpeedLaneUI");
+                C<TabControl>(setup, "tabControl1").SelectedTab = C<TabPage>(setup, "tabPageDetAndUnits");
                 C<RadioButton>(setup, "radioSpeedLaneMinSetback").PerformClick();
                 Written(form, "speedlane", () => C<Button>(setup, "buttonSave").PerformClick());
                 Assert.True(Pump(5000, () => shown.Any(m => m.Contains("You have changed the operating mode"))), string.Join(" | ", shown));

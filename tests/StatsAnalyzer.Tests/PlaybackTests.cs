@@ -60,6 +60,18 @@ namespace StatsAnalyzer.Tests
             });
         }
 
+        // The Advanced menu's code word for the recording controls (pdrecord), then the file dialog answered with a file.
+        static Action<Form> RecordingDialogs(Func<string> file) => dlg =>
+        {
+            if (!dlg.GetType().FullName.Contains("DialogForm"))
+            {
+                EnterCodeWord(dlg, "pdrecord");
+                return;
+            }
+            All(dlg).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.")).Text = file();
+            All(dlg).OfType<Button>().First(b => b.Text == "Open").PerformClick();
+        };
+
         [Fact]
         public void RecordedTargetsPlayBackWithTheirVideoPeakAndDebugWindows()
         {
@@ -125,16 +137,7 @@ namespace StatsAnalyzer.Tests
                 Assert.True(mph > 0);
                 RecAndPlaybackVideoClass.videoRefData measured = rec.videoRefMPHList.Single();
                 Assert.Equal(new[] { 50, 150 }, new[] { measured.X1, measured.X2 });
-            }, dlg =>
-            {
-                if (!dlg.GetType().FullName.Contains("DialogForm"))
-                {
-                    EnterCodeWord(dlg, "pdrecord");
-                    return;
-                }
-                All(dlg).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.")).Text = fileToOpen;
-                All(dlg).OfType<Button>().First(b => b.Text == "Open").PerformClick();
-            }, "", 120);
+            }, RecordingDialogs(() => fileToOpen), "", 120);
             foreach (string f in new[] { video, peaks, debug, rtg })
                 File.Delete(f);
         }
@@ -166,16 +169,7 @@ namespace StatsAnalyzer.Tests
                 // The peak window's plot moves on by one with each packet it has drawn.
                 var peakPlot = (ChartRec)F(F(rec, "peaks0"), "chartRec");
                 Assert.True(Pump(5000, () => peakPlot.xrightextent == packets), "the peak window drew " + peakPlot.xrightextent + " of " + packets);
-            }, dlg =>
-            {
-                if (!dlg.GetType().FullName.Contains("DialogForm"))
-                {
-                    EnterCodeWord(dlg, "pdrecord");
-                    return;
-                }
-                All(dlg).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.")).Text = rtg;
-                All(dlg).OfType<Button>().First(b => b.Text == "Open").PerformClick();
-            }, "", 120);
+            }, RecordingDialogs(() => rtg), "", 120);
             File.Delete(peaks);
             File.Delete(rtg);
         }
@@ -224,16 +218,7 @@ namespace StatsAnalyzer.Tests
                 Assert.NotEmpty(line);
                 // Between the last packet at 20 ft (8 packets ago) and the first at 300 ft, above the target: its line.
                 Assert.True(colours(x(7.5), Enumerable.Range(2, at20 - 6)).Overlaps(line), "no line up to the top edge");
-            }, dlg =>
-            {
-                if (!dlg.GetType().FullName.Contains("DialogForm"))
-                {
-                    EnterCodeWord(dlg, "pdrecord");
-                    return;
-                }
-                All(dlg).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && !c.Text.Contains("(*.")).Text = rtg;
-                All(dlg).OfType<Button>().First(b => b.Text == "Open").PerformClick();
-            }, "", 120);
+            }, RecordingDialogs(() => rtg), "", 120);
             File.Delete(rtg);
         }
 
