@@ -43,13 +43,12 @@ namespace StatsAnalyzer.Tests
                 // A value that is no number typed into the plot's X-axis seconds box, then Enter: the box shows
                 // the plot's width in seconds again, and a second Enter leaves the X range as it was.
                 TextBox seconds = C<TextBox>(chart, "textBoxXAxisUserVal");
-                MethodInfo keyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
                 string before = seconds.Text;
                 seconds.Text = "abc";
-                keyPress.Invoke(seconds, new object[] { new KeyPressEventArgs('\r') });
+                DashboardTests.Raise(seconds, "OnKeyPress", new KeyPressEventArgs('\r'));
                 Assert.Equal(float.Parse(before), float.Parse(seconds.Text), 1);
                 int left = chart.xleftextent;
-                keyPress.Invoke(seconds, new object[] { new KeyPressEventArgs('\r') });
+                DashboardTests.Raise(seconds, "OnKeyPress", new KeyPressEventArgs('\r'));
                 Assert.Equal(left, chart.xleftextent);
             }, dlg =>
             {
@@ -202,7 +201,7 @@ namespace StatsAnalyzer.Tests
                 ChartRec chart = plot.ChartRange;
                 TextBox seconds = C<TextBox>(chart, "textBoxXAxisUserVal");
                 seconds.Text = "0.1";
-                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(seconds, new object[] { new KeyPressEventArgs('\r') });
+                DashboardTests.Raise(seconds, "OnKeyPress", new KeyPressEventArgs('\r'));
                 PictureBox paper = C<PictureBox>(chart, "Paper");
                 var shown = new System.Drawing.Bitmap(paper.Width, paper.Height);
                 paper.DrawToBitmap(shown, new System.Drawing.Rectangle(System.Drawing.Point.Empty, paper.Size));

@@ -678,45 +678,42 @@ namespace BelsaRio.StatsAnalyzer {
                     MessageBox.Show("Could not generate delay est comps. Do you have the dll on this machine? Err=" + ex.Message);
                 }
             }
-            else
+            else try
             {
-                try
+                List<results> myres = new List<results>();
+                // The grid has 14 start offsets (0..65) times 14 lengths (35..100), giving 196
+                // estimates without graphs.
+                for (int startpos = 0; startpos <= 65; startpos += 5)
                 {
-                    List<results> myres = new List<results>();
-                    // The grid has 14 start offsets (0..65) times 14 lengths (35..100), giving 196
-                    // estimates without graphs.
-                    for (int startpos = 0; startpos <= 65; startpos += 5)
+                    for (int dolen = 35; dolen <= 100; dolen += 5)
                     {
-                        for (int dolen = 35; dolen <= 100; dolen += 5)
+                        results tresults = new results();
+                        double refSpeed = 0;
+
+                        tresults.startoffset = startpos;
+                        tresults.pctofage = dolen;
+                        double est = GenSingleManualDelayEstComps(startpos, dolen, false);
+                        // A missing or unparsable reference speed leaves pcterr at its default for
+                        // every run. The sort then has no error to rank by.
+                        double.TryParse(textBoxRefSpeedMPH.Text, out refSpeed);
+                        if (refSpeed != 0)
                         {
-                            results tresults = new results();
-                            double refSpeed = 0;
-
-                            tresults.startoffset = startpos;
-                            tresults.pctofage = dolen;
-                            double est = GenSingleManualDelayEstComps(startpos, dolen, false);
-                            // A missing or unparsable reference speed leaves pcterr at its default for
-                            // every run. The sort then has no error to rank by.
-                            double.TryParse(textBoxRefSpeedMPH.Text, out refSpeed);
-                            if (refSpeed != 0)
-                            {
-                                tresults.pcterr = Math.Abs((refSpeed - est) * 100 / refSpeed);
-                            }
-                            myres.Add(tresults);
+                            tresults.pcterr = Math.Abs((refSpeed - est) * 100 / refSpeed);
                         }
+                        myres.Add(tresults);
                     }
-
-                    mysort myresusult = new mysort();
-                    // The first entry after the mysort ordering is replayed with graphs and reported.
-                    myres.Sort(myresusult);
-
-                    GenSingleManualDelayEstComps(myres[0].startoffset, myres[0].pctofage, true);
-                    MessageBox.Show("startoffset=" + myres[0].startoffset + " pctofage=" + myres[0].pctofage + " pcterr=" + myres[0].pcterr);
                 }
-                catch (Exception ex)
-                {
-                    MessageBox.Show("Could not generate delay est comps. Do you have the dll on this machine? Err=" + ex.Message);
-                }
+
+                mysort myresusult = new mysort();
+                // The first entry after the mysort ordering is replayed with graphs and reported.
+                myres.Sort(myresusult);
+
+                GenSingleManualDelayEstComps(myres[0].startoffset, myres[0].pctofage, true);
+                MessageBox.Show("startoffset=" + myres[0].startoffset + " pctofage=" + myres[0].pctofage + " pcterr=" + myres[0].pcterr);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("Could not generate delay est comps. Do you have the dll on this machine? Err=" + ex.Message);
             }
         }
 
